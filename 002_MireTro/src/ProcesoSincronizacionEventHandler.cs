@@ -1,0 +1,7 @@
+namespace MireTro
+{
+    /// <summary>
+    /// Handler for progress of the synchronization process.
+    /// </summary>
+    public delegate void ProcesoSincronizacionEventHandler(object sender, ProcesoSincronizacionEventArgs e);
+}

@@ -1,0 +1,7 @@
+using System.Data;
+
+namespace GalbeNor {
+	public interface ISistemasDataProvider {
+		DataRow AutodetectadoByMac(string mac);
+	} // ISistemasDataProvider
+} // GalbeNor

@@ -1,0 +1,13 @@
+namespace EvlaRex.Components.ErrorHandling
+{
+    public enum EstadoEnvioInforme
+    {
+        /// <summary>
+        /// Progress of sending an exception report.
+        /// </summary>
+        NoEnviado,
+        Enviando,
+        EnvioOK,
+        EnvioFallo
+    }
+}

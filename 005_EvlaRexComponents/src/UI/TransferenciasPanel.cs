@@ -1,0 +1,22 @@
+using System.Windows.Controls;
+using System.Windows.Forms;
+using EvlaRex.Components.ViewModels;
+
+namespace EvlaRex.Components.UI
+{
+    public partial class TransferenciasPanel : XamlEmbededUserControl
+    {
+        #region Constructores
+
+        public TransferenciasPanel()
+        {
+            InitializeComponent();
+            // Each panel instance builds its own view model and binds itself to it at
+            // construction.
+            var listaTransferenciasViewModel = new ListaTransferenciasViewModel();
+            MvvmAssembler.BindToUserControl(this, listaTransferenciasViewModel);
+        }
+
+        #endregion
+    }
+}
