@@ -1,16 +1,20 @@
 using System;
 using System.Windows.Forms;
+using EvlaRex.Components.ErrorHandling;
 
 namespace SYVITO
 {
     static class Program
     {
         /// <summary>
-        /// The program's start: opens the main window.
+        /// The program's start: error handling, then the main window.
         /// </summary>
         [STAThread]
         static void Main()
         {
+            ErrorManager.Initializar();
+            ErrorManager.RegistrarAplicacionActual();
+
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
