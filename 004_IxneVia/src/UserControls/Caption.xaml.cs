@@ -43,7 +43,7 @@ namespace IxneVia.UserControls
         /// the star column beside the caption.
         /// </summary>
         public static readonly DependencyProperty ControlProperty =
-            DependencyProperty.Register("Control", typeof(object), typeof(Caption), new PropertyMetadata(0));
+            DependencyProperty.Register("Control", typeof(object), typeof(Caption), new PropertyMetadata(null));
 
         public object Control
         {

@@ -14,6 +14,7 @@ namespace IxneVia.UserControls
       Error,
       InProgress,
       Paused,
-      Waiting
+      Waiting,
+      Unknown
    }
 }

@@ -25,13 +25,13 @@ namespace EvlaRex.Components.Views.Xaml {
         private IxneVia.UserControls.TransferState FromEstadoTransferenciaEnum(EstadoTransferencia value) {
             switch (value) { 
                 case EstadoTransferencia.Iniciada: 
-                    return IxneVia.UserControls.TransferState.Started;
+                    return IxneVia.UserControls.TransferState.InProgress;
                 case EstadoTransferencia.Pausada: 
                     return IxneVia.UserControls.TransferState.Paused;
                 case EstadoTransferencia.Pendiente: 
                     return IxneVia.UserControls.TransferState.Waiting;
                 case EstadoTransferencia.Terminada: 
-                    return IxneVia.UserControls.TransferState.Done;
+                    return IxneVia.UserControls.TransferState.Completed;
                 // Any state not listed maps to Unknown, so adding a new EstadoTransferencia member
                 // needs a case here to show anything other than Unknown.
                 default: 
