@@ -21,6 +21,12 @@ namespace GalbeNor {
 			get { return CamposIniciales.ID; }
 		}
 
+		public DataDirecto(DataRow fuente) {
+			m_fuente = fuente;
+			m_esNueva = false;
+			Inicializa();
+		}
+
 		/// <summary>
 		/// A partir de los datos vinculados en m_fuente, crea los campos
 		/// a usar en la edición de una ventana

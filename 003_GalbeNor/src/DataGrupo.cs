@@ -9,6 +9,12 @@ namespace GalbeNor {
 			get { return CamposIniciales.ID; }
 		}
 
+		public DataGrupo(DataRow fuente) {
+			m_fuente = fuente;
+			m_esNueva = false;
+			Inicializa();
+		}
+
 		public void Inicializa() {
 			Campos = new CamposGrupo();
 			CamposIniciales = new CamposGrupo();

@@ -10,6 +10,12 @@ namespace GalbeNor {
 			get { return CamposIniciales.ID; }
 		}
 
+		public DataSistema(ZsmDataSet ds, int idSistema) {
+			m_fuente = ds.SistemaPorId((short)idSistema);
+			m_esNueva = false;
+			Inicializa();
+		}
+
 		public void Inicializa() {
 			Campos = new CamposSistema();
 			CamposIniciales = new CamposSistema();

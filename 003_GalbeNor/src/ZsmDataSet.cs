@@ -22,6 +22,8 @@ namespace GalbeNor
 
         private static String NombreArchivoBBDD = "datos";
 
+        private static String FormatoCabeceraBackup = "yyyyMMddHHmmss";
+
         private String m_sAppPath;
 
         private System.Data.DataTable tab_sistemas;
@@ -83,6 +85,8 @@ namespace GalbeNor
         private System.Data.DataColumn col_passwordGeneral;
 
         private System.Data.DataColumn col_flags;
+
+        private System.Data.DataColumn col_tutoriales;
         
         private System.Data.DataColumn col_colorGrupo;
 
@@ -211,7 +215,7 @@ namespace GalbeNor
             try
             {
                 this.InicializaTablas();
-                this.m_sAppPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+                this.m_sAppPath = DefaultDataDir;
                 this.InicializaVariables();
                 creado = true;
             }
@@ -396,17 +400,11 @@ namespace GalbeNor
         
         private void InicializaVariables()
         {
-            String dir = DefaultDataDir;
-            m_sAppPath = dir;
+            String dir = m_sAppPath;
             if ((Directory.Exists(dir) == false))
             {
-                DirectoryInfo dirInfo = Directory.CreateDirectory(m_sAppPath);
-                String sid = new SecurityIdentifier(WellKnownSidType.WorldSid, null).Translate(typeof(NTAccount)).ToString();
-                DirectorySecurity dirSecurity = dirInfo.GetAccessControl();
-
-                dirSecurity.AddAccessRule(new FileSystemAccessRule(sid, FileSystemRights.Write, InheritanceFlags.ObjectInherit, PropagationFlags.InheritOnly, AccessControlType.Allow));
-
-                Directory.SetAccessControl(m_sAppPath, dirSecurity);
+                Directory.CreateDirectory(m_sAppPath);
+                FileAccessControl.AsegurarAccesoGlobalCarpeta(m_sAppPath);
             }
         }
         
@@ -439,9 +437,10 @@ namespace GalbeNor
             this.col_idSistemaRelacion = new System.Data.DataColumn();
             this.col_idGrupoRelacion = new System.Data.DataColumn();
             this.col_puertoTFTP = new System.Data.DataColumn();
-            this.tab_general = new System.Data.DataTable();
+            this.tab_general = new generalDataTable();
             this.col_passwordGeneral = new System.Data.DataColumn();
             this.col_flags = new System.Data.DataColumn();
+            this.col_tutoriales = new System.Data.DataColumn();
             this.col_colorGrupo = new System.Data.DataColumn();
             this.tab_zonas = new System.Data.DataTable();
             this.col_idZona = new System.Data.DataColumn();
@@ -492,17 +491,24 @@ namespace GalbeNor
             this.tab_general.TableName = "general";
             this.tab_general.Columns.Add(this.col_passwordGeneral);
             this.tab_general.Columns.Add(this.col_flags);
+            this.tab_general.Columns.Add(this.col_tutoriales);
             this.col_passwordGeneral.AllowDBNull = true;
             this.col_passwordGeneral.AutoIncrement = false;
             this.col_passwordGeneral.ColumnName = "password_general";
             this.col_passwordGeneral.Caption = "Contraseña";
-            this.col_passwordGeneral.DefaultValue = "\"\"";
+            this.col_passwordGeneral.DefaultValue = String.Empty;
             this.col_flags.AllowDBNull = false;
             this.col_flags.AutoIncrement = false;
             this.col_flags.ColumnName = "flags";
             this.col_flags.Caption = "Flags varios";
             this.col_flags.DataType = typeof(short);
             this.col_flags.DefaultValue = System.Convert.ToInt16(0);
+            this.col_tutoriales.AllowDBNull = false;
+            this.col_tutoriales.AutoIncrement = false;
+            this.col_tutoriales.ColumnName = "tutoriales";
+            this.col_tutoriales.Caption = "Tutoriales";
+            this.col_tutoriales.DataType = typeof(short);
+            this.col_tutoriales.DefaultValue = System.Convert.ToInt16(-1);
             this.tab_sistemas.Columns.AddRange(new System.Data.DataColumn[] {
                         this.col_idSistema,
                         this.col_nombreSistema,
@@ -536,7 +542,7 @@ namespace GalbeNor
             this.col_nombreSistema.AllowDBNull = false;
             this.col_nombreSistema.Caption = "Nombre";
             this.col_nombreSistema.ColumnName = "nombre";
-            this.col_nombreSistema.DefaultValue = "\"\"";
+            this.col_nombreSistema.DefaultValue = String.Empty;
             this.col_ip.AllowDBNull = false;
             this.col_ip.Caption = "IP";
             this.col_ip.ColumnName = "ip";
@@ -995,7 +1001,7 @@ namespace GalbeNor
                 this.LimpiaErrores();
                 this.AsegurarIntegridadTableGeneral();
                 this.OnCambioDatos();
-                return (LecturaDatosResult.Correcto);
+                return (LecturaDatosResult.Ok);
             }
             else
             {
@@ -1003,7 +1009,7 @@ namespace GalbeNor
                 this.LimpiaErrores();
                 this.AsegurarIntegridadTableGeneral();
                 this.OnCambioDatos();
-                return (LecturaDatosResult.ArchivoNuevo);
+                return (LecturaDatosResult.NoExisteArchivo);
             }
         }
         
@@ -1034,6 +1040,57 @@ namespace GalbeNor
             return (archivos);
         }
         
+        /// <summary>
+        /// Una copia de seguridad (.bsm) empieza con una cabecera de 14 bytes: la fecha de la copia
+        /// en ASCII, "yyyyMMddHHmmss". Devuelve esa fecha (DateTime) o null si no es una copia.
+        /// </summary>
+        public System.ValueType EsBackup(String archivo)
+        {
+            byte[] cabecera = new byte[14];
+            try
+            {
+                using (FileStream fs = File.OpenRead(archivo))
+                {
+                    if ((fs.Read(cabecera, 0, cabecera.Length) != cabecera.Length))
+                    {
+                        return null;
+                    }
+                }
+            }
+            catch (IOException)
+            {
+                return null;
+            }
+            catch (UnauthorizedAccessException)
+            {
+                return null;
+            }
+            DateTime fecha;
+            if (DateTime.TryParseExact(Encoding.ASCII.GetString(cabecera), FormatoCabeceraBackup, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out fecha))
+            {
+                return fecha;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Contenido de una copia de seguridad de los datos actuales: cabecera (fecha actual)
+        /// seguida de los datos encriptados, tal como los lee CargaBackup.
+        /// </summary>
+        public Byte[] GeneraBackup()
+        {
+            byte[] cabecera = Encoding.ASCII.GetBytes(DateTime.Now.ToString(FormatoCabeceraBackup, System.Globalization.CultureInfo.InvariantCulture));
+            byte[] bytesEncriptados = this.EncriptaConfiguracion(this.GetXml());
+            if ((bytesEncriptados == null))
+            {
+                throw new CryptographicException("Los datos no se han encriptado");
+            }
+            byte[] contenido = new byte[(cabecera.Length + bytesEncriptados.Length)];
+            Array.Copy(cabecera, 0, contenido, 0, cabecera.Length);
+            Array.Copy(bytesEncriptados, 0, contenido, cabecera.Length, bytesEncriptados.Length);
+            return contenido;
+        }
+
         [return: MarshalAs(UnmanagedType.U1)]
         public bool CargaBackup(String archivo)
         {
@@ -1056,6 +1113,7 @@ namespace GalbeNor
                     tab_sistemas.Rows.Clear();
                     tab_grupos.Rows.Clear();
                     tab_general.Rows.Clear();
+                    tab_directos.Rows.Clear();
 
                     using (StringReader reader = new StringReader(this.DesencriptaConfiguracion(content)))
                     using (XmlReader xmlReader = CrearLectorXmlSeguro(reader))
@@ -1070,6 +1128,7 @@ namespace GalbeNor
                     tab_sistemas.Rows.Clear();
                     tab_grupos.Rows.Clear();
                     tab_general.Rows.Clear();
+                    tab_directos.Rows.Clear();
 
                     throw new XmlException();
                 }
@@ -1195,7 +1254,7 @@ namespace GalbeNor
                 }
             }
             short previousflags = ((short)(filas[0]["flags"]));
-            filas[0]["flags"] = ((short)(((previousflags & (~0xE0)) | (int)idioma)));
+            filas[0]["flags"] = ((short)(((previousflags & (~0x1E0)) | (int)idioma)));
         }
         
         public String GetIdioma()
@@ -1215,19 +1274,19 @@ namespace GalbeNor
             }
             short flags = ((short)(filas[0]["flags"]));
 
-            if ((short)(flags & ((short)ZsmDataFlags.GFlags_CastellanoElegido)) > 0)
+            if ((short)(flags & ((short)ZsmDataFlags.LangSpa)) > 0)
             {
                 return "es";
             }
-            if ((short)(flags & ((short)ZsmDataFlags.GFlags_IngleElegido)) > 0)
+            if ((short)(flags & ((short)ZsmDataFlags.LangEng)) > 0)
             {
                 return "en";
             }
-            if ((short)(flags & ((short)ZsmDataFlags.GFlags_PortuguesElegido)) > 0)
+            if ((short)(flags & ((short)ZsmDataFlags.LangPor)) > 0)
             {
                 return "pt";
             }
-            if ((short)(flags & ((short)ZsmDataFlags.GFlags_FrancesElegido)) > 0)
+            if ((short)(flags & ((short)ZsmDataFlags.LangFra)) > 0)
             {
                 return "fr";
             }

@@ -85,13 +85,13 @@ namespace SYVITO
             }
 
             parametrosActuales = parametros[0].flags;
-            m_chkAutorun.Checked = m_datos.GetFlag(GalbeNor.ZsmDataFlags.Autorun);
-            m_chkSystemTray.Checked = m_datos.GetFlag(GalbeNor.ZsmDataFlags.SystemTray);
-            m_chkNoCerrar.Checked = m_datos.GetFlag(GalbeNor.ZsmDataFlags.NoCerrar);
+            m_chkAutorun.Checked = m_datos.GetFlag(GalbeNor.ZsmDataFlags.AutoRun);
+            m_chkSystemTray.Checked = m_datos.GetFlag(GalbeNor.ZsmDataFlags.SysTray);
+            m_chkNoCerrar.Checked = m_datos.GetFlag(GalbeNor.ZsmDataFlags.HideNotClose);
             m_chkSysTrayAvisos.Enabled = m_chkNoCerrar.Checked;
-            m_chkSysTrayAvisos.Checked = m_datos.GetFlag(GalbeNor.ZsmDataFlags.SystemTrayAvisos);
-            m_chkArbol.Checked = m_datos.GetFlag(GalbeNor.ZsmDataFlags.ArbolAlInicio);
-            m_chkBloqueo.Checked = m_datos.GetFlag(GalbeNor.ZsmDataFlags.BloqueoPassw);
+            m_chkSysTrayAvisos.Checked = m_datos.GetFlag(GalbeNor.ZsmDataFlags.SysTrayEvents);
+            m_chkArbol.Checked = m_datos.GetFlag(GalbeNor.ZsmDataFlags.TreeView);
+            m_chkBloqueo.Checked = m_datos.GetFlag(GalbeNor.ZsmDataFlags.Password);
             m_btCambioPassw.Enabled = m_chkBloqueo.Checked;
         
             m_txPassword1.Enabled = false;
@@ -111,15 +111,15 @@ namespace SYVITO
             m_nuevoPassw = String.Empty;
 
             inicializando = true;
-            if (m_datos.GetFlag(GalbeNor.ZsmDataFlags.Ingles))
+            if (m_datos.GetFlag(GalbeNor.ZsmDataFlags.LangEng))
             {
                 m_cbIdioma.SelectedIndex = 1;
             }
-            else if (m_datos.GetFlag(GalbeNor.ZsmDataFlags.Portugues))
+            else if (m_datos.GetFlag(GalbeNor.ZsmDataFlags.LangPor))
             {
                 m_cbIdioma.SelectedIndex = 2;
             }
-            else if (m_datos.GetFlag(GalbeNor.ZsmDataFlags.Frances))
+            else if (m_datos.GetFlag(GalbeNor.ZsmDataFlags.LangFra))
             {
                 m_cbIdioma.SelectedIndex = 3;
             }
@@ -492,11 +492,11 @@ namespace SYVITO
         {
             if (m_chkBloqueo.Checked == true)
             {
-                parametrosCandidatos = (short)(parametrosCandidatos | (short)GalbeNor.ZsmDataFlags.BloqueoPassw);
+                parametrosCandidatos = (short)(parametrosCandidatos | (short)GalbeNor.ZsmDataFlags.Password);
             }
             else
             {
-                parametrosCandidatos = (short)(parametrosCandidatos & (short)~(GalbeNor.ZsmDataFlags.BloqueoPassw));
+                parametrosCandidatos = (short)(parametrosCandidatos & (short)~(GalbeNor.ZsmDataFlags.Password));
             }
             m_btCambioPassw.Enabled = m_chkBloqueo.Checked;
         }
@@ -505,11 +505,11 @@ namespace SYVITO
         {
             if (m_chkAutorun.Checked == false)
             {
-                parametrosCandidatos = (short)(parametrosCandidatos & (short)~(GalbeNor.ZsmDataFlags.Autorun));
+                parametrosCandidatos = (short)(parametrosCandidatos & (short)~(GalbeNor.ZsmDataFlags.AutoRun));
             }
             else
             {
-                parametrosCandidatos = (short)(parametrosCandidatos | (short)GalbeNor.ZsmDataFlags.Autorun);
+                parametrosCandidatos = (short)(parametrosCandidatos | (short)GalbeNor.ZsmDataFlags.AutoRun);
             }
         }
 
@@ -519,11 +519,11 @@ namespace SYVITO
 
             if (m_chkNoCerrar.Checked == true)
             {
-                parametrosCandidatos = (short)(parametrosCandidatos | (short)GalbeNor.ZsmDataFlags.NoCerrar);
+                parametrosCandidatos = (short)(parametrosCandidatos | (short)GalbeNor.ZsmDataFlags.HideNotClose);
             }
             else
             {
-                parametrosCandidatos = (short)(parametrosCandidatos & (short)~(GalbeNor.ZsmDataFlags.NoCerrar));
+                parametrosCandidatos = (short)(parametrosCandidatos & (short)~(GalbeNor.ZsmDataFlags.HideNotClose));
             }
         }
 
@@ -531,11 +531,11 @@ namespace SYVITO
         {
             if (m_chkSysTrayAvisos.Checked == true)
             {
-                parametrosCandidatos = (short)(parametrosCandidatos | (short)(GalbeNor.ZsmDataFlags.SystemTrayAvisos));
+                parametrosCandidatos = (short)(parametrosCandidatos | (short)(GalbeNor.ZsmDataFlags.SysTrayEvents));
             }
             else
             {
-                parametrosCandidatos = (short)(parametrosCandidatos & (short)~(GalbeNor.ZsmDataFlags.SystemTrayAvisos));
+                parametrosCandidatos = (short)(parametrosCandidatos & (short)~(GalbeNor.ZsmDataFlags.SysTrayEvents));
             }
         }
 
@@ -543,11 +543,11 @@ namespace SYVITO
         {
             if (m_chkSystemTray.Checked == false)
             {
-                parametrosCandidatos = (short)(parametrosCandidatos & (short)~(GalbeNor.ZsmDataFlags.SystemTray));
+                parametrosCandidatos = (short)(parametrosCandidatos & (short)~(GalbeNor.ZsmDataFlags.SysTray));
             }
             else
             {
-                parametrosCandidatos = (short)(parametrosCandidatos | (short)GalbeNor.ZsmDataFlags.SystemTray);
+                parametrosCandidatos = (short)(parametrosCandidatos | (short)GalbeNor.ZsmDataFlags.SysTray);
             }
         }
 
@@ -555,11 +555,11 @@ namespace SYVITO
         {
             if (m_chkArbol.Checked == false)
             {
-                parametrosCandidatos = (short)(parametrosCandidatos & (short)~(GalbeNor.ZsmDataFlags.ArbolAlInicio));
+                parametrosCandidatos = (short)(parametrosCandidatos & (short)~(GalbeNor.ZsmDataFlags.TreeView));
             }
             else
             {
-                parametrosCandidatos = (short)(parametrosCandidatos | (short)GalbeNor.ZsmDataFlags.ArbolAlInicio);
+                parametrosCandidatos = (short)(parametrosCandidatos | (short)GalbeNor.ZsmDataFlags.TreeView);
             }
         }
 
@@ -567,32 +567,32 @@ namespace SYVITO
         {
             if (inicializando == false)
             {
-                parametrosCandidatos = (short)(parametrosCandidatos & (short)~(GalbeNor.ZsmDataFlags.Ingles | GalbeNor.ZsmDataFlags.Portugues | GalbeNor.ZsmDataFlags.Frances | GalbeNor.ZsmDataFlags.Castellano));
+                parametrosCandidatos = (short)(parametrosCandidatos & (short)~(GalbeNor.ZsmDataFlags.LangEng | GalbeNor.ZsmDataFlags.LangPor | GalbeNor.ZsmDataFlags.LangFra | GalbeNor.ZsmDataFlags.LangSpa));
                 switch (m_cbIdioma.SelectedIndex)
                 {
                     case 0:
                         {
-                            parametrosCandidatos = (short)(parametrosCandidatos | (short)(GalbeNor.ZsmDataFlags.Castellano));
+                            parametrosCandidatos = (short)(parametrosCandidatos | (short)(GalbeNor.ZsmDataFlags.LangSpa));
                             break;
                         }
                     case 1:
                         {
-                            parametrosCandidatos = (short)(parametrosCandidatos | (short)(GalbeNor.ZsmDataFlags.Ingles));
+                            parametrosCandidatos = (short)(parametrosCandidatos | (short)(GalbeNor.ZsmDataFlags.LangEng));
                             break;
                         }
                     case 2:
                         {
-                            parametrosCandidatos = (short)(parametrosCandidatos | (short)(GalbeNor.ZsmDataFlags.Portugues));
+                            parametrosCandidatos = (short)(parametrosCandidatos | (short)(GalbeNor.ZsmDataFlags.LangPor));
                             break;
                         }
                     case 3:
                         {
-                            parametrosCandidatos = (short)(parametrosCandidatos | (short)(GalbeNor.ZsmDataFlags.Frances));
+                            parametrosCandidatos = (short)(parametrosCandidatos | (short)(GalbeNor.ZsmDataFlags.LangFra));
                             break;
                         }
                     default:
                         {
-                            parametrosCandidatos = (short)(parametrosCandidatos | (short)(GalbeNor.ZsmDataFlags.Castellano));
+                            parametrosCandidatos = (short)(parametrosCandidatos | (short)(GalbeNor.ZsmDataFlags.LangSpa));
                             break;
                         }
                 }
@@ -614,10 +614,10 @@ namespace SYVITO
             if(parametrosActuales != parametrosCandidatos)
             {
                 //Si se ha cambiado el estado del password
-                if( (byte)((parametrosCandidatos ^ parametrosActuales) & (byte)GalbeNor.ZsmDataFlags.BloqueoPassw) > 0)
+                if( (byte)((parametrosCandidatos ^ parametrosActuales) & (byte)GalbeNor.ZsmDataFlags.Password) > 0)
                 {
                     //Nuevo password
-                    if( (byte)(parametrosCandidatos & (byte)GalbeNor.ZsmDataFlags.BloqueoPassw) >0)
+                    if( (byte)(parametrosCandidatos & (byte)GalbeNor.ZsmDataFlags.Password) >0)
                     {
                         if(String.IsNullOrEmpty(m_nuevoPassw) == false)
                         {
@@ -717,7 +717,7 @@ namespace SYVITO
 
             var parametros = (GalbeNor.ZsmDataSet.generalRow[]) m_datos.general.Select("");
 
-            if ((m_datos != null) && m_datos.GetFlag(GalbeNor.ZsmDataFlags.BloqueoPassw))
+            if ((m_datos != null) && m_datos.GetFlag(GalbeNor.ZsmDataFlags.Password))
             {
                 passwdActual = parametros[0].password_general;
             }

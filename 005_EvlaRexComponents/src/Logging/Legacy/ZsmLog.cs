@@ -82,7 +82,7 @@ namespace EvlaRex.Components.Logging.Legacy
 
             // EsLoggerGlobal is read only after the per-device writers are built; while it is
             // still false, IndiceLoggerPorID searches the list, so duplicates are skipped.
-            this.EsLoggerGlobal = this.m_datos.GetFlag(GalbeNor.ZsmDataFlags.Log_Global);
+            this.EsLoggerGlobal = this.m_datos.GetFlag(GalbeNor.ZsmDataFlags.LogUnico);
             // Assigning through the property pushes the frequency into the per-device writers
             // already created above.
             this.Frecuencia = this.ReadFrecuenciaFromData();
@@ -94,8 +94,8 @@ namespace EvlaRex.Components.Logging.Legacy
         private FrecuenciaLog ReadFrecuenciaFromData()
         {
             // Two flags form a two-bit code: daily only gives 1, weekly only gives 2, both give 3.
-            int flags = (m_datos.GetFlag(GalbeNor.ZsmDataFlags.Log_FrecDiario) ? 1 : 0)
-                | (m_datos.GetFlag(GalbeNor.ZsmDataFlags.Log_FrecSemanal) ? 2 : 0);
+            int flags = (m_datos.GetFlag(GalbeNor.ZsmDataFlags.LogFrecuencia0) ? 1 : 0)
+                | (m_datos.GetFlag(GalbeNor.ZsmDataFlags.LogFrecuencia1) ? 2 : 0);
             return ParseIntToFrecuenciaLog(flags);
         }
 
@@ -570,8 +570,8 @@ namespace EvlaRex.Components.Logging.Legacy
         {
             // Enabled is set first so handlers are attached or detached before the other settings
             // change.
-            this.Enabled = this.m_datos.GetFlag(GalbeNor.ZsmDataFlags.Log_Habilitar);
-            this.EsLoggerGlobal = this.m_datos.GetFlag(GalbeNor.ZsmDataFlags.Log_Global);
+            this.Enabled = this.m_datos.GetFlag(GalbeNor.ZsmDataFlags.LogActivo);
+            this.EsLoggerGlobal = this.m_datos.GetFlag(GalbeNor.ZsmDataFlags.LogUnico);
             this.Frecuencia = this.ReadFrecuenciaFromData();
 
             // Only devices that already have a writer are reconfigured; rows without one are

@@ -1,0 +1,6 @@
+using System;
+
+namespace GalbeNor {
+	public class ZsmDataEventArgs : EventArgs {
+	} // ZsmDataEventArgs
+} // GalbeNor
