@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Security.AccessControl;
 using System.Security.Principal;
@@ -23,9 +24,13 @@ namespace GalbeNor {
 									 AccessControlType.Allow);
 
 			var fileInfo = new FileInfo(path);
-			var fs = fileInfo.GetAccessControl();
-			fs.AddAccessRule(far);
-			fileInfo.SetAccessControl(fs);
+			try {
+				var fs = fileInfo.GetAccessControl();
+				fs.AddAccessRule(far);
+				fileInfo.SetAccessControl(fs);
+			} catch (PlatformNotSupportedException) {
+				// La plataforma no tiene ACL (Mono): no hay accesos que añadir
+			}
 
 			return false;
 		}
@@ -44,9 +49,13 @@ namespace GalbeNor {
 																						PropagationFlags.InheritOnly,
 																						AccessControlType.Allow);
 			var di = new DirectoryInfo(path);
-			var ds = di.GetAccessControl();
-			ds.AddAccessRule(fsar);
-			di.SetAccessControl(ds);
+			try {
+				var ds = di.GetAccessControl();
+				ds.AddAccessRule(fsar);
+				di.SetAccessControl(ds);
+			} catch (PlatformNotSupportedException) {
+				// La plataforma no tiene ACL (Mono): no hay accesos que añadir
+			}
 			return false;
 		}
 
