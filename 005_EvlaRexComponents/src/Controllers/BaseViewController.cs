@@ -29,6 +29,8 @@ namespace EvlaRex.Components.Controllers
                     OnViewChanging();
                 }
                 _view = value;
+                if (_view != null)
+                    _view.Closed += View_Closed;
                 OnViewChanged();
             }
         }
