@@ -14,7 +14,7 @@ namespace MireTro
 
         public ActualizacionNuevosZsmChecker(string prefijoNombreArchivo = "ZSM")
         {
-            _patronArchivo = "^" + prefijoNombreArchivo + @"(\d\d\d)_(\d\d).upd$";
+            _patronArchivo = "^" + prefijoNombreArchivo + @"(\d\d\d)_(\d\d)\.upd$";
         }
 
         #region IActualizacionChecker Members

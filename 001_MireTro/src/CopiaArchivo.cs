@@ -24,7 +24,7 @@ namespace MireTro
             _referenciaOrigen = referenciaOrigen;
             _referenciaDestino = refenciaDestino;
             _pasoActual = PasoCopia.NoIniciado;
-            _estado = EstadoTransferencia.NoIniciado;
+            _estado = EstadoTransferencia.Pendiente;
 
             // IdSistema names the system doing the current transfer. It starts as the origin and
             // switches to the destination once the download ends.
@@ -115,7 +115,7 @@ namespace MireTro
         {
             // While running, the cancel request goes to whichever system is active in the current
             // step. The state only changes when that system reports failure or completion.
-            if (this.Estado == EstadoTransferencia.Iniciado)
+            if (this.Estado == EstadoTransferencia.Iniciada)
             {
                 switch (_pasoActual)
                 {
@@ -129,9 +129,9 @@ namespace MireTro
 
                 return;
             }
-            else if (this.Estado == EstadoTransferencia.Pausado || this.Estado == EstadoTransferencia.NoIniciado)
+            else if (this.Estado == EstadoTransferencia.Pausada || this.Estado == EstadoTransferencia.Pendiente)
             {
-                this.Estado = EstadoTransferencia.Cancelado;
+                this.Estado = EstadoTransferencia.Cancelada;
             }
         }
 
@@ -142,7 +142,7 @@ namespace MireTro
         {
             // Iniciar runs once per phase. After the download completes the state returns to
             // NoIniciado, so a second call starts the send.
-            if (Estado != EstadoTransferencia.NoIniciado) return;
+            if (Estado != EstadoTransferencia.Pendiente) return;
 
             if (_pasoActual == PasoCopia.NoIniciado)
             {
@@ -160,17 +160,17 @@ namespace MireTro
         }
         public void Pausar()
         {
-            if (Estado == EstadoTransferencia.NoIniciado)
-                this.Estado = EstadoTransferencia.Pausado;
+            if (Estado == EstadoTransferencia.Pendiente)
+                this.Estado = EstadoTransferencia.Pausada;
         }
         public void Reanudar()
         {
-            if (Estado == EstadoTransferencia.Iniciado || Estado == EstadoTransferencia.NoIniciado)
+            if (Estado == EstadoTransferencia.Iniciada || Estado == EstadoTransferencia.Pendiente)
                 return;
 
             // The field is set directly, so no change event fires. The whole copy restarts from
             // the download.
-            _estado = EstadoTransferencia.NoIniciado;
+            _estado = EstadoTransferencia.Pendiente;
             _pasoActual = PasoCopia.NoIniciado;
             this.IdSistema = this.IdSistemaOrigen;
         }
@@ -203,7 +203,7 @@ namespace MireTro
             {
                 //Si habiamos acabado de mandar el archivo, acabar
                 DesengancharEventosSistema(sistema);
-                this.Estado = EstadoTransferencia.Completado;
+                this.Estado = EstadoTransferencia.Terminada;
                 BorrarArchivoTemporal();
             }
 
@@ -214,14 +214,14 @@ namespace MireTro
                 // Estado is left at NoIniciado so the owner's next Iniciar call performs the send.
                 _pasoActual = PasoCopia.CreandoDirectorio;
                 this.IdSistema = IdSistemaDestino;
-                Estado = EstadoTransferencia.NoIniciado;
+                Estado = EstadoTransferencia.Pendiente;
             }
         }
 
         void Sistema_TransferenciaFallada(object sender, EventArgs e)
         {
             DesengancharEventosSistema(sender as Wzsm1040);
-            this.Estado = EstadoTransferencia.Fallado;
+            this.Estado = EstadoTransferencia.Error;
             BorrarArchivoTemporal();
         }
 
@@ -241,7 +241,7 @@ namespace MireTro
         void Sistema_EstadoCambio(object sender, EventArgs e)
         {
             DesengancharEventosSistema(sender as Wzsm1040);
-            this.Estado = EstadoTransferencia.Fallado;
+            this.Estado = EstadoTransferencia.Error;
             BorrarArchivoTemporal();
         }
         #endregion
@@ -255,7 +255,7 @@ namespace MireTro
 
             if (!_referenciaOrigen.IsAliveAndReady)
             {
-                this.Estado = EstadoTransferencia.Fallado;
+                this.Estado = EstadoTransferencia.Error;
                 return;
             }
             else
@@ -272,12 +272,12 @@ namespace MireTro
 
                         // Iniciado is set before the request so that Cancelar can route to the
                         // origin during it.
-                        Estado = EstadoTransferencia.Iniciado;
+                        Estado = EstadoTransferencia.Iniciada;
                         EngancharEventosSistema(sistema);
                         if (!sistema.DescargarArchivoAudio(_pathTemporal, this.NombreArchivo, directorioOrigen, TipoArchivo))
                         {
                             DesengancharEventosSistema(sistema);
-                            this.Estado = EstadoTransferencia.Fallado;
+                            this.Estado = EstadoTransferencia.Error;
                         }
                         else
                         {
@@ -296,7 +296,7 @@ namespace MireTro
 
             if (!_referenciaDestino.IsAliveAndReady)
             {
-                this.Estado = EstadoTransferencia.Fallado;
+                this.Estado = EstadoTransferencia.Error;
                 return;
             }
             else
@@ -311,7 +311,7 @@ namespace MireTro
                         if (!sistema.EnviarArchivoAudio(_pathTemporal, directorioRemoto, TipoArchivo))
                         {
                             DesengancharEventosSistema(sistema);
-                            this.Estado = EstadoTransferencia.Fallado;
+                            this.Estado = EstadoTransferencia.Error;
                         }
                         else
                         {
@@ -340,7 +340,7 @@ namespace MireTro
         {
             if (!_referenciaDestino.IsAliveAndReady)
             {
-                this.Estado = EstadoTransferencia.Fallado;
+                this.Estado = EstadoTransferencia.Error;
                 return;
             }
 
@@ -349,7 +349,7 @@ namespace MireTro
             // Only a disconnected or error state fails here. Any other state continues.
             if (sistemaDestino.Estado == EstadoConexion.Desconectado || sistemaDestino.Estado == EstadoConexion.Error)
             {
-                this.Estado = EstadoTransferencia.Fallado;
+                this.Estado = EstadoTransferencia.Error;
                 return;
             }
 

@@ -93,16 +93,16 @@ namespace MireTro
         {
             // Only a running download is ignored. A call from Completado or Fallado starts the
             // download again.
-            if (this.Estado == EstadoTransferencia.Iniciado) return;
+            if (this.Estado == EstadoTransferencia.Iniciada) return;
 
             if (!_sistemaReference.IsAlive)
             {
-                this.Estado = EstadoTransferencia.Fallado;
+                this.Estado = EstadoTransferencia.Error;
                 return;
             }
 
             // Iniciado is set before the delay, so a second Iniciar during the wait does nothing.
-            this.Estado = EstadoTransferencia.Iniciado;
+            this.Estado = EstadoTransferencia.Iniciada;
 
             //Retardamos el tema de comprobar acceso al sistema remoto
             //de forma que si estamos creando ahora mismo la instancia del WeakReference deberia estar recreado
@@ -118,12 +118,12 @@ namespace MireTro
                         if (!sistemaAux.DescargarArchivoAudio(PathDestino, this.NombreArchivo, DirectorioRemoto, this.TipoArchivo))
                         {
                             DesengancharEventosSistema(sistemaAux);
-                            this.Estado = EstadoTransferencia.Fallado;
+                            this.Estado = EstadoTransferencia.Error;
                             return;
                         }
                     }
                     else
-                        this.Estado = EstadoTransferencia.Fallado;
+                        this.Estado = EstadoTransferencia.Error;
                 });
         }
 
@@ -135,13 +135,13 @@ namespace MireTro
         {
             // A running download is only asked to stop. Its final state comes from the system's
             // failure or completion event.
-            if (this.Estado == EstadoTransferencia.Iniciado && _sistemaReference.IsAlive)
+            if (this.Estado == EstadoTransferencia.Iniciada && _sistemaReference.IsAlive)
             {
                 _sistemaReference.Sistema.CancelarTransferenciaActual();
                 return;
             }
 
-            this.Estado = EstadoTransferencia.Cancelado;
+            this.Estado = EstadoTransferencia.Cancelada;
         }
 
         /// <summary>
@@ -149,8 +149,8 @@ namespace MireTro
         /// </summary>
         public void Pausar()
         {
-            if (this.Estado == EstadoTransferencia.NoIniciado)
-                this.Estado = EstadoTransferencia.Pausado;
+            if (this.Estado == EstadoTransferencia.Pendiente)
+                this.Estado = EstadoTransferencia.Pausada;
         }
 
         /// <summary>
@@ -158,12 +158,12 @@ namespace MireTro
         /// </summary>
         public void Reanudar()
         {
-            if (this.Estado == EstadoTransferencia.Cancelado || this.Estado == EstadoTransferencia.Fallado || this.Estado == EstadoTransferencia.Completado || this.Estado == EstadoTransferencia.Pausado)
+            if (this.Estado == EstadoTransferencia.Cancelada || this.Estado == EstadoTransferencia.Error || this.Estado == EstadoTransferencia.Terminada || this.Estado == EstadoTransferencia.Pausada)
             {
                 // Progress is reset before the state, so listeners already see 0 when NoIniciado
                 // is raised.
                 this.Progreso = 0;
-                this.Estado = EstadoTransferencia.NoIniciado;
+                this.Estado = EstadoTransferencia.Pendiente;
             }
         }
 
@@ -193,7 +193,7 @@ namespace MireTro
             // Only disconnection or an error fails the download. Other state changes are ignored.
             if (sistemaAux.Estado == EstadoConexion.Desconectado || sistemaAux.Estado == EstadoConexion.Error)
             {
-                this.Estado = EstadoTransferencia.Fallado;
+                this.Estado = EstadoTransferencia.Error;
                 DesengancharEventosSistema(sistemaAux);
             }
         }
@@ -203,7 +203,7 @@ namespace MireTro
             Wzsm1040 sistemaAux = sender as Wzsm1040;
             DesengancharEventosSistema(sistemaAux);
 
-            this.Estado = EstadoTransferencia.Fallado;
+            this.Estado = EstadoTransferencia.Error;
         }
 
         void Sistema_TransferenciaCompletada(object sender, EventArgs e)
@@ -211,7 +211,7 @@ namespace MireTro
             Wzsm1040 sistemaAux = sender as Wzsm1040;
             DesengancharEventosSistema(sistemaAux);
 
-            this.Estado = EstadoTransferencia.Completado;
+            this.Estado = EstadoTransferencia.Terminada;
             // Progreso is set after Estado, so listeners of the state change still see the last
             // reported percentage.
             this.Progreso = 100;

@@ -30,7 +30,7 @@ namespace MireTro
         public static DescargaBuilder DescargaMensajes(Wzsm1040 sistema)
         {
             if(!sistema.EsZsm1050) throw new InvalidOperationException();
-            return new DescargaBuilder(sistema.ID, TipoArchivo.Mensajes);
+            return new DescargaBuilder(sistema.ID, TipoArchivo.Mensaje);
         }
 
         public static DescargaBuilder DescargaMusicaFondo(Wzsm1040 sistema)
@@ -52,7 +52,7 @@ namespace MireTro
             // This is the opposite check: Zsm1040 files only come from systems that are not
             // EsZsm1050.
             if (sistema.EsZsm1050) throw new InvalidOperationException();
-            return new DescargaBuilder(sistema.ID, TipoArchivo.Zsm1040);
+            return new DescargaBuilder(sistema.ID, TipoArchivo.NoAplicable);
         }
 
         /// <summary>

@@ -83,7 +83,7 @@ namespace MireTro
         public TipoArchivo TipoArchivo
         {
             // Before any file has started, the type reported is Zsm1040.
-            get { return _descargaActual == null ? TipoArchivo.Zsm1040 : _descargaActual.Tipo; }
+            get { return _descargaActual == null ? TipoArchivo.NoAplicable : _descargaActual.Tipo; }
         }
 
 
@@ -140,11 +140,11 @@ namespace MireTro
         public void Cancelar()
         {
             //Si no esta iniciada significa que no iba a pasar nada porque empezara, cancelar inmediatamente
-            if (Estado == EstadoTransferencia.NoIniciado)
-                Estado = EstadoTransferencia.Cancelado;
+            if (Estado == EstadoTransferencia.Pendiente)
+                Estado = EstadoTransferencia.Cancelada;
 
                 //Si hay una transferencia con en el sistema
-            else if (Estado == EstadoTransferencia.Iniciado)
+            else if (Estado == EstadoTransferencia.Iniciada)
             {
                 // Events are unhooked before cancelling, so the completion or failure the cancel
                 // causes cannot start the next file.
@@ -152,7 +152,7 @@ namespace MireTro
                 DesengancharEventosSistema(sistema);
                 sistema.CancelarTransferenciaActual();
 
-                Estado = EstadoTransferencia.Cancelado;
+                Estado = EstadoTransferencia.Cancelada;
             }
         }
 
@@ -164,17 +164,17 @@ namespace MireTro
             // The first Iniciar prepares the batch through Reanudar, which is where the system
             // events get hooked.
             if(!this._preparado) Reanudar();
-            if (this._estado != EstadoTransferencia.NoIniciado) return;
+            if (this._estado != EstadoTransferencia.Pendiente) return;
 
             if (_referenciaSistema.Sistema != null)
             {
-                this.Estado = EstadoTransferencia.Iniciado;
+                this.Estado = EstadoTransferencia.Iniciada;
                 IniciarSiguienteDescarga();
 
             }
             else
             {
-                this.Estado = EstadoTransferencia.Fallado;
+                this.Estado = EstadoTransferencia.Error;
             }
         }
 
@@ -183,9 +183,9 @@ namespace MireTro
         /// </summary>
         public void Pausar()
         {
-            if (_estado == EstadoTransferencia.NoIniciado)
+            if (_estado == EstadoTransferencia.Pendiente)
             {
-                _estado = EstadoTransferencia.Pausado;
+                _estado = EstadoTransferencia.Pausada;
                 this.OnEstadoChanged();
             }
         }
@@ -194,13 +194,13 @@ namespace MireTro
         {
             if (_referenciaSistema.Sistema == null)
             {
-                this.Estado = EstadoTransferencia.Fallado;
+                this.Estado = EstadoTransferencia.Error;
                 return;
             }
             else
             {
                 EngancharEventosSistema(_referenciaSistema.Sistema);
-                this.Estado = EstadoTransferencia.NoIniciado;
+                this.Estado = EstadoTransferencia.Pendiente;
                 // Failed flags are cleared so those files are tried again. Files already on disk
                 // stay skipped.
                 this._archivosParaDescargar.ForEach(archivo => archivo.Fallado = false);
@@ -224,7 +224,7 @@ namespace MireTro
 		string PathDestinoPorTipo(TipoArchivo tipo)
 		{
 			// Messages go to "mensajes" and alarms to "alarmas". Every other type goes to "bgm".
-			return tipo == TipoArchivo.Mensajes
+			return tipo == TipoArchivo.Mensaje
 				? Path.Combine(this.PathDestino, "mensajes")
 				: tipo == TipoArchivo.Alarma
 					? Path.Combine(this.PathDestino, "alarmas")
@@ -255,11 +255,11 @@ namespace MireTro
 					// because they already existed count as done.
 					if (_archivosParaDescargar.All(archivo => !archivo.Fallado))
 					{
-						Estado = EstadoTransferencia.Completado;
+						Estado = EstadoTransferencia.Terminada;
 					}
 					else
 					{
-						Estado = EstadoTransferencia.Fallado;
+						Estado = EstadoTransferencia.Error;
 					}
 				}
 			});
@@ -321,7 +321,7 @@ namespace MireTro
             Wzsm1040 sistemaAux = _referenciaSistema.Sistema;
             if (sistemaAux.Estado == EstadoConexion.Desconectado || sistemaAux.Estado == EstadoConexion.Error)
             {
-                this.Estado = EstadoTransferencia.Fallado;
+                this.Estado = EstadoTransferencia.Error;
                 DesengancharEventosSistema(sistemaAux);
             }
         }

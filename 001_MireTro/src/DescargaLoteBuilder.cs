@@ -72,13 +72,13 @@ namespace MireTro
             if (!this._incluirTodosArchivosMensajes)
             {
                 foreach (var nombreMensaje in _archivosMensajes)
-                    lote.AddArchivo(nombreMensaje, TipoArchivo.Mensajes);
+                    lote.AddArchivo(nombreMensaje, TipoArchivo.Mensaje);
             }
             else
             {
                 var archivosMensaje = this.RepositorioSistemas.SistemaPorID(idSistema).LectorArchivos.ArchivosMensaje;
                 foreach (var archivo in archivosMensaje)
-                    lote.AddArchivo(archivo.Nombre, TipoArchivo.Mensajes);
+                    lote.AddArchivo(archivo.Nombre, TipoArchivo.Mensaje);
             }
 
             // Each folder expands into its files using the system's file listing at this moment.

@@ -111,13 +111,13 @@ namespace MireTro
 
         public void Iniciar()
         {
-            if (Estado != EstadoTransferencia.Standby)
+            if (Estado != EstadoTransferencia.Pendiente)
             {
                 return;
             }
             if (!_sistemaReference.IsAlive)
             {
-                Estado = EstadoTransferencia.Fallida;
+                Estado = EstadoTransferencia.Error;
                 return;
             }
             Estado = EstadoTransferencia.Iniciada;
@@ -136,13 +136,13 @@ namespace MireTro
                         if (!sistema.EnviarArchivoAudio(Path, DirectorioDestino, TipoArchivo))
                         {
                             DesengancharEventosSistema(sistema);
-                            Estado = EstadoTransferencia.Fallida;
+                            Estado = EstadoTransferencia.Error;
                             return;
                         }
                     }
                     else
                     {
-                        Estado = EstadoTransferencia.Fallida;
+                        Estado = EstadoTransferencia.Error;
                     }
                 }
             );
@@ -169,9 +169,9 @@ namespace MireTro
             var sistema = sender as ISistema;
             // Only a closed or lost connection fails the transfer; other connection changes are
             // ignored.
-            if (sistema.Estado == EstadoConexion.Cerrado || sistema.Estado == EstadoConexion.SinConexion)
+            if (sistema.Estado == EstadoConexion.Desconectado || sistema.Estado == EstadoConexion.Error)
             {
-                Estado = EstadoTransferencia.Fallida;
+                Estado = EstadoTransferencia.Error;
                 DesengancharEventosSistema(sistema);
             }
         }
@@ -180,7 +180,7 @@ namespace MireTro
         {
             var sistema = sender as ISistema;
             DesengancharEventosSistema(sistema);
-            Estado = EstadoTransferencia.Fallida;
+            Estado = EstadoTransferencia.Error;
         }
 
         void Sistema_TransferenciaCompletada(object sender, EventArgs e)
@@ -189,7 +189,7 @@ namespace MireTro
             DesengancharEventosSistema(sistema);
             // State is set before progress, so Estado listeners see Completada while Progreso may
             // still show the last reported percentage.
-            Estado = EstadoTransferencia.Completada;
+            Estado = EstadoTransferencia.Terminada;
             Progreso = 100;
         }
 
@@ -215,7 +215,7 @@ namespace MireTro
         public void Pausar()
         {
             // Only a queued transfer can be paused; an Iniciada one keeps running.
-            if (Estado == EstadoTransferencia.Standby)
+            if (Estado == EstadoTransferencia.Pendiente)
             {
                 Estado = EstadoTransferencia.Pausada;
             }
@@ -225,12 +225,12 @@ namespace MireTro
         {
             // Any finished or paused transfer can be put back in the queue, with progress reset,
             // but an Iniciada or Standby one is left untouched.
-            if (!(Estado == EstadoTransferencia.Cancelada || Estado == EstadoTransferencia.Fallida || Estado == EstadoTransferencia.Completada || Estado == EstadoTransferencia.Pausada))
+            if (!(Estado == EstadoTransferencia.Cancelada || Estado == EstadoTransferencia.Error || Estado == EstadoTransferencia.Terminada || Estado == EstadoTransferencia.Pausada))
             {
                 return;
             }
             Progreso = 0;
-            Estado = EstadoTransferencia.Standby;
+            Estado = EstadoTransferencia.Pendiente;
         }
     }
 }

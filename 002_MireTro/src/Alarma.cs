@@ -78,7 +78,7 @@ namespace MireTro
             }
 
             // Audio duration only matters in ALARMA mode.
-            if (Modo == ModoAlarma.ALARMA)
+            if (Modo == ModoAlarma.Pulso)
             {
                 if (DuracionAudio != otra.DuracionAudio)
                 {

@@ -1,5 +1,6 @@
 namespace MireTro
 {
+    [System.Serializable]
     public class BotonAsignado : IBotonAsignado
     {
         public BotonAsignado(string nombre, ushort numero,

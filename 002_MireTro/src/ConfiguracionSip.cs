@@ -1,5 +1,6 @@
 namespace MireTro
 {
+    [System.Serializable]
     public class ConfiguracionSip
     {
         public bool Activado = false;

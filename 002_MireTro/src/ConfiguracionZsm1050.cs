@@ -4,6 +4,7 @@ namespace MireTro
     /// A configuration snapshot with four sensors, four relays and four zones, one set of
     /// properties per channel.
     /// </summary>
+    [System.Serializable]
     public class ConfiguracionZsm1050
     {
         public string Nombre { get; set; }

@@ -5,9 +5,9 @@ namespace MireTro
     /// </summary>
     public interface IControlMensajesProgramados
     {
-        IteracionMensajeProgramado[] ProximosMensajes { get; }
+        IteracionMensajeProgramado[] ProximosMensajes(int maximo);
         MensajeProgramado[] Mensajes { get; }
-        IteracionMensajeProgramado MensajeSonandoAhora { get; }
+        IteracionMensajeProgramado MensajeSonandoAhora();
 
         bool NuevoMensajeConfigurado(MensajeProgramado msj);
         bool EditaMensajeConfigurado(MensajeProgramado msj, int posicion);

@@ -1,5 +1,6 @@
 namespace MireTro
 {
+    [System.Serializable]
     public class MensajeInstantaneo
     {
         /// <summary>

@@ -1,5 +1,6 @@
 namespace MireTro
 {
+    [System.Serializable]
     public class MensajeInstantaneoSonando : MensajeInstantaneo
     {
         public MensajeInstantaneoSonando()

@@ -255,6 +255,7 @@ namespace MireTro
     /// <summary>
     /// One occurrence of a scheduled message: when it plays and when the amplifier turns on.
     /// </summary>
+    [System.Serializable]
     public class IteracionMensajeProgramado
     {
         public bool HayMensajeGuardado;

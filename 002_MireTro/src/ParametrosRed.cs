@@ -2,6 +2,7 @@ using System;
 
 namespace MireTro
 {
+    [System.Serializable]
     public class ParametrosRed
     {
         public string Ip { get; set; }

@@ -1,5 +1,6 @@
 namespace MireTro
 {
+    [System.Serializable]
     public class ZsmEstadisticas
     {
         public int MensajesInternos { get; set; }

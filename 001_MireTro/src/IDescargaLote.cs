@@ -1,0 +1,7 @@
+namespace MireTro
+{
+    public interface IDescargaLote : ITransferencia, IComandoRemoto
+    {
+        string PathDestino { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace MireTro
+{
+    public interface IDesconexionEventSource
+    {
+        event EventHandler<SistemaZsmEventArgs> SistemaDesconectado;
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+using System.Collections.Specialized;
+
+namespace MireTro
+{
+    public interface ITransferenciasCollection : IEnumerable<ITransferencia>, INotifyCollectionChanged
+    {
+    }
+}
