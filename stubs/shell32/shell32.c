@@ -2,8 +2,9 @@
  * Stand-in for the Windows shell32.dll, for running SYVITO under Mono on Linux.
  *
  * Windows-only calls stay in the code (EvlaRex.Components.Helpers.Interop); this small library
- * answers them in their place. SYVITO.exe.config maps "shell32"/"shell32.dll" to it with
- * <dllmap>, and it is named libshell32.so so Mono also finds it next to the assemblies.
+ * answers them in their place. EvlaRex.Components.dll.config (next to it) maps "shell32" and
+ * "shell32.dll" to it with <dllmap>; being named libshell32.so, Mono also finds it by name in
+ * the folder of the assemblies.
  * Built by 006_SYVITO/SYVITO.csproj (target BuildShell32Stub) with gcc.
  *
  * Entry points the tree P/Invokes from shell32:
