@@ -1,6 +1,9 @@
 // Namespaces that the files of SYVITO name in a using directive and that hold nothing the code
 // uses. They are declared here, empty, so those using lines compile as they were written.
-// (ExControls is declared in EvlaRex.Components, which also names it.)
+// An empty namespace is not seen from another assembly, so ExControls is declared here and in
+// EvlaRex.Components, which also names it.
+
+namespace ExControls { }
 
 namespace MiDll2 { }
 
