@@ -6,7 +6,8 @@ namespace MireTro
     {
         Ninguno,
         HostInaccesible,
-        ConexionOcupada
+        ConexionOcupada,
+        LOGIN_FALLADO
     }
 
     public enum DatosSincronizables
