@@ -186,7 +186,7 @@ namespace MireTro
                 RespuestaZsm respuesta;
                 try
                 {
-                    if (!cliente.ConnectAsync(direccion, puerto).Wait(TimeSpan.FromSeconds(Math.Max((int)latencia, 1))))
+                    if (!cliente.ConnectAsync(direccion, (ushort)puerto).Wait(TimeSpan.FromSeconds(Math.Max((int)latencia, 1))))
                     {
                         throw new SocketException((int)SocketError.TimedOut);
                     }
