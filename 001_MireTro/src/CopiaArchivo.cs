@@ -236,11 +236,13 @@ namespace MireTro
         }
 
         /// <summary>
-        /// Any connection state change of the active system ends the copy as failed.
+        /// A disconnection or an error of the active system ends the copy as failed.
         /// </summary>
         void Sistema_EstadoCambio(object sender, EventArgs e)
         {
-            DesengancharEventosSistema(sender as Wzsm1040);
+            var sistema = sender as Wzsm1040;
+            if (sistema.Estado != EstadoConexion.Desconectado && sistema.Estado != EstadoConexion.Error) return;
+            DesengancharEventosSistema(sistema);
             this.Estado = EstadoTransferencia.Error;
             BorrarArchivoTemporal();
         }
@@ -261,7 +263,7 @@ namespace MireTro
             else
             {
                 // The check is delayed by 500 ms. If the system is then not connected and
-                // synchronized, nothing starts and the state is left unchanged.
+                // synchronized, the copy fails.
                 EsperarYEjecutar(500, () =>
                 {
                     var sistema = _referenciaOrigen.Sistema;
@@ -284,6 +286,8 @@ namespace MireTro
                             _pasoActual = PasoCopia.Descargando;
                         }
                     }
+                    else
+                        this.Estado = EstadoTransferencia.Error;
                 });
             }
         }
@@ -307,6 +311,9 @@ namespace MireTro
 
                     if (sistema.Estado == EstadoConexion.Conectado && sistema.Sincronizado)
                     {
+                        // Iniciado is set before the request so that Cancelar can route to the
+                        // destination during it.
+                        Estado = EstadoTransferencia.Iniciada;
                         EngancharEventosSistema(sistema);
                         if (!sistema.EnviarArchivoAudio(_pathTemporal, directorioRemoto, TipoArchivo))
                         {
@@ -318,6 +325,8 @@ namespace MireTro
                             _pasoActual = PasoCopia.Enviando;
                         }
                     }
+                    else
+                        this.Estado = EstadoTransferencia.Error;
                 });
             }
         }

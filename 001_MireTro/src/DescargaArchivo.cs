@@ -38,9 +38,7 @@ namespace MireTro
         {
             this.Id = idTransferencia;
             _sistemaReference = sistemaWeakReference;
-            // The system is read during construction, so the reference must hold a live system at
-            // this point.
-            this.IdSistema = sistemaWeakReference.Sistema.ID;
+            this.IdSistema = sistemaWeakReference.Id;
             _progreso = 0;
         }
 

@@ -199,6 +199,7 @@ namespace MireTro
             }
             else
             {
+                DesengancharEventosSistema(_referenciaSistema.Sistema);
                 EngancharEventosSistema(_referenciaSistema.Sistema);
                 this.Estado = EstadoTransferencia.Pendiente;
                 // Failed flags are cleared so those files are tried again. Files already on disk
@@ -207,6 +208,7 @@ namespace MireTro
             }
 
             this._descargaActual = null;
+            this._numeroDescargadosOk = _archivosParaDescargar.Count(archivo => File.Exists(archivo.PathDestino));
             this.Progreso = 0;
             this._preparado = true;
         }

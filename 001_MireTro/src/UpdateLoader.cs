@@ -70,6 +70,7 @@ namespace MireTro
             {
                 // Se resume la actualización pendiente.
                 EnviarActualizacion(sistema, this._actualizacionesPendientes[idSistema]);
+                _actualizacionesPendientes.Remove(idSistema);
             }
         }
 
@@ -106,8 +107,11 @@ namespace MireTro
             // context; FromCurrentSynchronizationContext throws when the calling thread has none.
             Task.Factory.StartNew(() => Thread.Sleep(1000))
                 .ContinueWith(
-                    (t) => sistema.EnviarActualizacion(path),
-                    TaskScheduler.FromCurrentSynchronizationContext()
+                    (t) =>
+                    {
+                        if (!sistema.EnviarActualizacion(path)) LimpiarSistema(sistema);
+                    },
+                    SynchronizationContext.Current != null ? TaskScheduler.FromCurrentSynchronizationContext() : TaskScheduler.Default
                     );
 
         }

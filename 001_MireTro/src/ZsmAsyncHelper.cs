@@ -21,6 +21,8 @@ namespace MireTro
             AlarmaEventHandler onRespuestaConfiguracion = null;
             // The handler unsubscribes itself so the task is completed only once.
             onRespuestaConfiguracion = (s, e) =>{
+                // The reply to another alarm saved meanwhile is not this one's.
+                if (e.Sensor >= 0 && e.Sensor != alarma.Sensor) return;
                 Sistema.AlarmaGuardada -= onRespuestaConfiguracion;
 
                 // The result is true only if the confirmed alarm is for the same sensor as the one
