@@ -421,6 +421,10 @@ namespace MireTro
                 return;
             }
 
+            // Tras el reinicio de una actualizacion, la vuelta a conectar la termina.
+            var actualizacion = (ActualizacionStatus)EstadoActualizacion;
+            if (actualizacion.Estado == MireTro.EstadoActualizacion.Reiniciando)
+                Lanzar(() => actualizacion.Estado = MireTro.EstadoActualizacion.Nada);
             CambiarSincronizado(true);
         }
 
