@@ -46,7 +46,7 @@ namespace ZsmDevice
             estado.Configuracion.PuertoComunicaciones = puerto;
             estado.Configuracion.PuertoTFTP = 69;
             estado.ReiniciarAlarmas();
-            for (ushort boton = 1; boton <= 4; boton++) estado.Botones.Add(BotonAsignado.CrearNoAsignado(boton));
+            for (ushort boton = 0; boton < 4; boton++) estado.Botones.Add(BotonAsignado.CrearNoAsignado(boton));
             return estado;
         }
 
