@@ -186,7 +186,7 @@ namespace MireTro
                 RespuestaZsm respuesta;
                 try
                 {
-                    if (!cliente.ConnectAsync(direccion, puerto).Wait(TimeSpan.FromSeconds(Math.Max((int)latencia, 1))))
+                    if (!cliente.ConnectAsync(direccion, (ushort)puerto).Wait(TimeSpan.FromSeconds(Math.Max((int)latencia, 1))))
                     {
                         throw new SocketException((int)SocketError.TimedOut);
                     }
@@ -421,6 +421,10 @@ namespace MireTro
                 return;
             }
 
+            // Tras el reinicio de una actualizacion, la vuelta a conectar la termina.
+            var actualizacion = (ActualizacionStatus)EstadoActualizacion;
+            if (actualizacion.Estado == MireTro.EstadoActualizacion.Reiniciando)
+                Lanzar(() => actualizacion.Estado = MireTro.EstadoActualizacion.Nada);
             CambiarSincronizado(true);
         }
 
