@@ -3,6 +3,7 @@ namespace MireTro
     /// <summary>
     /// A device discovered on the local network, with its address, ports and type.
     /// </summary>
+    [System.Serializable]
     public class DispositivoRedLocal
     {
         public string NombreRed { get; set; }
