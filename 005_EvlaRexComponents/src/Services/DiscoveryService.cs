@@ -86,7 +86,7 @@ namespace EvlaRex.Components.Services
 					AsegurarNotificacion(e);
 				}
 				else if (
-					e.Razon == RazonDescubrimiento.Clogged
+					e.Razon == RazonDescubrimiento.IniciadoAhora
 					&& Convert.ToBoolean(sistemaRow["autoreconectar"])
 					)
 				{
