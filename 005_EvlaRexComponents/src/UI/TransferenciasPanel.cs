@@ -14,6 +14,8 @@ namespace EvlaRex.Components.UI
             // Each panel instance builds its own view model and binds itself to it at
             // construction.
             var listaTransferenciasViewModel = new ListaTransferenciasViewModel();
+            // The hosted view must be in place before BindToUserControl hooks its Unloaded event.
+            EmbededChild = new Views.Xaml.ListaTransferenciasView { DataContext = listaTransferenciasViewModel };
             MvvmAssembler.BindToUserControl(this, listaTransferenciasViewModel);
         }
 
