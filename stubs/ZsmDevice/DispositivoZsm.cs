@@ -15,7 +15,7 @@ namespace ZsmDevice
     /// Un sistema ZSM simulado: escucha en 127.0.0.1, atiende a un cliente a la vez y contesta cada
     /// peticion con su estado, que guarda en la carpeta de estado.
     /// </summary>
-    public class DispositivoZsm
+    public partial class DispositivoZsm
     {
         static readonly Regex PatronActualizacion = new Regex(@"^ZSM(?:1000-|1040-)?(\d\d\d)_(\d\d)\.upd$");
 
@@ -63,6 +63,7 @@ namespace ZsmDevice
             _ultimaComprobacion = _estado.FechaHora;
             _reloj = new Timer(_ => ComprobarMensajes(), null, 1000, 1000);
             new Thread(Escuchar) { IsBackground = true, Name = "ZsmDevice " + _puerto }.Start();
+            Iniciado?.Invoke();
         }
 
         public void Stop()
@@ -485,6 +486,7 @@ namespace ZsmDevice
         {
             PararDirecto();
             SoltarCliente();
+            Iniciado?.Invoke();
         }
 
         #region Archivos
