@@ -254,7 +254,9 @@ namespace MireTro
 				else
 				{
 					// The batch completes only if no file is flagged as failed. Files skipped
-					// because they already existed count as done.
+					// because they already existed count as done. A finished batch no longer
+					// follows the system's transfers.
+					if (sistema != null) DesengancharEventosSistema(sistema);
 					if (_archivosParaDescargar.All(archivo => !archivo.Fallado))
 					{
 						Estado = EstadoTransferencia.Terminada;

@@ -401,6 +401,7 @@ namespace MireTro
                 _alarmas = (Alarma[])Llamar(OperacionZsm.LeerAlarmas);
                 _mensajes = (MensajeProgramado[])Llamar(OperacionZsm.LeerMensajes);
                 _instantaneos = (MensajeInstantaneo[])Llamar(OperacionZsm.LeerInstantaneos);
+                _mensajeSonando = (IteracionMensajeProgramado)Llamar(OperacionZsm.LeerMensajeSonando);
                 Progreso(DatosSincronizables.General, 1f);
 
                 Progreso(DatosSincronizables.ArchivosAlarmas, 0f);

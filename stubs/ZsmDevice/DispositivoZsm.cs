@@ -301,11 +301,12 @@ namespace ZsmDevice
 
                 // Instantaneos
                 case OperacionZsm.LeerInstantaneos:
-                    return _estado.Instantaneos.ToArray();
+                    return _estado.Instantaneos.OrderBy(i => i.ID).ToArray();
                 case OperacionZsm.CrearInstantaneo:
                     {
+                        // El cliente elige el ID (el que teclea el pupitre para lanzarlo).
                         var instantaneo = (MensajeInstantaneo)a[0];
-                        instantaneo.ID = (short)Enumerable.Range(0, short.MaxValue).First(i => _estado.Instantaneos.All(x => x.ID != i));
+                        if (instantaneo.ID < 0 || _estado.Instantaneos.Any(x => x.ID == instantaneo.ID)) throw new ArgumentException("ID ocupado " + instantaneo.ID);
                         _estado.Instantaneos.Add(instantaneo);
                         Guardar();
                         return instantaneo.ID;
@@ -497,7 +498,8 @@ namespace ZsmDevice
                 case TipoArchivo.Alarma: return Path.Combine(_dir, "alarmas");
                 case TipoArchivo.MusicaFondo: return Path.Combine(_dir, "bgm");
             }
-            return Path.Combine(_dir, "archivos");
+            // Sin tipo (ZSM-1040): su unica memoria, que el cliente lista como la de mensajes.
+            return Path.Combine(_dir, "mensajes");
         }
 
         /// <summary>
@@ -532,7 +534,7 @@ namespace ZsmDevice
         {
             var lista = new List<ArchivoRemoto>();
             var directorios = Directorios().ToList();
-            foreach (var tipo in new[] { TipoArchivo.Mensaje, TipoArchivo.Alarma, TipoArchivo.MusicaFondo, TipoArchivo.NoAplicable })
+            foreach (var tipo in new[] { TipoArchivo.Mensaje, TipoArchivo.Alarma, TipoArchivo.MusicaFondo })
             {
                 var carpeta = CarpetaTipo(tipo);
                 if (!Directory.Exists(carpeta)) continue;
@@ -567,7 +569,7 @@ namespace ZsmDevice
         /// </summary>
         bool EnUso(TipoArchivo tipo, string path)
         {
-            var archivo = Archivos().FirstOrDefault(x => x.Tipo == tipo && PathArchivo(tipo, x.Directorio + "/" + x.Nombre) == path);
+            var archivo = Archivos().FirstOrDefault(x => PathArchivo(x.Tipo, x.Directorio + "/" + x.Nombre) == path);
             if (archivo == null) return false;
             return _estado.Alarmas.Any(x => x.HayAlarma && x.AudioActivo && x.IDArchivo == archivo.IdArchivo)
                 || _estado.Mensajes.Any(m => m.IDArchivo == archivo.IdArchivo);

@@ -31,7 +31,6 @@ namespace MireTro
         LeerInstantaneos,
         CrearInstantaneo,
         BorrarInstantaneo,
-        LeerInstantaneoSonando,
         EnviarDirecto,
         CancelarDirecto,
         LeerArchivos,
