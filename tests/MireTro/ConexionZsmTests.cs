@@ -50,6 +50,7 @@ namespace SYVITO.Tests.MireTro
         [Fact]
         public void ConectaYSincronizaConfiguracionAlarmasYArchivos()
         {
+            SynchronizationContext.SetSynchronizationContext(null);
             var sistema = _comunicaciones.CrearSistema(7);
             var progreso = new List<DatosSincronizables>();
             sistema.ProcesoSincronizacion += (s, e) => { lock (progreso) if (e.Valor == 1f) progreso.Add(e.Dato); };
@@ -70,6 +71,7 @@ namespace SYVITO.Tests.MireTro
         [Fact]
         public void RechazaPasswordErroneaSegundoClienteYSistemaInaccesible()
         {
+            SynchronizationContext.SetSynchronizationContext(null);
             var malaClave = _comunicaciones.CrearSistema(1);
             Assert.False(malaClave.ConectaServidor("127.0.0.1", (short)_dispositivo.Puerto, Nombre, "otra", 5));
             Assert.Equal(EstadoConexion.Error, malaClave.Estado);
@@ -93,6 +95,7 @@ namespace SYVITO.Tests.MireTro
         [Fact]
         public void SistemaParadoDesconectaYAvisa()
         {
+            SynchronizationContext.SetSynchronizationContext(null);
             var sistema = _comunicaciones.CrearSistema(5);
             Wzsm1040 desconectado = null;
             _comunicaciones.SistemaDesconectado += (s, e) => desconectado = e.SistemaZsm;
