@@ -39,7 +39,12 @@ namespace MireTro
                 Esperar(500);
                 // Subscribes before sending so a fast reply is not missed.
                 Sistema.AlarmaGuardada += onRespuestaConfiguracion;
-                Sistema.GuardarAlarma(alarma);
+                // Not sent (no connection): no reply will come, so the task ends now.
+                if (!Sistema.GuardarAlarma(alarma))
+                {
+                    Sistema.AlarmaGuardada -= onRespuestaConfiguracion;
+                    completionSource.TrySetResult(false);
+                }
             }
 
             return completionSource.Task;
@@ -64,7 +69,11 @@ namespace MireTro
             {
                 Esperar(500);
                 Sistema.MensajeCreado += onRespuestaConfiguracion;
-                Sistema.NuevoMensajeConfigurado(mensaje);
+                if (!Sistema.NuevoMensajeConfigurado(mensaje))
+                {
+                    Sistema.MensajeCreado -= onRespuestaConfiguracion;
+                    completionSource.TrySetResult(false);
+                }
             }
 
             return completionSource.Task;

@@ -126,8 +126,10 @@ namespace ZsmDevice
                             respuesta.Resultado = Contestar(peticion.Operacion, peticion.Argumentos ?? new object[0], ref despues);
                         }
                     }
-                    catch (Exception ex) when (!(ex is IOException))
+                    catch (Exception ex)
                     {
+                        // Tambien un archivo o carpeta que no existe (IOException): se rechaza la
+                        // peticion, el cliente sigue conectado.
                         Console.Error.WriteLine("ZsmDevice: {0} rechazada: {1}", peticion.Operacion, ex.Message);
                         respuesta.Ok = false;
                     }

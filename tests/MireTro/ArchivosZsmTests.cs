@@ -45,6 +45,12 @@ namespace SYVITO.Tests.MireTro
             Assert.Equal(RazonFalloBorrado.EnUso, razon);
             Assert.True(sistema.EscritorArchivos.BorrarArchivo("/jazz/tema.mp3", TipoArchivo.MusicaFondo));
             Esperar(() => sistema.LectorArchivos.ArchivosMusicaFondo.Count == 0);
+
+            bool fallada = false;
+            sistema.TransferenciaFallada += (s, e) => fallada = true;
+            Assert.True(sistema.DescargarArchivoAudio(bajado, "tema.mp3", "jazz", TipoArchivo.MusicaFondo));
+            Esperar(() => fallada);
+            Assert.Equal(EstadoConexion.Conectado, sistema.Estado);
         }
 
         [Fact]

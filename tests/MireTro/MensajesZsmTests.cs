@@ -23,6 +23,10 @@ namespace SYVITO.Tests.MireTro
             Assert.True(sistema.Alarmas[2].HayAlarma);
 
             Assert.False(ayudante.GuardarAlarmaAsync(new Alarma { Sensor = 9 }).Result);
+
+            sistema.DesconectaCliente();
+            var sinConexion = ayudante.GuardarAlarmaAsync(alarma);
+            Assert.True(sinConexion.Wait(5000) && !sinConexion.Result);
         }
 
         [Fact]
