@@ -96,10 +96,9 @@ namespace SYVITO.Tests.MireTro
             Esperar(() => descargaArchivo.Estado == EstadoTransferencia.Terminada);
             Assert.Equal(datos, File.ReadAllBytes(Path.Combine(local, "pista.mp3")));
 
-            // EnvioArchivo solo lo crea EnvioBuilder: aqui se crea como el.
-            var envio = (IEnvioArchivo)Activator.CreateInstance(typeof(DescargaBuilder).Assembly.GetType("MireTro.EnvioArchivo"), 7, Comunicaciones.GetReferenciaRestaurable(2));
-            envio.GetType().GetProperty("Path").SetValue(envio, Path.Combine(local, "pista.mp3"));
-            envio.GetType().GetProperty("TipoArchivo").SetValue(envio, TipoArchivo.Mensaje);
+            var envioBuilder = EnvioBuilder.EnvioMensajes(b);
+            envioBuilder.RepositorioSistemas = Comunicaciones;
+            var envio = envioBuilder.Crear(Path.Combine(local, "pista.mp3"));
             envio.Iniciar();
             Esperar(() => envio.Estado == EstadoTransferencia.Terminada);
             Esperar(() => b.LectorArchivos.ArchivosMensaje.Any(x => x.Nombre == "pista.mp3"));
