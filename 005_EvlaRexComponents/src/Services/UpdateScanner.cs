@@ -176,8 +176,8 @@ namespace EvlaRex.Components.Services
 
             Notification note = new Notification
             {
-                Text = GetString("notificacion_actualizacion_disponible_para_x_titlo", nombreDispositivo),
-                Title = GetString("notificacion_actualizacion_disponible_para_x", nombreDispositivo),
+                Title = GetString("notificacion_actualizacion_disponible_para_x_titlo", nombreDispositivo),
+                Text = GetString("notificacion_actualizacion_disponible_para_x", nombreDispositivo),
                 Buttons = NotificationButton.Ignore | NotificationButton.Load,
                 Arguments = updateRequest,
                 RemoveOnTriggered = true

@@ -58,14 +58,14 @@ namespace EvlaRex.Components.Services
             };
 
             // Matching checks are grouped by condition; the group whose operation comes first in
-            // the enum wins (eq, then great, then less), and within it the highest Origin.
+            // the enum wins (eq, then great, then less), and within it the highest Origin (compared as a version).
             return Updates.Where(isApplicable)
                           .SelectMany(u => selector(u) ?? new Check[0])
                           .Where(c => Compute(ParseOp(c.Condition), new Version(c.Origin), current))
                           .GroupBy(c => c.Condition, (k, g) => new
                           {
                               Op = ParseOp(k),
-                              Best = g.OrderByDescending(v => v.Origin).FirstOrDefault(),
+                              Best = g.OrderByDescending(v => new Version(v.Origin)).FirstOrDefault(),
                           })
                           .OrderBy(g => g.Op)
                           .FirstOrDefault()?.Best;

@@ -28,7 +28,7 @@ namespace EvlaRex.Components.Services.Operations
     public abstract class PackingOperation : ChainedOperationBase<PackingOperationsData>, IChainedOperation<PackingOperationsData>
     {
         protected MireTro.ISistemasZsmRepository Repository => ServiceLocator.Resolve<MireTro.ISistemasZsmRepository>();
-        protected Notifications.INotificationService NotificationService => ServiceLocator.Resolve<Notifications.INotificationService>();
+        protected Services.INotificationService NotificationService => ServiceLocator.Resolve<Services.INotificationService>();
         protected EvlaRex.Components.Localization.StringResourceManager StringManager { get; } = new EvlaRex.Components.Localization.StringResourceManager();
 
         public int IdSistema {
