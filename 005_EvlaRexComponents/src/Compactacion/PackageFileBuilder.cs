@@ -55,7 +55,7 @@ namespace EvlaRex.Components.Compactacion
                 Activada = alarma.Activada,
                 NumeroSensor = alarma.NumeroSensor,
                 Prioridad = alarma.Prioridad,
-                Modo = (alarma.Tipo == Enums.TipoAlarma.Nivel) ? MireTro.ModoAlarma.PorNivel : MireTro.ModoAlarma.PorPulso,
+                Modo = (alarma.Tipo == Enums.TipoAlarma.Nivel) ? MireTro.ModoAlarma.Nivel : MireTro.ModoAlarma.Pulso,
                 EsDuracionAudio = alarma.Tipo == Enums.TipoAlarma.PulsoPorDuracionPista,
                 DuracionAlarma = alarma.DuracionAlarma,
                 Reles = alarma.Reles,

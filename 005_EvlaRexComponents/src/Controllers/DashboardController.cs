@@ -322,7 +322,7 @@ namespace EvlaRex.Components.Controllers
                 View.ConfigurarSalidasDisponibles(new MireTro.SalidaZona[0]);
                 foreach (var zona in _zonas)
                 {
-                    zona.SalidaPorDefecto = MireTro.SalidaZona.Apagado;
+                    zona.SalidaPorDefecto = MireTro.SalidaZona.NoAudio;
                 }
             }
             // From here on, a change to SalidaPorDefecto made by the user is written into
@@ -343,10 +343,10 @@ namespace EvlaRex.Components.Controllers
         {
             if (tipo == MireTro.TipoDispositivo.Zsm1050)
             {
-                return new[] { MireTro.SalidaZona.Alta, MireTro.SalidaZona.Baja, MireTro.SalidaZona.Apagado };
+                return new[] { MireTro.SalidaZona.EntradaAuxiliar, MireTro.SalidaZona.MusicaFondo, MireTro.SalidaZona.NoAudio };
             } else
             {
-                return new[] { MireTro.SalidaZona.Alta };
+                return new[] { MireTro.SalidaZona.EntradaAuxiliar };
             }
         }
         
@@ -458,7 +458,7 @@ namespace EvlaRex.Components.Controllers
                 } else
                 {
                     // Non-level alarms are split by whether their audio has a set duration.
-                    _alarmaActual.Tipo = (alarma.DuracionAudio ? Enums.TipoAlarma.AudioConDuracion : Enums.TipoAlarma.AudioSinDuracion);
+                    _alarmaActual.Tipo = (alarma.DuracionAudio ? Enums.TipoAlarma.PulsoPorDuracionPista : Enums.TipoAlarma.PulsoConTiempo);
                 }
                 _alarmaActual.Activada = true;
           }
@@ -470,7 +470,7 @@ namespace EvlaRex.Components.Controllers
             _sistemasConectados = new BindingList<ZsmModel>();
             foreach (MireTro.Wzsm1040 sistema in RepositorioSistemas)
             {
-                if (sistema.Tipo == MireTro.TipoDispositivo.Unknown) continue;
+                if (sistema.Tipo == MireTro.TipoDispositivo.Desconocido) continue;
                 InsertarNuevoSistema(sistema);
                 sistema.CambioEstado += Sistema_CambioEstado;
             }
@@ -748,8 +748,8 @@ namespace EvlaRex.Components.Controllers
             {
                 _zonas[i].Disponible = i < _sistema.NumeroZonas;
             }
-            TieneAlarmas = _sistema.Tipo != MireTro.TipoDispositivo.ZsmME;
-            TieneTeclas = _sistema.Tipo == MireTro.TipoDispositivo.ZsmME;
+            TieneAlarmas = _sistema.Tipo != MireTro.TipoDispositivo.Zsm1000;
+            TieneTeclas = _sistema.Tipo == MireTro.TipoDispositivo.Zsm1000;
         }
 
         /// <summary>

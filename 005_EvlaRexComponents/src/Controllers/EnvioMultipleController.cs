@@ -258,8 +258,8 @@ namespace EvlaRex.Components.Controllers
         private void Sistema_CambioEstado(object sender, EventArgs e)
         {
             var sistema = sender as Wzsm1040;
-            if (sistema.Estado == EstadoConexion.CONECTADO) InsertarEquipo(sistema);
-            else if (sistema.Estado == EstadoConexion.ERROR || sistema.Estado == EstadoConexion.ERROR_PERMANENTE)
+            if (sistema.Estado == EstadoConexion.Conectado) InsertarEquipo(sistema);
+            else if (sistema.Estado == EstadoConexion.Error || sistema.Estado == EstadoConexion.Error)
             {
                 var e1 = _listaEquipos.SingleOrDefault(equipo => equipo.Id == sistema.ID);
                 if (e1 != null) _listaEquipos.Remove(e1);

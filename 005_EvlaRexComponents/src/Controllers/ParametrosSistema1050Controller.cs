@@ -150,9 +150,9 @@ namespace EvlaRex.Components.Controllers
             {
                 switch (Sistema.Tipo)
                 {
-                    case TipoDispositivo.ZSM1050:
+                    case TipoDispositivo.Zsm1050:
                         return  "ZSM-1050";
-                    case TipoDispositivo.ZSM1000:
+                    case TipoDispositivo.Zsm1000:
                         return "ZSM-1000";
                     default:
                         return "Desconocido";
@@ -166,17 +166,17 @@ namespace EvlaRex.Components.Controllers
             // ISynchronizeInvoke.
             _timerSegundero.SynchronizingObject = View as System.ComponentModel.ISynchronizeInvoke;
             _timerSegundero.Start();
-            View.EntradaSalidaVisible = Sistema.Tipo == TipoDispositivo.ZSM1050;
-            View.VolumenAlarmasVisible = Sistema.Tipo == TipoDispositivo.ZSM1050;
-            View.SalidasPorDefectoVisibles = Sistema.Tipo == TipoDispositivo.ZSM1050;
+            View.EntradaSalidaVisible = Sistema.Tipo == TipoDispositivo.Zsm1050;
+            View.VolumenAlarmasVisible = Sistema.Tipo == TipoDispositivo.Zsm1050;
+            View.SalidasPorDefectoVisibles = Sistema.Tipo == TipoDispositivo.Zsm1050;
             View.EstadoSip = Sistema.EstadoSip;
             View.Llamando = Sistema.LlamandoSip;
-            View.ZonasSipVisibles = Sistema.Tipo == TipoDispositivo.ZSM1050;
+            View.ZonasSipVisibles = Sistema.Tipo == TipoDispositivo.Zsm1050;
             // RelesSipVisibles needs version 2.1 or later, and SoportaSip needs 2.0 or later. Only
             // the major and minor parts are compared, because the version is built from two
             // components.
-            View.RelesSipVisibles = Sistema.Tipo == TipoDispositivo.ZSM1050 && VersionMayorQue(2, 1);
-            View.SoportaSip = (Sistema.Tipo != TipoDispositivo.NINGUNO) && (VersionMayorQue(2, 0));
+            View.RelesSipVisibles = Sistema.Tipo == TipoDispositivo.Zsm1050 && VersionMayorQue(2, 1);
+            View.SoportaSip = (Sistema.Tipo != TipoDispositivo.Desconocido) && (VersionMayorQue(2, 0));
                    
             View.VersionInfo = string.Format("{0} - v{1}", DescripcionModelo, Sistema.Version.ToString(2));
 
@@ -393,7 +393,7 @@ namespace EvlaRex.Components.Controllers
 
         private void Sistema_CambioEstadoConexion(object sender, EventArgs e)
         {
-            if (Sistema.Estado == EstadoConexion.ERROR_PERMANENTE)
+            if (Sistema.Estado == EstadoConexion.Error)
             {
                 OnSistemaDesconectado();
             }

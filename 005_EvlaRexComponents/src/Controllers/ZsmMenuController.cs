@@ -347,8 +347,8 @@ namespace EvlaRex.Components.Controllers
 
         void RefrescarOpcionesParaVarios()
         {
-            var conectados = _dispositivos.Count(zsm => zsm.Estado == EstadoConexion.ConectadoConectandoG);
-            var conectando = _dispositivos.Count(zsm => zsm.Estado == EstadoConexion.Conectado);
+            var conectados = _dispositivos.Count(zsm => zsm.Estado == EstadoConexion.Conectado);
+            var conectando = _dispositivos.Count(zsm => zsm.Estado == EstadoConexion.Conectando);
             var sincronizados = _dispositivos.Count(zsm => zsm.Sincronizado);
             _menu.RecibiendoDatosVisible = false;
             // Ids with no resolved system count as not connected. For example, with 5 ids selected
@@ -404,13 +404,13 @@ namespace EvlaRex.Components.Controllers
             var id = _seleccionados.First();
             var zsm = _dispositivos.SingleOrDefault(s => s.ID == id);
             var sincronizado = zsm != null ? zsm.Sincronizado : false ;
-            // This is true only for the DondaCorta type. Several options are hidden for it, and
+            // This is true only for the Zsm1040 type. Several options are hidden for it, and
             // instant-message management is shown only for it.
-            var noDondaLarga = zsm != null ? zsm.Tipo == TipoDispositivo.DondaCorta : false;
+            var noDondaLarga = zsm != null ? zsm.Tipo == TipoDispositivo.Zsm1040 : false;
 
-            _menu.RecibiendoDatosVisible = !sincronizado && zsm != null && zsm.Estado == EstadoConexion.ConectadoConectandoG;
+            _menu.RecibiendoDatosVisible = !sincronizado && zsm != null && zsm.Estado == EstadoConexion.Conectado;
             _menu.ConectarTodoVisible = false;
-            _menu.DesconectarVisible =  (zsm != null && zsm.Estado == EstadoConexion.ConectadoConectandoG) ||
+            _menu.DesconectarVisible =  (zsm != null && zsm.Estado == EstadoConexion.Conectado) ||
                                         (zsm != null && zsm.Estado == EstadoConexion.Conectado);
             _menu.DesconectarTodoVisible = false;
             _menu.ModificarAccesoVisible = PermitirGestionAccesos && zsm == null;
@@ -424,7 +424,7 @@ namespace EvlaRex.Components.Controllers
             _menu.ControlReproduccionGrupoVisible = false;
             // zsm is dereferenced only after sincronizado is true, and sincronizado can only be
             // true when zsm is non-null.
-            _menu.AsignarTeclasZsm1000Visible = sincronizado && (zsm.Tipo == TipoDispositivo.ZSM18);
+            _menu.AsignarTeclasZsm1000Visible = sincronizado && (zsm.Tipo == TipoDispositivo.Zsm1000);
             _menu.ControlReproduccionVisible = !noDondaLarga & sincronizado;
             _menu.ListaMensajesVisible = sincronizado;
             _menu.GestionarInstantaneosVisible = noDondaLarga & sincronizado;
@@ -433,10 +433,10 @@ namespace EvlaRex.Components.Controllers
             _menu.GestionarDirectosVisible = !noDondaLarga & sincronizado;
             // Alarms are hidden only for ZSM18. An unresolved device passes the type test but
             // fails on sincronizado.
-            _menu.ListaAlarmasVisible = (zsm != null ? zsm.Tipo != TipoDispositivo.ZSM18 : true) & sincronizado;
+            _menu.ListaAlarmasVisible = (zsm != null ? zsm.Tipo != TipoDispositivo.Zsm1000 : true) & sincronizado;
             _menu.ExportarVisible = sincronizado;
             _menu.ImportarVisible = sincronizado;
-            _menu.ReconectarVisible = zsm != null ? zsm.Estado == EstadoConexion.ConectadoIncompatible : false ;
+            _menu.ReconectarVisible = zsm != null ? zsm.Estado == EstadoConexion.Error : false ;
             _menu.ConectarVisible = zsm == null;
             _menu.FormatearFabricaVisible = !noDondaLarga && PermitirFormatear && sincronizado;
 

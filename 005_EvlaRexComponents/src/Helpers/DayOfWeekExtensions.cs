@@ -38,24 +38,24 @@ namespace EvlaRex.Components.Helpers
 
         private static Dictionary<DayOfWeek, DiasSemana> DiasSemanaMapping = new Dictionary<DayOfWeek, DiasSemana>
         {
-            {DayOfWeek.Monday, DiasSemana.Lun},
-            {DayOfWeek.Tuesday, DiasSemana.Mar},
-            {DayOfWeek.Wednesday, DiasSemana.Mie},
-            {DayOfWeek.Thursday, DiasSemana.Jue},
-            {DayOfWeek.Friday, DiasSemana.Vie},
-            {DayOfWeek.Saturday, DiasSemana.Sab},
-            {DayOfWeek.Sunday, DiasSemana.Dom},
+            {DayOfWeek.Monday, DiasSemana.Lunes},
+            {DayOfWeek.Tuesday, DiasSemana.Martes},
+            {DayOfWeek.Wednesday, DiasSemana.Miercoles},
+            {DayOfWeek.Thursday, DiasSemana.Jueves},
+            {DayOfWeek.Friday, DiasSemana.Viernes},
+            {DayOfWeek.Saturday, DiasSemana.Sabado},
+            {DayOfWeek.Sunday, DiasSemana.Domingo},
         };
 
         private static Dictionary<DiasSemana, DayOfWeek> DayOfWeekMapping = new Dictionary<DiasSemana, DayOfWeek>
         {
-            {DiasSemana.Lun, DayOfWeek.Monday},
-            {DiasSemana.Mar, DayOfWeek.Tuesday},
-            {DiasSemana.Mie, DayOfWeek.Wednesday},
-            {DiasSemana.Jue, DayOfWeek.Thursday},
-            {DiasSemana.Vie, DayOfWeek.Friday},
-            {DiasSemana.Sab, DayOfWeek.Saturday},
-            {DiasSemana.Dom, DayOfWeek.Sunday},
+            {DiasSemana.Lunes, DayOfWeek.Monday},
+            {DiasSemana.Martes, DayOfWeek.Tuesday},
+            {DiasSemana.Miercoles, DayOfWeek.Wednesday},
+            {DiasSemana.Jueves, DayOfWeek.Thursday},
+            {DiasSemana.Viernes, DayOfWeek.Friday},
+            {DiasSemana.Sabado, DayOfWeek.Saturday},
+            {DiasSemana.Domingo, DayOfWeek.Sunday},
         };
 
         public static DayOfWeek[] ByteAsDaysOfWeek(byte self)

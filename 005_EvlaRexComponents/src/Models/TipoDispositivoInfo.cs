@@ -8,9 +8,9 @@ namespace EvlaRex.Components.Models
         static TipoDispositivoInfo()
         {
             TipoDispositivoInfo[] dispositivosDict = {
-                                           new TipoDispositivoInfo() { Nombre ="ZSM-1000", Tipo=MireTro.TipoDispositivo.ZSM1000, NumeroZonas=1, NumeroReles=0, UsuarioPorDefecto="ZSM1000"},
-                                           new TipoDispositivoInfo() { Nombre="ZSM-1050", Tipo=MireTro.TipoDispositivo.ZSM1050, NumeroZonas=4, NumeroReles=4, UsuarioPorDefecto="ZSM1050"},
-                                           new TipoDispositivoInfo() { Nombre ="ZSM-1040",Tipo =MireTro.TipoDispositivo.ZSM1040, NumeroZonas=16, NumeroReles=4, UsuarioPorDefecto ="ZSM1040"}};
+                                           new TipoDispositivoInfo() { Nombre ="ZSM-1000", Tipo=MireTro.TipoDispositivo.Zsm1000, NumeroZonas=1, NumeroReles=0, UsuarioPorDefecto="ZSM1000"},
+                                           new TipoDispositivoInfo() { Nombre="ZSM-1050", Tipo=MireTro.TipoDispositivo.Zsm1050, NumeroZonas=4, NumeroReles=4, UsuarioPorDefecto="ZSM1050"},
+                                           new TipoDispositivoInfo() { Nombre ="ZSM-1040",Tipo =MireTro.TipoDispositivo.Zsm1040, NumeroZonas=16, NumeroReles=4, UsuarioPorDefecto ="ZSM1040"}};
             _store = dispositivosDict;
         }
         #region Operadores

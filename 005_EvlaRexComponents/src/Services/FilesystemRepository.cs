@@ -161,7 +161,7 @@ namespace EvlaRex.Components.Services
 
         private static bool EsTransferenciaEnCursoOPendiente(ITransferencia transferencia)
         {
-            return transferencia.Estado == EstadoTransferencia.EnCurso || transferencia.Estado == EstadoTransferencia.Pausada || transferencia.Estado == EstadoTransferencia.Pendiente;
+            return transferencia.Estado == EstadoTransferencia.Iniciada || transferencia.Estado == EstadoTransferencia.Pausada || transferencia.Estado == EstadoTransferencia.Pendiente;
         }
 
         /// <summary>

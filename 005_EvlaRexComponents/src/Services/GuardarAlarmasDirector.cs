@@ -46,7 +46,7 @@ namespace EvlaRex.Components.Services
                 HayAlarma = false,
                 Activada = false,
                 Sensor = indiceSensor,
-                Modo = ModoAlarma.Libre
+                Modo = ModoAlarma.Pulso
             };
             return AddAlarma(noAlarma);
         }

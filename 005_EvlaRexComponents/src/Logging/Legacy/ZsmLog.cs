@@ -195,7 +195,7 @@ namespace EvlaRex.Components.Logging.Legacy
             MireTro.Wzsm1040 sis = (MireTro.Wzsm1040)sender;
             // PendienteDesconexion is logged as an unexpected disconnection, and Desconectado as
             // one the user asked for.
-            if (sis.Estado == MireTro.EstadoConexion.Desconectado || sis.Estado == MireTro.EstadoConexion.PendienteDesconexion)
+            if (sis.Estado == MireTro.EstadoConexion.Desconectado || sis.Estado == MireTro.EstadoConexion.Desconectando)
             {
                 //Nuevo objeto
                 DataRow sistema = this.m_datos.SistemaPorId((short)sis.ID);

@@ -88,7 +88,7 @@ namespace EvlaRex.Components.Services.Operations
         private void DescargaLote_EstadoChanged(object sender, EventArgs e)
         {
             var estado = _descarga.Estado;
-            if (estado == EstadoTransferencia.Completado)
+            if (estado == EstadoTransferencia.Terminada)
             {
                 _descarga.EstadoChanged -= DescargaLote_EstadoChanged;
                 RaiseCompletedAndNext();
@@ -96,7 +96,7 @@ namespace EvlaRex.Components.Services.Operations
             }
 
             // States in between completed, canceled and error are progress and are ignored.
-            if(!(estado == EstadoTransferencia.Cancelado || estado == EstadoTransferencia.Error))
+            if(!(estado == EstadoTransferencia.Cancelada || estado == EstadoTransferencia.Error))
             {
                 return;
             }
