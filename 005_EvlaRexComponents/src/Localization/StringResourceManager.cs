@@ -150,12 +150,13 @@ namespace EvlaRex.Components.Localization
             string aux = name + GetSuffix(quantity);
             if (_pluralsRegister.Contains(aux))
             {
-                // If the key is not found, ResourceManager returns null instead of throwing.
-                return _resourceManager.GetString(aux, CultureInfo.CurrentUICulture);
+                // ResourceManager returns null for a missing key; it is reported as missing so the
+                // callers fall back to the key itself.
+                return _resourceManager.GetString(aux, CultureInfo.CurrentUICulture) ?? throw new MissingManifestResourceException(aux);
             }
                 
 
-            return _resourceManager.GetString(name, CultureInfo.CurrentUICulture);
+            return _resourceManager.GetString(name, CultureInfo.CurrentUICulture) ?? throw new MissingManifestResourceException(name);
         }
 
         /// <summary>

@@ -327,7 +327,7 @@ namespace EvlaRex.Components.Logging.Legacy
 
             // The name comes from the name service rather than the dataset row used by the connect
             // and disconnect handlers.
-            string nombreSistema = Services.ServiceLocator.Resolve<Services.INameProvider>().NameByIdSistema((short)sistema.ID);
+            string nombreSistema = ServiceLocator.Resolve<Services.INameProvider>().NameByIdSistema((short)sistema.ID);
             if (string.IsNullOrEmpty(nombreSistema))
             {
                 nombreSistema = "<desconocido>";

@@ -71,8 +71,8 @@ namespace EvlaRex.Components.Services.Operations
 
         private void GuardarArchivo()
         {
-            // The continuation is scheduled on the synchronization context of the caller, so this
-            // must start on the UI thread.
+            // The continuation runs on the caller's synchronization context (the UI thread) when
+            // there is one; the chain is also advanced from transfer threads, which have none.
             GuardarArchivoAsync().ContinueWith(t =>
             {
                 // Downloaded files are deleted whether or not the package was written, so a failed
@@ -89,7 +89,7 @@ namespace EvlaRex.Components.Services.Operations
                     return;
                 }
             }, 
-            TaskScheduler.FromCurrentSynchronizationContext());
+            System.Threading.SynchronizationContext.Current != null ? TaskScheduler.FromCurrentSynchronizationContext() : TaskScheduler.Default);
         }
 
         private Task<bool> GuardarArchivoAsync()
