@@ -40,7 +40,9 @@ namespace EvlaRex.Components.Localization
             if (IsDesignMode)
                 return;
 
-            Initialize(Assembly.GetEntryAssembly());
+            // A host without an entry assembly (a test runner) reads this assembly, which has no
+            // texts, so lookups give the keys.
+            Initialize(Assembly.GetEntryAssembly() ?? typeof(StringResourceManager).Assembly);
         }
 
         public StringResourceManager(Assembly asm, string resName = "SYVITO.Language") : base()
