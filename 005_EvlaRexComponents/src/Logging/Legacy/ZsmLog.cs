@@ -195,7 +195,7 @@ namespace EvlaRex.Components.Logging.Legacy
             MireTro.Wzsm1040 sis = (MireTro.Wzsm1040)sender;
             // PendienteDesconexion is logged as an unexpected disconnection, and Desconectado as
             // one the user asked for.
-            if (sis.Estado == MireTro.EstadoConexion.Desconectado || sis.Estado == MireTro.EstadoConexion.PendienteDesconexion)
+            if (sis.Estado == MireTro.EstadoConexion.Desconectado || sis.Estado == MireTro.EstadoConexion.Desconectando)
             {
                 //Nuevo objeto
                 DataRow sistema = this.m_datos.SistemaPorId((short)sis.ID);
@@ -327,7 +327,7 @@ namespace EvlaRex.Components.Logging.Legacy
 
             // The name comes from the name service rather than the dataset row used by the connect
             // and disconnect handlers.
-            string nombreSistema = Services.ServiceLocator.Resolve<Services.INameProvider>().NameByIdSistema((short)sistema.ID);
+            string nombreSistema = ServiceLocator.Resolve<Services.INameProvider>().NameByIdSistema((short)sistema.ID);
             if (string.IsNullOrEmpty(nombreSistema))
             {
                 nombreSistema = "<desconocido>";
