@@ -327,7 +327,7 @@ namespace SYVITO
             {
                 i = new ListViewItem();
                 i.Text = l[idx].Nombre;
-                i.Tag = l[idx].IdArchivo;
+                i.Tag = (Int16)l[idx].IdArchivo;
                 i.Group = m_listaArchivos.Groups[0];
                 m_listaArchivos.Items.Add(i);
             }

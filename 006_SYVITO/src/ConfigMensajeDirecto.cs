@@ -631,8 +631,8 @@ namespace SYVITO
 
         public bool PuedeGuardarCargar
         {
-            get { return false; }
-            set { }
+            get { return _puedeGuardarCargar; }
+            set { _puedeGuardarCargar = value; }
         }
 
         public bool TodasZonasSeleccionadas { get { return EsTodoMarcado(m_checksZonas); } }
@@ -1382,7 +1382,7 @@ namespace SYVITO
         {
             // The dialog closes when the connection is stopped or reconnecting, since the file
             // list and the send depend on a live system.
-            if (m_sistema.Estado == MireTro.EstadoConexion.Parado ||
+            if (m_sistema.Estado == MireTro.EstadoConexion.Desconectado ||
                m_sistema.Estado == MireTro.EstadoConexion.Conectando)
             {
                 Close();

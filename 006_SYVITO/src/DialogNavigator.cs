@@ -81,8 +81,8 @@ namespace SYVITO
         {
             Form retVal = null;
             ViewModels.GestorArchivosViewModel viewModel = new ViewModels.GestorArchivosViewModel(_serviceLocator.Comunicaciones.SistemaPorID(idSistema));
-            // Selects the tab by the enum member's name, so TipoArchivoRemoto.Sistema becomes
-            // "Sistema". An undefined value gives null.
+            // Selects the tab by the enum member's name, so TipoArchivoRemoto.MusicaFondo becomes
+            // "MusicaFondo". An undefined value gives null.
             viewModel.TabSeleccionada = Enum.GetName(typeof(TipoArchivoRemoto), tipo);
 
             retVal = MvvmAssembler.BuildForm<EvlaRex.Components.Views.Xaml.GestorArchivosZsmView>(viewModel);
@@ -92,7 +92,7 @@ namespace SYVITO
 
         public virtual Form GestorTransferencias(int idSistema)
         {
-            return GestorTransferencias(idSistema, TipoArchivoRemoto.Sistema);
+            return GestorTransferencias(idSistema, TipoArchivoRemoto.MusicaFondo);
         }
 
         public virtual Form ControlReproduccion( int idSistema )
@@ -113,6 +113,19 @@ namespace SYVITO
             }
             // Non-1050 devices have no playback control, so callers must handle null.
             return null;
+        }
+
+        public virtual Form EnvioMultiple()
+        {
+            EnvioMultipleDialog dialog = new EnvioMultipleDialog();
+            Controllers.EnvioMultipleController controller = new Controllers.EnvioMultipleController(
+                _serviceLocator.Comunicaciones, _serviceLocator.NameProvider, _serviceLocator.GestorTransferencias);
+
+            // Assigning the view hands the controller to the dialog (SetControlador) and unhooks
+            // the controller when the dialog closes.
+            controller.View = dialog;
+
+            return dialog;
         }
 
         #region IDialogNavigator Members

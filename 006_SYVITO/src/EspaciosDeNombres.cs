@@ -16,3 +16,21 @@ namespace SYVITO.Properties { }
 namespace SYVITO.Language { }
 
 namespace EvlaRex.Components.Helpers.Win32.Tags { }
+
+namespace MireTro.Core { }
+
+namespace MireTro.Core.Messages { }
+
+namespace MireTro.Core.Sms { }
+
+namespace MireTro.Core.Arq { }
+
+namespace MireTro.Core.Error { }
+
+namespace MireTro.SmConfig { }
+
+namespace MireTro.items { }
+
+namespace MireTro.database { }
+
+namespace IxneVia.Core.Gui { }

@@ -14,7 +14,7 @@ namespace SYVITO
             m_btCancelar.Click += new EventHandler(m_btCancelar_Click);
             // Texts are localized in the constructor, so they are in place before the form is
             // first shown.
-            this.Text = GetString("NFOIMP_FRM_TITULO");
+            this.Text = GetString("INFOIMP_FRM_TITULO");
             m_btCancelar.Text = GetString("bt_cancelar");
         }
         #region Idioma

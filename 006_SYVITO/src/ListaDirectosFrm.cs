@@ -349,7 +349,7 @@ namespace SYVITO
 		{
 			// Closes only when the device goes idle or disconnects. Other state changes leave the
 			// dialog open.
-			if (this.m_sistema.Estado == EstadoConexion.EnEspera || this.m_sistema.Estado == EstadoConexion.Desconectado)
+			if (this.m_sistema.Estado == EstadoConexion.Conectando || this.m_sistema.Estado == EstadoConexion.Desconectado)
 			{
 				base.Close();
 			}

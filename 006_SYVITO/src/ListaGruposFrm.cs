@@ -247,15 +247,19 @@ namespace SYVITO
 				{
 					string filterExpression = "id= " + num;
 					DataRow[] array = this.m_datos.Tables["grupos"].Select(filterExpression);
-					// The delete goes ahead only when exactly one row matches the id. With no
-					// match or several matches the dialog throws, and the message text always
-					// speaks of a duplicate name.
+					// The delete goes ahead only when exactly one row matches the id. With several
+					// matches the dialog throws; a group already gone just refreshes the list.
 					if (array.Length == 1)
 					{
 						this.m_datos.Tables["grupos"].Rows.Remove(array[0]);
 						// AcceptChanges makes the removal permanent in the dataset, so no deleted
 						// rows are left behind.
 						this.m_datos.AcceptChanges();
+						this.ActualizarLista();
+						return;
+					}
+					if (array.Length == 0)
+					{
 						this.ActualizarLista();
 						return;
 					}

@@ -426,6 +426,79 @@ namespace SYVITO
 			m_listaMensajes.EndUpdate();
 		}
 
+		/// <summary>
+		/// Fila de la lista para un mensaje: nombre, hora de inicio, hora de fin (solo con ciclo)
+		/// y prioridad; Tag es la posicion del mensaje. Un mensaje cuyo audio ya no esta en el
+		/// sistema se muestra en rojo.
+		/// </summary>
+		private ListViewItem CrearListViewItemDeMensaje(MensajeProgramado msj)
+		{
+			ListViewItem item = new ListViewItem(msj.Nombre);
+			item.SubItems.Add(FormatearHora(msj.HoraInicio));
+			item.SubItems.Add(msj.HayCiclo ? FormatearHora(msj.HoraFin) : "");
+			item.SubItems.Add(msj.Prioridad.ToString());
+			item.Tag = msj.PosicionMensaje;
+			if (!ExisteArchivoEnSistema(msj.IDArchivo, msj.MemoriaInterna))
+				item.ForeColor = Color.Red;
+			return item;
+		}
+
+		private static string FormatearHora(int[] hora)
+		{
+			return String.Format("{0:00}:{1:00}:{2:00}", hora[0], hora[1], hora[2]);
+		}
+
+		/// <summary>
+		/// Texto del cuadro de informacion para el mensaje seleccionado: audio, dias, ciclo,
+		/// fechas y zonas. Vacio si no hay un mensaje seleccionado.
+		/// </summary>
+		private string DescribirMensajeSeleccionado()
+		{
+			MensajeProgramado msj = MensajeSeleccionado();
+			if (msj == null)
+				return String.Empty;
+
+			System.Text.StringBuilder texto = new System.Text.StringBuilder();
+
+			string archivo;
+			if (msj.EsAudioAleatorio)
+			{
+				archivo = GetString("LISTAMSJ_INFO_AUDIO_ALEATORIO");
+			}
+			else
+			{
+				MireTro.IArchivoRemoto audio = BuscarArchivo(msj.IDArchivo, msj.MemoriaInterna);
+				archivo = (audio != null) ? audio.Nombre : GetString("LISTAMSJ_INFO_AUDIO_NOEXISTE");
+			}
+			texto.AppendLine(GetString("LISTAMSJ_INFO_AUDIO", archivo));
+
+			List<string> dias = new List<string>();
+			for (int dia = 0; dia < 7; dia++)
+			{
+				if ((msj.DiasSemana & (1 << dia)) != 0)
+					dias.Add(CurrentCulture().DateTimeFormat.GetAbbreviatedDayName((DayOfWeek)dia));
+			}
+			texto.AppendLine(GetString("LISTAMSJ_INFO_DIAS", String.Join(", ", dias.ToArray())));
+
+			if (msj.HayCiclo)
+				texto.AppendLine(GetString("LISTAMSJ_INFO_CICLO", FormatearHora(msj.Ciclo), FormatearHora(msj.HoraFin)));
+
+			if (msj.HayLimiteFecha)
+				texto.AppendLine(GetString("LISTAMSJ_INFO_FECHAS",
+					String.Format("{0:00}/{1:00}/{2}", msj.FechaInicio[0], msj.FechaInicio[1], MensajeProgramado.ANNO_BASE + msj.FechaInicio[2]),
+					String.Format("{0:00}/{1:00}/{2}", msj.FechaFin[0], msj.FechaFin[1], MensajeProgramado.ANNO_BASE + msj.FechaFin[2])));
+
+			List<string> zonas = new List<string>();
+			for (int zona = 0; zona < msj.Zonas.Length; zona++)
+			{
+				if (msj.Zonas[zona])
+					zonas.Add((zona + 1).ToString());
+			}
+			texto.Append(GetString("LISTAMSJ_INFO_ZONAS", String.Join(", ", zonas.ToArray())));
+
+			return texto.ToString();
+		}
+
 		private bool ExisteArchivoEnSistema(int idArchivo, bool memoriaInterna)
 		{
 			// The random-audio identifier is accepted without looking for a matching file.
@@ -574,8 +647,9 @@ namespace SYVITO
 			
 			// Deletes and edits share one FIFO queue, so each device confirmation removes the
 			// oldest pending entry, not necessarily the one named by the event; a confirmation
-			// with nothing queued throws InvalidOperationException.
-			m_colaEditadosPendientes.Dequeue();
+			// of another client's change finds nothing queued.
+			if (m_colaEditadosPendientes.Count > 0)
+				m_colaEditadosPendientes.Dequeue();
 
 			m_txInfo.Text = String.Empty;
 			// The wait cursor is cleared here whether or not the deletion succeeded.
@@ -589,7 +663,8 @@ namespace SYVITO
 
 			// Same shared queue as deletions; an edit confirmation dequeues whatever was queued
 			// first.
-			m_colaEditadosPendientes.Dequeue();
+			if (m_colaEditadosPendientes.Count > 0)
+				m_colaEditadosPendientes.Dequeue();
 		}
 
 		private void OnRespuestaNuevoMensajeCreado(int parametro)
@@ -791,7 +866,7 @@ namespace SYVITO
 		{
 			if (MessageBox.Show(GetString("LISTAMSJ_INFO_NOHAYARCHIVOS_TEXTO"), GetString("LISTAMSJ_INFO_NOHAYARCHIVOS_TITULO"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
 			{
-				Form wndTransferencia = DialogNavigator.GestorTransferencias(m_idSistema, TipoArchivoRemoto.Audio);
+				Form wndTransferencia = DialogNavigator.GestorTransferencias(m_idSistema, TipoArchivoRemoto.Mensajes);
 				wndTransferencia.ShowDialog(this);
 
 				if (wndTransferencia != null) wndTransferencia.Dispose();

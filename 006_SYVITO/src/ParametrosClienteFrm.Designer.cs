@@ -609,6 +609,7 @@ namespace SYVITO
             {
                 DialogResult = DialogResult.Abort;
                 Close();
+                return;
             }
 
             if(parametrosActuales != parametrosCandidatos)

@@ -2268,6 +2268,29 @@ namespace SYVITO
         {
             ActualizarFechaHoraSistema();
         }
+
+        /// <summary>
+        /// Muestra la fecha/hora del reloj del sistema y arranca el temporizador que la avanza
+        /// </summary>
+        private void InicializarHoraFecha()
+        {
+            DateTime fechaHoraSistema = Sistema.FechaHoraSistema();
+            m_dtHoraFechaSistema = fechaHoraSistema;
+            m_lbFechaSistema.Text = fechaHoraSistema.ToShortDateString();
+            m_lbHoraSistema.Text = fechaHoraSistema.ToShortTimeString();
+            m_tmrFechaHoraSistema.Start();
+        }
+
+        /// <summary>
+        /// Avanza un minuto (el intervalo del temporizador) la fecha/hora mostrada del sistema
+        /// </summary>
+        private void ActualizarFechaHoraSistema()
+        {
+            DateTime fechaHoraSistema = ((DateTime)m_dtHoraFechaSistema).AddMilliseconds(m_tmrFechaHoraSistema.Interval);
+            m_dtHoraFechaSistema = fechaHoraSistema;
+            m_lbFechaSistema.Text = fechaHoraSistema.ToShortDateString();
+            m_lbHoraSistema.Text = fechaHoraSistema.ToShortTimeString();
+        }
         //======================================================================
         #endregion
 

@@ -186,9 +186,8 @@ namespace SYVITO
 				if (archivosMusicaFondo[i].MemoriaInterna || this.m_mostrandoExterna)
 				{
 					ListViewItem listViewItem = new ListViewItem(archivosMusicaFondo[i].Nombre);
-					// OnAceptar unboxes this Tag as a short, so IdArchivo must be a short. A boxed
-					// value of any other type makes that cast throw InvalidCastException.
-					listViewItem.Tag = archivosMusicaFondo[i].IdArchivo;
+					// OnAceptar unboxes this Tag as a short, so the int IdArchivo is stored as one.
+					listViewItem.Tag = (short)archivosMusicaFondo[i].IdArchivo;
 					this.m_lista.Items.Add(listViewItem);
 					if (archivosMusicaFondo[i].MemoriaInterna)
 					{
