@@ -304,10 +304,11 @@ namespace SYVITO
                 m_info.SetTipoImportando(TipoDeItem(item));
                 m_info.SetTextoImportando(item.GetNombre());
 
+                // Enviado antes de enviar: la respuesta puede llegar dentro del propio envío.
                 m_enviando = item;
+                item.EstadoEnvio = LoteItemEstado.EnvioCorrecto;
                 if (Enviar(item))
                 {
-                    item.EstadoEnvio = LoteItemEstado.EnvioCorrecto;
                     ActualizarLista();
                     return;
                 }
