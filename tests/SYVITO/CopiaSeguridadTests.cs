@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using EvlaRex.Components.Helpers.Backup;
+using EvlaRex.Components.Services;
+using GalbeNor;
+using Xunit;
+
+namespace SYVITO.Tests
+{
+    /// <summary>
+    /// Copia de seguridad de los datos del cliente guardada y cargada con los ayudantes que usa la
+    /// ventana de opciones (SaveBackupHelper, LoadBackupHelper).
+    /// </summary>
+    public class CopiaSeguridadTests : IDisposable
+    {
+        readonly string _dir = Path.Combine(Path.GetTempPath(), "syvito-" + Guid.NewGuid().ToString("N"));
+
+        public CopiaSeguridadTests() { Directory.CreateDirectory(_dir); }
+
+        public void Dispose() { Directory.Delete(_dir, true); }
+
+        class Ventanas : IBackupHelperBroker
+        {
+            public bool Conexiones;
+            public List<int> Cerradas = new List<int>();
+            public void CloseGroupWindow(int groupId) { Cerradas.Add(groupId); }
+            public bool AnyWindowConnectionOpen { get { return Conexiones; } }
+        }
+
+        class Autentificacion : IMetodoAutentificacion
+        {
+            public Resultado<string> Respuesta;
+            public int Llamadas;
+            public Resultado<string> AutentificarPassword(string titulo, string descripcion)
+            {
+                Llamadas++;
+                return Respuesta;
+            }
+        }
+
+        ZsmDataSet Datos()
+        {
+            var datos = new ZsmDataSet(_dir);
+            datos.LeeXml();
+            return datos;
+        }
+
+        static short NuevoGrupo(ZsmDataSet datos, string nombre)
+        {
+            DataRow g = datos.Tables["grupos"].NewRow();
+            g["nombre"] = nombre; g["descripcion"] = ""; g["color"] = 0;
+            datos.Tables["grupos"].Rows.Add(g);
+            datos.AcceptChanges();
+            return (short)g["id"];
+        }
+
+        static string[] Grupos(ZsmDataSet datos)
+        {
+            return datos.Tables["grupos"].Rows.Cast<DataRow>().Select(r => (string)r["nombre"]).ToArray();
+        }
+
+        [Fact]
+        public void GuardaYCargaLaCopiaCerrandoAntesLasVentanasDeGrupos()
+        {
+            var datos = Datos();
+            NuevoGrupo(datos, "Planta baja");
+            string copia = Path.Combine(_dir, "copia.bsm");
+            new SaveBackupHelper().Save(datos, copia);
+            Assert.NotNull(datos.EsBackup(copia));
+
+            datos.Tables["grupos"].Rows.Clear();
+            short otro = NuevoGrupo(datos, "Sótano");
+            var ventanas = new Ventanas();
+            var autentificacion = new Autentificacion();
+
+            Assert.True(new LoadBackupHelper(ventanas, autentificacion).Load(datos, copia));
+            Assert.Equal(new[] { "Planta baja" }, Grupos(datos));
+            Assert.Equal(new[] { -1, (int)otro }, ventanas.Cerradas);
+            Assert.Equal(0, autentificacion.Llamadas);
+        }
+
+        [Fact]
+        public void ConBloqueoPorContrasenaSoloCargaConLaDelCliente()
+        {
+            var datos = Datos();
+            NuevoGrupo(datos, "Planta baja");
+            string copia = Path.Combine(_dir, "copia.bsm");
+            new SaveBackupHelper().Save(datos, copia);
+            datos.Tables["grupos"].Rows.Clear();
+            ((ZsmDataSet.generalRow[])datos.general.Select(""))[0].password_general = "1234";
+            datos.SetFlag(ZsmDataFlags.Password, true);
+            datos.AcceptChanges();
+
+            var cancelada = new Autentificacion { Respuesta = Resultado.CrearCancelado<string>() };
+            Assert.False(new LoadBackupHelper(new Ventanas(), cancelada).Load(datos, copia));
+            Assert.Empty(Grupos(datos));
+
+            var correcta = new Autentificacion { Respuesta = Resultado.Crear("1234") };
+            Assert.True(new LoadBackupHelper(new Ventanas(), correcta).Load(datos, copia));
+            Assert.Equal(1, correcta.Llamadas);
+            Assert.Equal(new[] { "Planta baja" }, Grupos(datos));
+        }
+    }
+}

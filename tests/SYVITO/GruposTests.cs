@@ -1,0 +1,68 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using GalbeNor;
+using Xunit;
+
+namespace SYVITO.Tests
+{
+    /// <summary>
+    /// La ventana de grupo (ConfigGruposFrm) manejada por sus controles: rellena el DatosGrupo que
+    /// la lista de grupos guarda en los datos y no acepta un nombre de otro grupo.
+    /// </summary>
+    [Collection("WinForms")]
+    public class GruposTests : IDisposable
+    {
+        readonly string _dir = Path.Combine(Path.GetTempPath(), "syvito-" + Guid.NewGuid().ToString("N"));
+        readonly ZsmDataSet _datos;
+
+        public GruposTests()
+        {
+            Directory.CreateDirectory(_dir);
+            _datos = new ZsmDataSet(_dir);
+            _datos.LeeXml();
+        }
+
+        public void Dispose() { Directory.Delete(_dir, true); }
+
+        static T Control<T>(Form form, string nombre) where T : Control
+        {
+            return (T)form.Controls.Find(nombre, true).Single();
+        }
+
+        [Fact]
+        public void NuevoGrupoConColorYNombreDeOtroGrupoRechazado()
+        {
+            using (var ventana = new ConfigGruposFrm(_datos))
+            {
+                ventana.Show();
+                Control<TextBox>(ventana, "m_txNombre").Text = "Planta baja";
+                Control<TextBox>(ventana, "m_txDescripcion").Text = "Recepción";
+                Control<CheckBox>(ventana, "m_chkColor").Checked = true;
+                Control<Button>(ventana, "m_btAceptar").PerformClick();
+
+                Assert.Equal(DialogResult.OK, ventana.DialogResult);
+                Assert.Equal("Planta baja", ventana.Grupo.Nombre);
+                Assert.Equal("Recepción", ventana.Grupo.Descripcion);
+                Assert.True(ventana.Grupo.HayColor);
+                Assert.NotEqual(0, ventana.Grupo.ValorColor);
+            }
+
+            DataRow fila = _datos.Tables["grupos"].NewRow();
+            fila["nombre"] = "Planta baja"; fila["descripcion"] = ""; fila["color"] = 0;
+            _datos.Tables["grupos"].Rows.Add(fila);
+            using (var ventana = new ConfigGruposFrm(_datos))
+            {
+                ventana.Show();
+                Control<TextBox>(ventana, "m_txNombre").Text = "planta baja";
+                Control<Button>(ventana, "m_btAceptar").PerformClick();
+
+                Assert.True(ventana.Visible);
+                Assert.Null(ventana.Grupo);
+                ventana.Close();
+            }
+        }
+    }
+}
