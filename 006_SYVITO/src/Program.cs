@@ -3,16 +3,20 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using EvlaRex.Components;
 using EvlaRex.Components.ErrorHandling;
+using EvlaRex.Components.Services;
 using GalbeNor;
+using MireTro;
 
 namespace SYVITO
 {
     static class Program
     {
         /// <summary>
-        /// The program's start: error handling, the local data set and its language, then the main
-        /// window. The data set is saved when the main window closes.
+        /// The program's start: error handling, the local data set and its language, the device
+        /// registry, the main window and the services, the password lock, then the main window
+        /// runs. The data set is saved when it closes.
         /// </summary>
         [STAThread]
         static void Main()
@@ -31,12 +35,23 @@ namespace SYVITO
                 }
             }
 
-            Thread.CurrentThread.CurrentUICulture = new CultureInfo(datos.GetIdioma());
+            Globales.ci = new CultureInfo(datos.GetIdioma());
+            Thread.CurrentThread.CurrentUICulture = Globales.ci;
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            var ventana = new VentanaPrincipal();
+            var comunicaciones = new ZsmComunicaciones();
+            var ventana = new VentanaPrincipal(datos, comunicaciones);
+            ServiceLocator.Inicializar(comunicaciones, datos, ventana);
+
+            if (datos.GetFlag(ZsmDataFlags.Password))
+            {
+                var general = (ZsmDataSet.generalRow[])datos.general.Select("");
+                ServiceLocator.Resolve<IControlAcceso>().ConfigurarPassword(general[0].password_general);
+            }
+
+            ventana.Iniciar();
             Application.Run(ventana);
 
             datos.GuardaXml();
