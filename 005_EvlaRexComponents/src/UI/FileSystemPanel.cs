@@ -10,12 +10,9 @@ namespace EvlaRex.Components.UI
 			this.InitializeComponent();
 		}
 		
-		/// <summary>
-		/// Returns null when the explorer's DataContext holds another type.
-		/// </summary>
 		public RemoteEntriesCollection Entries	{
-			get { return fileExplorer1.DataContext as RemoteEntriesCollection; }
-			set { fileExplorer1.DataContext = value; }
+			get { return fileExplorer1.Entries; }
+			set { fileExplorer1.Entries = value; }
 		}
 	}
 }

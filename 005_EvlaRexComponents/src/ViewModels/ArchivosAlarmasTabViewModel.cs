@@ -17,7 +17,7 @@ namespace EvlaRex.Components.ViewModels
         {            
             TabName = BaseViewModel.StringManager.GetString("gestorarchivos_tab_alarmas");
             ConfigurarSistema(sistema);
-            ConfigurarArchivos(TipoArchivo.Alarmas, repo => repo.ArchivosAlarmas);
+            ConfigurarArchivos(TipoArchivo.Alarma, repo => repo.ArchivosAlarmas);
             ConfigurarComandosArchivosEnRaiz();
         }
     }

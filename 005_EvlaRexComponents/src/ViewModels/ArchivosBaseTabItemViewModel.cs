@@ -137,10 +137,10 @@ namespace EvlaRex.Components.ViewModels
                 dialog.Title = StringManager.GetString("userdialog_borrado_directorio");
                 switch (e.Razon)
                 {
-                    case RazonFalloBorrado.DirectorioNoExiste:
+                    case RazonFalloBorrado.NoExiste:
                         dialog.Data = StringManager.GetString("userdialog_error_directorio_no_existe");
                         break;
-                    case RazonFalloBorrado.DirectorioEnUso:
+                    case RazonFalloBorrado.EnUso:
                         dialog.Data = StringManager.GetString("userdialog_error_directorio_en_uso");
                         break;
                     default:
@@ -164,10 +164,10 @@ namespace EvlaRex.Components.ViewModels
                 dialog.Title = StringManager.GetString("userdialog_borrado_archivo");
                 switch (e.Razon)
                 {
-                    case RazonFalloBorrado.ArchivoNoExiste:
+                    case RazonFalloBorrado.NoExiste:
                         dialog.Data = StringManager.GetString("userdialog_error_archivo_no_existe");
                         break;
-                    case RazonFalloBorrado.ArchivoEnUso:
+                    case RazonFalloBorrado.EnUso:
                         dialog.Data = StringManager.GetString("userdialog_error_archivo_en_uso");
                         break;
                     default:

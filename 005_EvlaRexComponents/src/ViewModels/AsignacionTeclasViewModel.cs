@@ -61,7 +61,7 @@ namespace EvlaRex.Components.ViewModels
                 throw new ArgumentException("El valor tiene que ser mayor a cero");
 
             // Displayed key 3 binds the unit's key 2 to this folder, named by Title.
-            _controlBotones.Vincular(Convert.ToUInt16(tecla - 1), MedioAsignado.Evento, this.Title);
+            _controlBotones.Vincular(Convert.ToUInt16(tecla - 1), MedioAsignado.Canal, this.Title);
         }
 
         public override void ViewIsAppearing()

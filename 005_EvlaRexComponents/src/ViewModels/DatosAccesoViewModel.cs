@@ -199,7 +199,7 @@ namespace EvlaRex.Components.ViewModels
             _zonasOriginales = new string[16];
             // This must run after _zonasOriginales is set, because the type change fills the zone
             // names from it and may overwrite Usuario.
-            TipoSeleccionado = TipoDispositivo.ZSM1;
+            TipoSeleccionado = TipoDispositivo.Zsm1050;
 
             // Every existing name counts as taken, so a new system cannot reuse any of them.
             _otrosNombresSistemas = (from a in _accesosRepo.Accesos select a.Nombre).ToArray();

@@ -29,16 +29,16 @@ namespace EvlaRex.Components.ViewModels
             // TabSeleccionada would then fail on Items[0].
             switch (_sistema.Tipo)
             {
-                case TipoDispositivo.WZSM_1100:
+                case TipoDispositivo.Zsm1000:
                     Items.Add(new ArchivosBgmTabViewModel(sistema, _repository));
                     Items.Add(new ArchivosMensajesTabViewModel(sistema, _repository));
                     break;
-                case TipoDispositivo.WZSM_0820:
+                case TipoDispositivo.Zsm1050:
                     Items.Add(new ArchivosBgmTabViewModel(sistema, _repository));
                     Items.Add(new ArchivosMensajesTabViewModel(sistema, _repository));
                     Items.Add(new ArchivosAlarmasTabViewModel(sistema, _repository));
                     break;
-                case TipoDispositivo.WZSM_0817:
+                case TipoDispositivo.Zsm1040:
                     Items.Add(new ArchivosMensajesTabViewModel(sistema, _repository));
                     break;
             }
@@ -73,7 +73,7 @@ namespace EvlaRex.Components.ViewModels
         /// </summary>
         void _sistema_CambioEstado(object sender, EventArgs e)
         {
-            if (_sistema.Estado == EstadoConexion.Desconectado || _sistema.Estado == EstadoConexion.SinAutorizacion)
+            if (_sistema.Estado == EstadoConexion.Desconectado || _sistema.Estado == EstadoConexion.Error)
                 Close(CloseRequest.Error);
         }
 

@@ -107,7 +107,7 @@ namespace EvlaRex.Components.ViewModels
                 case MireTro.TipoArchivo.Mensaje:
                     Messager.Register<ItemActivation<IMensajeProgramado>>(this, "*");
                     break;
-                case MireTro.TipoArchivo.AsignacionAlarma:
+                case MireTro.TipoArchivo.Alarma:
                     Messager.Register<ItemActivation<AsignacionAlarma>>(this, "*");
                     break;
                 default:

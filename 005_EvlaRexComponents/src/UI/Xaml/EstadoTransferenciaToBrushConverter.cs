@@ -2,6 +2,7 @@ using System;
 using System.Windows.Data;
 using IxneVia.Themes;
 using EvlaRex.Components.Models;
+using MireTro;
 using System.Windows.Media;
 
 namespace EvlaRex.Components.UI.Xaml

@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using EvlaRex.Components.Controllers;
-using IxneVia.Data;
 using EvlaRex.Components.Models;
 using IxneVia.Controls;
 

@@ -62,13 +62,13 @@ namespace EvlaRex.Components.ViewModels.Exportacion
             _mensajesViewModel = new ListaMensajesViewModel();
             _mensajesViewModel.SelectedItemsChanged += _viewModels_SelectedItemsChanged;
 
-            _archivosMensajesViewModel = new SeleccionArchivosViewModel(TipoArchivo.Mensajes)
+            _archivosMensajesViewModel = new SeleccionArchivosViewModel(TipoArchivo.Mensaje)
             {
                 Titulo = StringManager.GetString("cargardatossistema_tab_archivos_mensajes")
             };
             _archivosMensajesViewModel.SelectedItemsChanged += _viewModels_SelectedItemsChanged;
             
-            _archivosAlarmasViewModel = new SeleccionArchivosViewModel(TipoArchivo.Alarmas)
+            _archivosAlarmasViewModel = new SeleccionArchivosViewModel(TipoArchivo.Alarma)
             {
                 Titulo = StringManager.GetString("cargardatossistema_tab_archivos_alarmas")
             };

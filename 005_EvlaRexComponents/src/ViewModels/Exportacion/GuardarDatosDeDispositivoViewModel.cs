@@ -35,7 +35,7 @@ namespace EvlaRex.Components.ViewModels.Exportacion
 		/// Alarm pages, summaries and export fields exist only for this device type; every use of
 		/// the alarm view models is guarded by this check because they stay null otherwise.
 		/// </summary>
-		private bool SoportaAlarmas => _sistema.Tipo == MireTro.TipoDispositivo.Sm12E;
+		private bool SoportaAlarmas => _sistema.Tipo == MireTro.TipoDispositivo.Zsm1050;
 
 		public ResumenDatosViewModel ResumenViewModel { get; } = new ResumenDatosViewModel();
 
@@ -162,7 +162,7 @@ namespace EvlaRex.Components.ViewModels.Exportacion
 			if (!DebeDescargarArchivos)
 			{
 				var cabecera = StringManager.GetString("guardardatos_archivo_dialog");
-				var filtros = StringManager.GetString("archivo_exportacion_descripcion") + "|*.zxp";
+				var filtros = StringManager.GetString("archivo_exportacion_descripcion") + "|*.zsx";
 
 				using (var dialogo = ServiceLocator.Instancia().UserDialogs.GetOpenFileDialog(cabecera, filtros))
 				{

@@ -3,6 +3,7 @@ namespace EvlaRex.Components.Views.Xaml {
     using System.Windows.Data;
     using EvlaRex.Components.Enums;
     using EvlaRex.Components.Models;
+    using MireTro;
 
     public class TransferStateConverter : IValueConverter {
         /// <summary>

@@ -26,10 +26,10 @@ namespace EvlaRex.Components.Views.Xaml.SampleData {
             public ZsmWithGroup[] Items {
                 get {
                     return new[] {
-                        new ZsmWithGroup() { Id = 1, Name = "ZSM100-lab", Type = TipoDispositivo.Zsm100, Group = "Lab" },
-                        new ZsmWithGroup() { Id = 1, Name = "ZSM1500-lab", Type = TipoDispositivo.Zsm1500, Group = "Lab" },
-                        new ZsmWithGroup() { Id = 1, Name = "ZSM100-home", Type = TipoDispositivo.Zsm100, Group = "Home" },
-                        new ZsmWithGroup() { Id = 1, Name = "ZSM100-home", Type = TipoDispositivo.Zsm1500, Group = "home" }
+                        new ZsmWithGroup() { Id = 1, Name = "ZSM100-lab", Type = TipoDispositivo.Zsm1000, Group = "Lab" },
+                        new ZsmWithGroup() { Id = 1, Name = "ZSM1500-lab", Type = TipoDispositivo.Zsm1050, Group = "Lab" },
+                        new ZsmWithGroup() { Id = 1, Name = "ZSM100-home", Type = TipoDispositivo.Zsm1000, Group = "Home" },
+                        new ZsmWithGroup() { Id = 1, Name = "ZSM100-home", Type = TipoDispositivo.Zsm1050, Group = "home" }
                  };
                 }
             }

@@ -1,0 +1,6 @@
+namespace EvlaRex.Components.Models
+{
+    public interface IAlarmaSeleccionable : IAlarma, IModeloSeleccionable
+    {
+    }
+}

@@ -1,0 +1,4 @@
+namespace EvlaRex.Components.UI
+{
+    public delegate void IgnoreSelectionEventHandler(object sender, IgnoreSelectionEventArgs e);
+}
