@@ -80,6 +80,7 @@ namespace EvlaRex.Components.ViewModels
             _formateador.FormateoCompletado += _formateador_ModoFabricaCompletado;
             _formateador.FormateoFallo += _formateador_ModoFabricaFallo;
             _formateador.Reiniciando += _formateador_Reiniciando;
+            FormateandoAhora = true;
 
             if (modoFabrica)
             {

@@ -262,9 +262,9 @@ namespace EvlaRex.Components.ViewModels
             // Create the list here so it exists before any registration.
             MvvmNavigationCache = new List<MvvmNavigationData>();
 
-            // WPF windows opened here must not end the application when they close.
-            // Application.Current must already exist when this class is first used.
-            Application.Current.ShutdownMode = ShutdownMode.OnExplicitShutdown;
+            // WPF windows opened here must not end the application when they close. A WinForms
+            // program has no WPF Application of its own, so one is made on first use.
+            (Application.Current ?? new Application()).ShutdownMode = ShutdownMode.OnExplicitShutdown;
         }
 
         /// <summary>

@@ -130,7 +130,7 @@ namespace EvlaRex.Components.ViewModels
         public override void ViewIsDisappearing()
         {
             _timerRefresco.Stop();
-            ServiceLocator.Resolve<IDiscoveryService>().SistemaLocalIniciado -= DiscoveryService_SistemaLocalIniciado;
+            ServiceLocator.Resolve<IDiscoveryService>().DispositivoDescubierto -= DiscoveryService_SistemaLocalIniciado;
             base.ViewIsDisappearing();
         }
 

@@ -190,6 +190,7 @@ namespace EvlaRex.Components.ViewModels.Exportacion
 
         private void _principalViewModel_ZsmChanged(object sender, EventArgs e)
         {
+            OnZsmChanged();
             AceptarCommand.RaiseCanExecuteChanged();
         }
 

@@ -89,9 +89,7 @@ namespace EvlaRex.Components.ViewModels.Exportacion.CargarDatos
                 // send its deactivation message.
                 OnConfiguracionSeleccionadaChaning();
 
-                // The equality check above lets a null value through only when the current alarm
-                // is not null, and here that null is dereferenced.
-                _configuracionSeleccionada = value.Item;              
+                _configuracionSeleccionada = value?.Item;              
 
                 OnConfiguracionSeleccionadaChanged();
             }
@@ -167,7 +165,7 @@ namespace EvlaRex.Components.ViewModels.Exportacion.CargarDatos
 
             // Reading through ConfiguracionSeleccionada relies on the new alarm being present in
             // the current list.
-            IAlarma alarma = ConfiguracionSeleccionada.Item;
+            IAlarma alarma = ConfiguracionSeleccionada?.Item;
             if (alarma != null)
             { 
                 Tipo = alarma.Tipo;

@@ -254,9 +254,9 @@ namespace EvlaRex.Components.ViewModels.Exportacion.CargarDatos
             Wzsm1040 zsm = (Wzsm1040)sender;
             if(zsm.Sincronizado)
             {
-                // The unit is added on every synchronised notification without checking whether it
-                // is already listed, so repeated events can add duplicate entries.
-                AddNewZsmWithGroups(zsm.AsModel());
+                // A unit already listed (available or selected) is not added again.
+                if (!DispositivosDisponibles.Concat(DispositivosSeleccionados).Any(d => d.Id == zsm.ID))
+                    AddNewZsmWithGroups(zsm.AsModel());
             } 
             else 
             {

@@ -11,7 +11,7 @@ using EvlaRex.Components.ViewModels.Exportacion;
 
 namespace EvlaRex.Components.ViewModels.Exportacion.GuardarDatos
 {
-	public class ConfiguracionAlarmaViewModel : BaseViewModel
+	public class ConfiguracionAlarmaViewModel : BaseViewModel, IModeloSeleccionable
 	{
 		private IAlarma _model;
 		private bool _seleccionado;
