@@ -9,9 +9,9 @@ namespace EvlaRex.Components.Models
 
         public RemoteEntriesCollection Files { get; private set; }
 
-        public bool IsVirtual { get; set; }
+        public bool IsVirtual { get; }
 
-        public bool IsReadOnly { get; set; }
+        public bool IsReadOnly { get; }
 
         /// <summary>
         /// Crea (sin añadirlo) un archivo de esta carpeta.
