@@ -83,8 +83,7 @@ namespace EvlaRex.Components.UI
             Image image = null;
             switch (Transferencia.Estado)
             {
-                    case (EstadoTransferencia.ErrorNoReintentable):
-                    case (EstadoTransferencia.ErrorReintentable):
+                    case (EstadoTransferencia.Error):
 
                     _btIniciar.Visible = false;
                     _btParar.Visible = false;
@@ -94,7 +93,7 @@ namespace EvlaRex.Components.UI
                     image = Properties.Resources.gThumbError;
                     break;
 
-                    case (EstadoTransferencia.EnCurso):
+                    case (EstadoTransferencia.Iniciada):
 
                     _btIniciar.Visible = false;
                     _btParar.Visible = true;
@@ -129,9 +128,8 @@ namespace EvlaRex.Components.UI
                     break;
             }
 
-            // Only a non-retryable error turns the bar red; a retryable error keeps the normal
-            // colour.
-            _progressBar.ForeColor = Transferencia.Estado == EstadoTransferencia.ErrorNoReintentable ? Color.Red : _foreColorProgressbar;
+            // An error turns the bar red.
+            _progressBar.ForeColor = Transferencia.Estado == EstadoTransferencia.Error ? Color.Red : _foreColorProgressbar;
 
             if (limpiar)
             {

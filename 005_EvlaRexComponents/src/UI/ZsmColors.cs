@@ -21,7 +21,7 @@ namespace EvlaRex.Components.UI
 
 			switch (zsm.Estado)
 			{
-				case sm.EstadoConexion.Conectada: return Connected;
+				case sm.EstadoConexion.Conectado: return Connected;
 				case sm.EstadoConexion.Conectando: return Connecting;
 				case sm.EstadoConexion.Error: return Error;
 				// Any state not listed above, including ones added later, falls back to grey.
