@@ -407,6 +407,8 @@ namespace EvlaRex.Components.Controllers
             // This is true only for the Zsm1040 type. Several options are hidden for it, and
             // instant-message management is shown only for it.
             var noDondaLarga = zsm != null ? zsm.Tipo == TipoDispositivo.Zsm1040 : false;
+            // The dashboard and the playback control exist only for the ZSM1050.
+            var esZsm1050 = zsm != null && zsm.EsZsm1050;
 
             _menu.RecibiendoDatosVisible = !sincronizado && zsm != null && zsm.Estado == EstadoConexion.Conectado;
             _menu.ConectarTodoVisible = false;
@@ -418,14 +420,14 @@ namespace EvlaRex.Components.Controllers
             _menu.IncluirGrupoVisible = PermitirGestionGrupos;
             _menu.EliminarDeGrupoVisible = PermitirGestionGrupos;
             _menu.MensajeComunVisible = false;
-            _menu.VistaGeneralVisible = !noDondaLarga & sincronizado;
+            _menu.VistaGeneralVisible = esZsm1050 & sincronizado;
             _menu.GestorAudioVisible = sincronizado;
             _menu.ConfiguracionVisible = sincronizado;
             _menu.ControlReproduccionGrupoVisible = false;
             // zsm is dereferenced only after sincronizado is true, and sincronizado can only be
             // true when zsm is non-null.
             _menu.AsignarTeclasZsm1000Visible = sincronizado && (zsm.Tipo == TipoDispositivo.Zsm1000);
-            _menu.ControlReproduccionVisible = !noDondaLarga & sincronizado;
+            _menu.ControlReproduccionVisible = esZsm1050 & sincronizado;
             _menu.ListaMensajesVisible = sincronizado;
             _menu.GestionarInstantaneosVisible = noDondaLarga & sincronizado;
             _menu.DirectosVisible = !noDondaLarga & sincronizado;

@@ -422,8 +422,7 @@ namespace EvlaRex.Components.UI.Menus
             // 
             this.directosItem.DropDownItems.AddRange(new ToolStripItem[] {
                                                                               this.nuevoDirectoItem,
-                                                                              this.gestionarDirectosItem,
-                                                                              this.separador3});
+                                                                              this.gestionarDirectosItem});
             this.directosItem.Name = "directosToolStripMenuItem";
             this.directosItem.Size = new Size(216, 22);
             this.directosItem.Text = "_DIRECTOS_";
@@ -581,7 +580,7 @@ namespace EvlaRex.Components.UI.Menus
             this.nuevoDirectoItem.Text = GetString("LISTASIS_BDR_NUEVO_DIRECTO");
             this.gestionarDirectosItem.Text = GetString("LISTASIS_BDR_GESTIONAR_DIRECTOS");
             this.controlReproduccionItem.Text = GetString("LISTSIS_BDR_CONTROLREPRODUCCION");
-            this.controlReproduccionGrupoItem.Text = GetString("LISTSIS_BDR_CONTROLREPRODUCCION");
+            this.controlReproduccionGrupoItem.Text = GetString("LISTASIS_BDR_CONTROLREPRODUCCIONGRUPO");
             this.vistaGeneralItem.Text = GetString("CONTROL_BDR_PANELCONTROL");
             this.asignarTeclasZsm1000Item.Text = GetString("CONTROL_BDR_ASIGNACION_TECLAS");
         }
