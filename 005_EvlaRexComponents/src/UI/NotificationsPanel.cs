@@ -103,6 +103,7 @@ namespace EvlaRex.Components.UI {
 	        foreach (var c in _flowpanelBotones.Controls) {
 	            SetVisibilityByFlag((Control) c, NotificationSource.Current);
 	        }
+	        ActualizarEtiquetaContador();
 
 	        NotificationSource.PropertyChanged += NotificationSource_PropertyChanged;
 	    }

@@ -275,7 +275,7 @@ namespace EvlaRex.Components.Views
 
             // The view starts with no SIP icon. The real SIP state is shown only once the unit is
             // synchronized.
-            SetEstadoSip(EstadoSip.DESCONECTADO);
+            SetEstadoSip(EstadoSip.Desconectado);
             
             //los próximos eventos son genéricos, no dependiendo del estado de conexión.
             SistemaZsm.EstadoChanged += SistemaZsm_CloseWhenDisconnected;
@@ -431,7 +431,7 @@ namespace EvlaRex.Components.Views
             }
 
             // solo se puede forzar conexión sobre un sistema desconectado/error
-            if (SistemaZsm.Estado == EstadoConexion.ERROR || SistemaZsm.Estado == EstadoConexion.DESCONECTADO)
+            if (SistemaZsm.Estado == EstadoConexion.Error || SistemaZsm.Estado == EstadoConexion.Desconectado)
             {
                 var launcher = ServiceLocator.Resolve<ILanzadorConexionZsmFactory>().LanzadorParaSistema(Id);
                 // When the launcher reports success, the configuration-change warning is removed
@@ -762,11 +762,11 @@ namespace EvlaRex.Components.Views
                 // modes replaced it with a heading.
                 switch (SistemaZsm.Estado)
                 {
-                    case EstadoConexion.ERROR:
+                    case EstadoConexion.Error:
                         m_marqueeInfo.TextoMarquesina = GetString("CONTROL_MQS_ERROR");
                         break;
-                    case EstadoConexion.CONECTANDO:
-                    case EstadoConexion.CONECTADO:
+                    case EstadoConexion.Conectando:
+                    case EstadoConexion.Conectado:
                         if (SistemaZsm.AlarmaActiva)
                         {
                             m_marqueeInfo.TextoMarquesina = GetString("CONTROL_MQS_ALARMA_SONANDO", SistemaZsm.NumeroAlarmaActiva() + 1);
@@ -784,8 +784,8 @@ namespace EvlaRex.Components.Views
                             }
                         }
                         break;
-                    case EstadoConexion.DESCONECTADO:
-                    case EstadoConexion.DESCONECTANDO:
+                    case EstadoConexion.Desconectado:
+                    case EstadoConexion.Desconectando:
                         m_marqueeInfo.TextoMarquesina = GetString("CONTROL_MQS_DESCONECTADO");
                         break;
                 }
@@ -841,10 +841,10 @@ namespace EvlaRex.Components.Views
         private void SistemaZsm_CloseWhenDisconnected(object sender, EventArgs e)
         {
             //si el sistema se va a desconectar/desconectado o estado de error, podemos cerrar el formulario
-            m_puedeSerCerrado = SistemaZsm.Estado == EstadoConexion.DESCONECTADO || SistemaZsm.Estado == EstadoConexion.ERROR;
+            m_puedeSerCerrado = SistemaZsm.Estado == EstadoConexion.Desconectado || SistemaZsm.Estado == EstadoConexion.Error;
            
             // no dejaremos el formulario del sistema en Mdi enganchado al desconectar
-            if (SistemaZsm.Estado == EstadoConexion.DESCONECTADO )
+            if (SistemaZsm.Estado == EstadoConexion.Desconectado )
             {
                 this.DesengancharYCerrarFormulario();
             }
@@ -877,7 +877,7 @@ namespace EvlaRex.Components.Views
         {
             // A disconnection unhooks the events and closes the MDI window, but the text update
             // below still runs. The switch has no DESCONECTADO case.
-            if (SistemaZsm.Estado == EstadoConexion.DESCONECTADO)
+            if (SistemaZsm.Estado == EstadoConexion.Desconectado)
             {
                 DesengancharEventosSistema();
                 ServiceLocator.Resolve<IWindowManager>().CloseMdi(this);
@@ -888,15 +888,15 @@ namespace EvlaRex.Components.Views
             switch (SistemaZsm.Estado)
             {
 
-                case EstadoConexion.CONECTADO:
+                case EstadoConexion.Conectado:
                     OnCambioEstadoConectado();
                     break;
-                case EstadoConexion.CONECTANDO:
+                case EstadoConexion.Conectando:
                     OnCambioEstadoEstableciendoConexion();
                     break;
                 // An ERROR state goes through the disconnection path, which tells a failed login
                 // apart from other errors.
-                case EstadoConexion.ERROR:
+                case EstadoConexion.Error:
                     OnCambioEstadoDesconectado();
                     break;
             }
@@ -926,7 +926,7 @@ namespace EvlaRex.Components.Views
                 OnCambioEstadoConectado();
                 // Losing synchronization also clears the SIP icon, because the SIP state is shown
                 // only for a synchronized unit.
-                SetEstadoSip(EstadoSip.DESCONECTADO);
+                SetEstadoSip(EstadoSip.Desconectado);
             }
             this.Invalidate(m_regionEstadoSeleccionada);
         }
@@ -980,7 +980,7 @@ namespace EvlaRex.Components.Views
         private void OnCambioEstadoEstableciendoConexion()
         {
             //este estado implica que estamos logeándonos en alguno de los sistemas.
-            if (SistemaZsm.Estado == EstadoConexion.CONECTANDO)
+            if (SistemaZsm.Estado == EstadoConexion.Conectando)
             {
                 m_estadoConexion = EstadoConexionZsm.CONECTANDO_LOGIN;
                 m_marqueeInfo.TextoMarquesina = GetString("CONTROL_MQS_CONECTANDO_PASO1");
@@ -997,7 +997,7 @@ namespace EvlaRex.Components.Views
             // previous state goes to the ERROR branch below or only hides the buttons.
             if (m_estadoConexion == EstadoConexionZsm.CONECTADO)
             {
-                if (SistemaZsm.Estado == EstadoConexion.DESCONECTADO)
+                if (SistemaZsm.Estado == EstadoConexion.Desconectado)
                 {
                     //hemos hecho una desconexión normal
                     m_estadoConexion = EstadoConexionZsm.DESCONECTADO;
@@ -1014,7 +1014,7 @@ namespace EvlaRex.Components.Views
                     }
 
                 }
-                if (SistemaZsm.Estado == EstadoConexion.ERROR)
+                if (SistemaZsm.Estado == EstadoConexion.Error)
                 {
                     if (SistemaZsm.EstadoActualizacion.Estado == EstadoActualizacion.Reiniciando)
                     {
@@ -1044,7 +1044,7 @@ namespace EvlaRex.Components.Views
                 SetIconoCerrar();
 
             }
-            else if (SistemaZsm.Estado == EstadoConexion.ERROR)
+            else if (SistemaZsm.Estado == EstadoConexion.Error)
             {
                 m_estadoConexion = EstadoConexionZsm.ERROR;
                 //si el sistema estaba sonando la alarma, paramos el evento de alarmas por si acaso.
@@ -1110,16 +1110,16 @@ namespace EvlaRex.Components.Views
         {
             switch (estado)
             {
-                case EstadoSip.DESCONECTADO:
+                case EstadoSip.Desconectado:
                     _picEstadoSip.Image = null;
                     break;
-                case EstadoSip.REGISTRADO:
+                case EstadoSip.Registrado:
                     _picEstadoSip.Image = hayLlamadaEnCurso ? Resources.SipCall : Resources.SipConnected;
                     break;
-                case EstadoSip.CONECTANDO:
+                case EstadoSip.RegistroEnProceso:
                     _picEstadoSip.Image = Resources.SipConnecting;
                     break;
-                case EstadoSip.ERROR:
+                case EstadoSip.Error:
                     _picEstadoSip.Image = Resources.SipError;
                     break;
                 default:
@@ -1138,14 +1138,14 @@ namespace EvlaRex.Components.Views
         {
             switch (estado)
             {
-                case EstadoSip.DESCONECTADO:
+                case EstadoSip.Desconectado:
                     return GetString("controlsistema_info_sip_desconectado");
-                case EstadoSip.REGISTRADO:
+                case EstadoSip.Registrado:
                     // The call flag only matters in the registered state.
                     return hayLlamadaEnCurso ?
                         GetString("controlsistema_info_sip_llamando") :
                         GetString("controlsistema_info_sip_registrado");
-                case EstadoSip.CONECTANDO:
+                case EstadoSip.RegistroEnProceso:
                     return GetString("controlsistema_info_sip_procesoregistro");
                 // ERROR and any unknown state share the error text.
                 default:
@@ -1442,15 +1442,15 @@ namespace EvlaRex.Components.Views
                 {
                     switch (SistemaZsm.Estado)
                     {
-                        case EstadoConexion.CONECTADO:
+                        case EstadoConexion.Conectado:
                             info.AppendLine(GetString("CONTROL_MQS_CONECTADO"));
                             break;
-                        case EstadoConexion.DESCONECTADO:
-                        case EstadoConexion.CONECTANDO:
-                        case EstadoConexion.DESCONECTANDO:
+                        case EstadoConexion.Desconectado:
+                        case EstadoConexion.Conectando:
+                        case EstadoConexion.Desconectando:
                             info.AppendLine(GetString("CONTROL_MQS_DESCONECTADO"));
                             break;
-                        case EstadoConexion.ERROR:
+                        case EstadoConexion.Error:
                             info.AppendLine("Error");
                             break;
                         default:
@@ -1699,7 +1699,7 @@ namespace EvlaRex.Components.Views
         /// <param name="e"></param>
         private void m_menuController_GestionarInstantaneosClicked(object sender, EventArgs e)
         {
-            using (var view = DialogNavigator.ListaDirectos(Id))
+            using (var view = DialogNavigator.ListaInstantaneos(Id))
             {
                 view.ShowDialog();
             }
@@ -1833,7 +1833,7 @@ namespace EvlaRex.Components.Views
         {
             // A connected or connecting unit is left alone; only an idle or failed one is
             // reconnected.
-            if (SistemaZsm.Estado == EstadoConexion.CONECTADO || SistemaZsm.Estado == EstadoConexion.CONECTANDO)
+            if (SistemaZsm.Estado == EstadoConexion.Conectado || SistemaZsm.Estado == EstadoConexion.Conectando)
             {
                 return;
             }
@@ -1901,9 +1901,9 @@ namespace EvlaRex.Components.Views
 
             switch (e.Dato)
             {
-                case DatosSincronizables.MusicaFondo: textoCarga = GetString("CONTROL_SINCRONIZANDO_MUSICAFONDO"); break;
-                case DatosSincronizables.Alarmas: textoCarga = GetString("CONTROL_SINCRONIZANDO_ALARMAS"); break;
-                case DatosSincronizables.Mensajes: textoCarga = GetString("CONTROL_SINCRONIZANDO_MENSAJES"); break;
+                case DatosSincronizables.ArchivosMusicaFondo: textoCarga = GetString("CONTROL_SINCRONIZANDO_MUSICAFONDO"); break;
+                case DatosSincronizables.ArchivosAlarmas: textoCarga = GetString("CONTROL_SINCRONIZANDO_ALARMAS"); break;
+                case DatosSincronizables.ArchivosMensajes: textoCarga = GetString("CONTROL_SINCRONIZANDO_MENSAJES"); break;
             }
 
             // Other data kinds clear the control's Text property and leave TextoMarquesina as it
@@ -2063,7 +2063,7 @@ namespace EvlaRex.Components.Views
         public bool RequestClose()
         {
             // si el sistema está caído o alarmado ó error de conexión, podemos cerrarlo sin desconectarlo
-            if (m_puedeSerCerrado || SistemaZsm.Estado == EstadoConexion.ERROR || SistemaZsm.Estado == EstadoConexion.DESCONECTADO)
+            if (m_puedeSerCerrado || SistemaZsm.Estado == EstadoConexion.Error || SistemaZsm.Estado == EstadoConexion.Desconectado)
             {
                 // Closing is allowed only for a closable, failed or disconnected unit, and then
                 // its events are unhooked and its tutorial closed. A connected unit refuses, and

@@ -187,7 +187,7 @@ namespace EvlaRex.Components.Views
             {
 				if (_grupoInfo != null)
 				{
-					return this._grupoInfo.Id;
+					return (short)this._grupoInfo.Id;
 				}
 
                 // -1 is the all-groups marker tested throughout the dialog.
@@ -804,6 +804,9 @@ namespace EvlaRex.Components.Views
 
 			controller.MensajeComunClicked +=
 				new EventHandler(menuController_MensajeComun);
+
+			controller.AsignarTeclasZsm1000Clicked +=
+				new EventHandler(menuController_AsignarTeclasZsm1000);
 		}
 		
 		#region Culturization
@@ -1663,6 +1666,17 @@ namespace EvlaRex.Components.Views
             }
         }
 
+        private void menuController_AsignarTeclasZsm1000(object sender, EventArgs e)
+        {
+            var accesoId = (short)((ZsmMenuController)sender).Seleccionados[0];
+
+            using (var form =
+                ServiceLocator.Instancia().DialogNavigator.AsignarTeclas(accesoId))
+            {
+                form.ShowDialog(this);
+            }
+        }
+
         private static bool EsAudio(string path)
         {
             var ext = System.IO.Path.GetExtension(path);
@@ -1825,10 +1839,10 @@ namespace EvlaRex.Components.Views
                     stepY = 0;
                     break;
                 case 3:		// izquierda
-                    inicioX = src.Width - ladoMarca;
+                    inicioX = 0;
                     inicioY = src.Height - ladoMarca;
-                    stepX = -ladoMarca;
-                    stepY = 0;
+                    stepX = 0;
+                    stepY = -ladoMarca;
                     break;
             }
 

@@ -11,25 +11,21 @@ namespace EvlaRex.Components.Views
         /// True by default; a subclass sets it false to open without the access check.
         /// </summary>
         protected bool AutentificarAlMostrar { get; set; } = true;
-        public DialogResult ShowDialog()
+        /// <summary>
+        /// Form.ShowDialog is not virtual, so the access check runs when a modal dialog loads: it
+        /// also applies when the dialog is shown through a Form reference. When access is denied
+        /// the form closes before it is seen and the caller gets Cancel.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
         {
-            // When access is denied the form is never shown and the caller gets Cancel.
-            if (AutentificarAlMostrar && !Autentificar())
+            if (Modal && AutentificarAlMostrar && !Autentificar())
             {
-                return DialogResult.Cancel;
+                DialogResult = DialogResult.Cancel;
+                Close();
+                return;
             }
 
-            return base.ShowDialog();
-        }
-
-        public DialogResult ShowDialog(IWin32Window owner)
-        {
-            if (AutentificarAlMostrar && !Autentificar())
-            {
-                return DialogResult.Cancel;
-            }
-
-            return base.ShowDialog(owner);
+            base.OnLoad(e);
         }
 
         /// <summary>
