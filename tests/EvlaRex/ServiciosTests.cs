@@ -41,6 +41,8 @@ namespace SYVITO.Tests.EvlaRex
         }
     }
 
+    // En la coleccion de las ventanas: ServiceLocator es uno para todo el proceso.
+    [Collection("WinForms")]
     public class ServiciosTests : IClassFixture<ServiciosFixture>
     {
         private readonly ServiciosFixture _f;

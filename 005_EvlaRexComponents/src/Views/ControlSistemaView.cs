@@ -875,13 +875,14 @@ namespace EvlaRex.Components.Views
 
         private void OnSistemaCambioEstado()
         {
-            // A disconnection unhooks the events and closes the MDI window, but the text update
-            // below still runs. The switch has no DESCONECTADO case.
+            // A disconnection unhooks the events and closes the MDI window; nothing is left to
+            // update on the closed window. The switch has no DESCONECTADO case.
             if (SistemaZsm.Estado == EstadoConexion.Desconectado)
             {
                 DesengancharEventosSistema();
                 ServiceLocator.Resolve<IWindowManager>().CloseMdi(this);
                 m_puedeSerCerrado = true;
+                return;
             }
 
             this.ActualizarTextoInformacion();

@@ -969,12 +969,13 @@ namespace EvlaRex.Components.Views
                             select zsm;
 
             // Only units that are disconnected or in error get reconnected. Units already
-            // connecting or connected are left alone and only highlighted below.
+            // connecting or connected are left alone and only highlighted below. Taken before the
+            // missing units are created, so a new unit is not connected twice.
             var sistemasBajaTension =
-                from zsm in sistemas
+                (from zsm in sistemas
                 where zsm.Estado == MireTro.EstadoConexion.Desconectado
                     || zsm.Estado == MireTro.EstadoConexion.Error
-                select zsm;
+                select zsm).ToArray();
 
             // Creamos los que no están
             var sistemasCreados =

@@ -19,7 +19,7 @@ namespace Extended
 
         public MarqueeEx()
         {
-            SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint, true);
+            SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.SupportsTransparentBackColor, true);
             _timerDesplazamiento.Interval = 50;
             _timerDesplazamiento.Tick += (s, e) => Desplazar();
             _timerDesplazamiento.Start();
