@@ -88,7 +88,7 @@ namespace SYVITO.Tests.EvlaRex
     /// Las vistas modelo de las pantallas WPF (que no corren en Mono) conducidas como las vistas:
     /// propiedades y comandos, contra sistemas simulados en proceso.
     /// </summary>
-    [Collection("ServiceLocator")]
+    [Collection("WinForms")]
     public class VistasModeloTests : IClassFixture<VistasModeloFixture>, IDisposable
     {
         const string Nombre = "ZSM-PRUEBA", Password = "clave";

@@ -187,7 +187,7 @@ namespace EvlaRex.Components.Views
             {
 				if (_grupoInfo != null)
 				{
-					return this._grupoInfo.Id;
+					return (short)this._grupoInfo.Id;
 				}
 
                 // -1 is the all-groups marker tested throughout the dialog.
@@ -804,6 +804,9 @@ namespace EvlaRex.Components.Views
 
 			controller.MensajeComunClicked +=
 				new EventHandler(menuController_MensajeComun);
+
+			controller.AsignarTeclasZsm1000Clicked +=
+				new EventHandler(menuController_AsignarTeclasZsm1000);
 		}
 		
 		#region Culturization
@@ -966,12 +969,13 @@ namespace EvlaRex.Components.Views
                             select zsm;
 
             // Only units that are disconnected or in error get reconnected. Units already
-            // connecting or connected are left alone and only highlighted below.
+            // connecting or connected are left alone and only highlighted below. Taken before the
+            // missing units are created, so a new unit is not connected twice.
             var sistemasBajaTension =
-                from zsm in sistemas
+                (from zsm in sistemas
                 where zsm.Estado == MireTro.EstadoConexion.Desconectado
                     || zsm.Estado == MireTro.EstadoConexion.Error
-                select zsm;
+                select zsm).ToArray();
 
             // Creamos los que no están
             var sistemasCreados =
@@ -1663,6 +1667,17 @@ namespace EvlaRex.Components.Views
             }
         }
 
+        private void menuController_AsignarTeclasZsm1000(object sender, EventArgs e)
+        {
+            var accesoId = (short)((ZsmMenuController)sender).Seleccionados[0];
+
+            using (var form =
+                ServiceLocator.Instancia().DialogNavigator.AsignarTeclas(accesoId))
+            {
+                form.ShowDialog(this);
+            }
+        }
+
         private static bool EsAudio(string path)
         {
             var ext = System.IO.Path.GetExtension(path);
@@ -1825,10 +1840,10 @@ namespace EvlaRex.Components.Views
                     stepY = 0;
                     break;
                 case 3:		// izquierda
-                    inicioX = src.Width - ladoMarca;
+                    inicioX = 0;
                     inicioY = src.Height - ladoMarca;
-                    stepX = -ladoMarca;
-                    stepY = 0;
+                    stepX = 0;
+                    stepY = -ladoMarca;
                     break;
             }
 
