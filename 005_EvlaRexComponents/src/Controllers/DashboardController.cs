@@ -336,17 +336,17 @@ namespace EvlaRex.Components.Controllers
         }
 
         /// <summary>
-        /// Only Zsm1050 units offer the choice of High, Low and Off. Every other type can only show
-        /// High.
+        /// Only Zsm1050 units, which have the auxiliary input, offer background music, auxiliary
+        /// input and no audio. Every other type can only show background music.
         /// </summary>
         private MireTro.SalidaZona[] GetSalidasDisponiblesPorTipo(MireTro.TipoDispositivo tipo)
         {
             if (tipo == MireTro.TipoDispositivo.Zsm1050)
             {
-                return new[] { MireTro.SalidaZona.EntradaAuxiliar, MireTro.SalidaZona.MusicaFondo, MireTro.SalidaZona.NoAudio };
+                return new[] { MireTro.SalidaZona.MusicaFondo, MireTro.SalidaZona.EntradaAuxiliar, MireTro.SalidaZona.NoAudio };
             } else
             {
-                return new[] { MireTro.SalidaZona.EntradaAuxiliar };
+                return new[] { MireTro.SalidaZona.MusicaFondo };
             }
         }
         
@@ -556,11 +556,10 @@ namespace EvlaRex.Components.Controllers
                 }
             }
             // This fires whenever the list is empty after a disconnect, even if the unit was not
-            // in the list. Subscribers must be attached, because the event is invoked without a
-            // null check.
+            // in the list.
             if (_sistemasConectados.Count == 0)
             {
-                ListaSistemasVacia(this, EventArgs.Empty);
+                ListaSistemasVacia?.Invoke(this, EventArgs.Empty);
             }
         }
         
@@ -741,12 +740,11 @@ namespace EvlaRex.Components.Controllers
 
         private void ConfigurarCapacidadesSistema()
         {
-            if (_sistema != null) {
-                var numZonas = _sistema.NumeroZonas;
-            }
+            if (_sistema == null) return;
+            var numZonas = _sistema.NumeroZonas;
             for (int i = 0; i < _zonas.Length; i++)
             {
-                _zonas[i].Disponible = i < _sistema.NumeroZonas;
+                _zonas[i].Disponible = i < numZonas;
             }
             TieneAlarmas = _sistema.Tipo != MireTro.TipoDispositivo.Zsm1000;
             TieneTeclas = _sistema.Tipo == MireTro.TipoDispositivo.Zsm1000;

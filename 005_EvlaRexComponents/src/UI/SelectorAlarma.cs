@@ -26,7 +26,12 @@ namespace EvlaRex.Components.UI
 				return;
 			}
 
-			this.ResetBindings();
+			// The bindings added in OnAlarmaChanged go, so the next alarm can bind the same
+			// properties again.
+			foreach (Control control in new Control[] { this, _chkTitulo, _lbTipo, _lbReles, _lbZonas, _lbAudio, _lbTituloAudio, _tabla })
+			{
+				control.DataBindings.Clear();
+			}
 		}
 
 		protected override void OnLoad(EventArgs e)

@@ -58,7 +58,6 @@ namespace EvlaRex.Components.Views
             CargarIdioma();
             FormClosing += ActualizacionFrm_FormClosing;
             Load += ActualizacionFrm_Load;
-            m_btCancelar.Click += m_btCancelar_Click;
 
             _updatesChecker = ServiceLocator.Resolve<IUpdatesChecker>();
 
@@ -84,6 +83,7 @@ namespace EvlaRex.Components.Views
             }
 
             var item = m_listaItems.SingleOrDefault(it => it.ID == request.ID);
+            if (item == null) return;
             item.CargarArchivoFirmware(request.Firmwarepath);
         }
 
@@ -167,7 +167,7 @@ namespace EvlaRex.Components.Views
             foreach (var request in _pendingRequest)
             {
                 var item = m_listaItems.SingleOrDefault(it => it.ID == request.ID);
-                if (item == null) return;
+                if (item == null) continue;
                 item.CargarArchivoFirmware(request.Firmwarepath);
             }
         }

@@ -161,7 +161,7 @@ namespace EvlaRex.Components.Views
             // cancelling this one. An input configured for anything else cannot be chosen.
             var sensores = m_alarmas
                     .Where(a => a.Sensor != m_idxAlarma)
-                    .Where(a => a.HayAlarma == false || (a.Modo == ModoAlarma.Digital && a.SensorDesactivable == m_idxAlarma))
+                    .Where(a => a.HayAlarma == false || (a.Modo == ModoAlarma.Desactivable && a.SensorDesactivable == m_idxAlarma))
                     .Select(a => new SensorDesactivador {Indice = a.Sensor, 
                                 Configurado = a.HayAlarma,
                                 Nombre = GetString("LISTAALARMAS_GRP_ALARMA", a.Sensor + 1) });
@@ -394,7 +394,7 @@ namespace EvlaRex.Components.Views
                     // The cancelling sensor is the digital input whose SensorDesactivable points
                     // at this alarm. None or several gives -1.
                     m_sensorDesactivador = (short)m_alarmas
-                        .Where(a => a.Modo == ModoAlarma.Digital)
+                        .Where(a => a.Modo == ModoAlarma.Desactivable)
                         .Where(a => a.SensorDesactivable == m_idxAlarma)
                         .Single().Sensor;
                 }
@@ -450,14 +450,14 @@ namespace EvlaRex.Components.Views
 
         private void CargarNombreZonas()
         {
-            // Stored zone names are keyed by device ID and zero-based zone index. An empty name
+            // Stored zone names are keyed by device ID and one-based zone number. An empty name
             // falls back to the numbered default.
             var serie = Convert.ToInt16(m_sistema.ID);
             INameProvider nombres = ServiceLocator.Resolve<INameProvider>();
             for (int i = 0; i < NUMERO_ZONAS_ZSC; ++i)
             {
                 var zona = CheckboxZonaPorIndice(i);
-                var nombreGuardado = nombres.ZoneName(serie, i);
+                var nombreGuardado = nombres.ZoneName(serie, i + 1);
                 if (string.IsNullOrEmpty(nombreGuardado))
                 {
                     nombreGuardado = GetString("CFGALARMA_CHK_ZONA", i + 1);

@@ -362,7 +362,7 @@ namespace EvlaRex.Components.Views
             var tipoSalidaZonaString = GetTipoSalidaZonaString(tipo);
 
             // The output name is lower-cased using the current culture so it fits inside the "stop
-            // {0}" sentence. For Ninguna the name is empty, but the button is hidden in that case
+            // {0}" sentence. For PorDefecto the name is empty, but the button is hidden in that case
             // anyway.
             e.Value = GetString("dashboard_btpararzona_x", tipoSalidaZonaString.ToLower());
         }
@@ -391,12 +391,12 @@ namespace EvlaRex.Components.Views
         }
 
         /// <summary>
-        /// Ninguna and Sip outputs cannot be stopped from here, so the stop button is hidden for
+        /// PorDefecto and Sip outputs cannot be stopped from here, so the stop button is hidden for
         /// them.
         /// </summary>
         private bool EsTipoSalidaCancelable(EvlaRex.Components.Enums.TipoSalidaZona tipo)
         {
-            return tipo != EvlaRex.Components.Enums.TipoSalidaZona.Ninguna &&
+            return tipo != EvlaRex.Components.Enums.TipoSalidaZona.PorDefecto &&
                     tipo != EvlaRex.Components.Enums.TipoSalidaZona.Sip;
         }
 
@@ -409,7 +409,7 @@ namespace EvlaRex.Components.Views
         {
             var zona = e.Value as EvlaRex.Components.Models.IDescripcionZona;
 
-            if (zona.TipoSalida != EvlaRex.Components.Enums.TipoSalidaZona.Ninguna)
+            if (zona.TipoSalida != EvlaRex.Components.Enums.TipoSalidaZona.PorDefecto)
             {
 
                 switch (zona.TipoSalida)
@@ -432,10 +432,10 @@ namespace EvlaRex.Components.Views
             {
                 switch (zona.SalidaPorDefecto)
                 {
-                    case MireTro.SalidaZona.Auxiliar:
+                    case MireTro.SalidaZona.EntradaAuxiliar:
                         e.Value = GetString("dashboard_lbzona_aux");
                         break;
-                    case MireTro.SalidaZona.Bgm:
+                    case MireTro.SalidaZona.MusicaFondo:
                         e.Value = GetString("dashboard_lbzona_bgm");
                         break;
                 default:

@@ -137,13 +137,13 @@ namespace EvlaRex.Components.Views {
 				case EstadoSip.Desconectado:
 					return GetString("controlsistema_info_sip_desconectado");
 
-				case EstadoSip.Conectado:
+				case EstadoSip.Registrado:
 					if (!hayLlamadaEnCurso)
 						return GetString("controlsistema_info_sip_registrado");
 					else
 						return GetString("controlsistema_info_sip_llamando");
 
-				case EstadoSip.Registrando:
+				case EstadoSip.RegistroEnProceso:
 					return GetString("controlsistema_info_sip_procesoregistro");
 			}
 

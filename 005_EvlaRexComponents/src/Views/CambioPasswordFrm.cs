@@ -62,6 +62,7 @@ namespace SYVITO
 				m_txAnterior.KeyPress += new KeyPressEventHandler(TextBox_KeyPress);
 				m_txNuevo.KeyPress += new KeyPressEventHandler(TextBox_KeyPress);
 				m_txRepetir.KeyPress += new KeyPressEventHandler(TextBox_KeyPress);
+				m_txNuevo.TextChanged += delegate { m_btAceptar.Enabled = m_txNuevo.Text.Length >= m_longitudMinima; };
 			}
             catch
             {
@@ -76,6 +77,57 @@ namespace SYVITO
 		{
 			get { return m_passwNuevo; }
 		}
+
+		/// <summary>
+		/// Password that must be typed in "Anterior" before the new one is accepted.
+		/// </summary>
+		public string PasswordAnterior
+		{
+			get { return m_passwAnterior; }
+			set { m_passwAnterior = value; }
+		}
+
+		/// <summary>
+		/// Hidden, the old password is neither shown nor checked.
+		/// </summary>
+		public bool MostrarPasswordAnterior
+		{
+			get { return m_mostrarAnterior; }
+			set
+			{
+				m_mostrarAnterior = value;
+				m_lbAnterior.Visible = value;
+				m_txAnterior.Visible = value;
+			}
+		}
+
+		/// <summary>
+		/// Accept stays disabled while the new password is shorter.
+		/// </summary>
+		public int LongitudMinima
+		{
+			get { return m_longitudMinima; }
+			set
+			{
+				m_longitudMinima = value;
+				m_btAceptar.Enabled = m_txNuevo.Text.Length >= value;
+			}
+		}
+
+		public int LongitudMaxima
+		{
+			get { return m_txNuevo.MaxLength; }
+			set
+			{
+				m_txNuevo.MaxLength = value;
+				m_txRepetir.MaxLength = value;
+			}
+		}
+
+		/// <summary>
+		/// Only digits (and control keys) can be typed.
+		/// </summary>
+		public bool EsPasswordNumerico;
 
 		private void InitializeComponent()
 		{
@@ -215,6 +267,9 @@ namespace SYVITO
 					e.KeyChar = Char.ToUpper(e.KeyChar);
 			}
 
+			if (EsPasswordNumerico && !Char.IsDigit(e.KeyChar) && !Char.IsControl(e.KeyChar))
+				e.Handled = true;
+
 			// Letters, digits and control keys such as Backspace always pass; only the remaining
 			// characters are checked against the two blocking flags.
 			if (!Char.IsLetterOrDigit(e.KeyChar) && !Char.IsControl(e.KeyChar))
@@ -242,7 +297,7 @@ namespace SYVITO
 				MessageBox.Show(GetString("CAMBIOPASSW_ERROR_NOIGUALES"), GetString("CAMBIOPASSW_ERROR_TITULO"),
 					MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
-			else if (m_txAnterior.Text.CompareTo(m_passwAnterior) != 0)
+			else if (m_mostrarAnterior && m_txAnterior.Text.CompareTo(m_passwAnterior) != 0)
 			{
 				MessageBox.Show(GetString("CAMBIOPASSW_ERROR_ANTERIOR"), GetString("CAMBIOPASSW_ERROR_TITULO"),
 					MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -274,6 +329,8 @@ namespace SYVITO
 
 		private string m_passwAnterior;
 		private string m_passwNuevo;
+		private bool m_mostrarAnterior = true;
+		private int m_longitudMinima;
 
 		public bool ForzarNoEspacios;
 		public bool ForzarNoEspeciales;
