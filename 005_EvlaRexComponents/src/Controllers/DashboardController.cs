@@ -159,14 +159,16 @@ namespace EvlaRex.Components.Controllers
         public IList<string> ProximosMensajes { get { return _proximosMensajes; } }
 
         /// <summary>
-        /// The volume setters write to the device straight away, and only when the value differs.
+        /// The volume getters read 0 until a unit's configuration is loaded (the view binds them
+        /// before SetSistema). The volume setters write to the device straight away, and only when
+        /// the value differs.
         /// The value is cast to ushort, so a negative value wraps around instead of being rejected.
         /// </summary>
         public int VolumenMusicaFondo
         {
             get
             {
-                return _configuracion.VolumenMusicaFondo;
+                return _configuracion?.VolumenMusicaFondo ?? 0;
             }
             set
             {
@@ -180,7 +182,7 @@ namespace EvlaRex.Components.Controllers
         {
             get
             {                
-                return _configuracion.VolumenMensajes;
+                return _configuracion?.VolumenMensajes ?? 0;
             }
             set
             {
@@ -194,7 +196,7 @@ namespace EvlaRex.Components.Controllers
         {
             get
             {
-                return _configuracion.VolumenAlarmas;
+                return _configuracion?.VolumenAlarmas ?? 0;
             }
             set
             {
@@ -208,7 +210,7 @@ namespace EvlaRex.Components.Controllers
         {
             get
             {
-                return _configuracion.VolumenDirectos;
+                return _configuracion?.VolumenDirectos ?? 0;
             }
             set
             {

@@ -20,6 +20,8 @@ namespace EvlaRex.Components.Views {
 		string passwordActual_;
 		EstadoSip estadoSip_;
 		bool llamando;
+		bool volumenAlarmasVisible_ = true;
+		bool salidasPorDefectoVisibles_ = true;
 
 		public ParametrosSistema1050View() {
 			InitializeComponent();
@@ -87,9 +89,14 @@ namespace EvlaRex.Components.Views {
 			set { _gboxRelesSip.Visible = value; }
 		}
 
+		/// <summary>
+		/// Kept in a field: Visible of a control on a tab that is not selected reads false, and
+		/// saving reads these flags whichever tab is open.
+		/// </summary>
 		public bool VolumenAlarmasVisible {
-			get { return m_lbVolumenAlarmas.Visible; }
+			get { return volumenAlarmasVisible_; }
 			set {
+				volumenAlarmasVisible_ = value;
 				m_lbVolumenAlarmas.Visible = value;
 				m_udVolumenAlarmas.Visible = value;
 
@@ -100,8 +107,11 @@ namespace EvlaRex.Components.Views {
 			}
 		}
 		public bool SalidasPorDefectoVisibles {
-			get { return m_gboxSalidaPorDefecto.Visible; }
-			set { m_gboxSalidaPorDefecto.Visible = value; }
+			get { return salidasPorDefectoVisibles_; }
+			set {
+				salidasPorDefectoVisibles_ = value;
+				m_gboxSalidaPorDefecto.Visible = value;
+			}
 		}
 
 		public EstadoSip EstadoSip {

@@ -1,0 +1,107 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using EvlaRex.Components;
+using EvlaRex.Components.Controllers;
+using EvlaRex.Components.Enums;
+using EvlaRex.Components.Views;
+using MireTro;
+using Xunit;
+
+namespace SYVITO.Tests.EvlaRex
+{
+    /// <summary>
+    /// Las ventanas de un ZSM-1050 (parámetros, vista general, reproducción) con su controlador,
+    /// unidos como los une DialogNavigator, frente al sistema simulado.
+    /// </summary>
+    [Collection("WinForms")]
+    public class DialogosSistemaTests : PruebaDialogosZsm
+    {
+        [Fact]
+        public void ParametrosAceptadosQuedanGuardadosEnElSistema()
+        {
+            var sistema = Conectar("Recepcion");
+            var fila = Datos.SistemaPorId((short)sistema.ID);
+            using (var vista = new ParametrosSistema1050View())
+            {
+                var controlador = new ParametrosSistema1050Controller(sistema, new global::GalbeNor.Models.SistemaZsm(fila));
+                controlador.View = vista;
+                vista.SetControlador(controlador);
+                vista.Show();
+
+                Control<NumericUpDown>(vista, "m_udVolumenMusica").Value = 7;
+                Control<ComboBox>(vista, "m_comboZona2").SelectedValue = SalidaZona.EntradaAuxiliar;
+                Control<Button>(vista, "m_btAceptar").PerformClick();
+                Esperar(() => vista.DialogResult == DialogResult.OK);
+            }
+
+            var guardada = EstadoGuardado("Recepcion").Configuracion1050;
+            Assert.Equal(7, guardada.VolumenMusicaFondo);
+            Assert.Equal(SalidaZona.EntradaAuxiliar, guardada.ReposoZona2);
+        }
+    
+        [Fact]
+        public void VistaGeneralMuestraElMensajeProgramadoMientrasSuena()
+        {
+            var sistema = Conectar("Recepcion");
+            var ahora = sistema.FechaHoraSistema();
+            if (ahora.TimeOfDay > TimeSpan.FromHours(24) - TimeSpan.FromSeconds(10)) System.Threading.Thread.Sleep(TimeSpan.FromHours(24) - ahora.TimeOfDay + TimeSpan.FromSeconds(1));
+            var hora = sistema.FechaHoraSistema().AddSeconds(3);
+            var mensaje = new MensajeProgramado { Nombre = "Cierre", DiasSemana = 0x7F, IDArchivo = 1, MemoriaInterna = true, HoraInicio = new[] { hora.Hour, hora.Minute, hora.Second }, ZonasInternas = new[] { false, true, false, false } };
+
+            var controlador = new DashboardController();
+            using (var vista = new DashboardDialog())
+            {
+                controlador.View = vista;
+                controlador.SetSistema(sistema);
+                vista.Show();
+                Assert.Equal(sistema.ID, controlador.IdSistema);
+                Assert.Empty(controlador.ProximosMensajes);
+
+                Assert.True(sistema.NuevoMensajeConfigurado(mensaje));
+                Esperar(() => controlador.ProximosMensajes.Count == 1);
+                Assert.StartsWith("Cierre [", controlador.ProximosMensajes[0]);
+
+                Esperar(() => controlador.Zona2.TipoSalida == TipoSalidaZona.MensajeProgramado);
+                Assert.Equal("Cierre", controlador.Zona2.Nombre);
+                Assert.Equal(TipoSalidaZona.PorDefecto, controlador.Zona1.TipoSalida);
+                Assert.True(controlador.SonandoMensajeProgramado);
+
+                Esperar(() => controlador.Zona2.TipoSalida == TipoSalidaZona.PorDefecto);
+                Assert.False(controlador.SonandoMensajeProgramado);
+            }
+        }
+
+        [Fact]
+        public void ReproduccionDeUnaPistaYParada()
+        {
+            var canal = System.IO.Path.Combine(CarpetaSistema("Recepcion"), "bgm", "Canal1");
+            System.IO.Directory.CreateDirectory(canal);
+            System.IO.File.WriteAllBytes(System.IO.Path.Combine(canal, "pista1.mp3"), new byte[64]);
+            System.IO.File.WriteAllBytes(System.IO.Path.Combine(canal, "pista2.mp3"), new byte[64]);
+            var sistema = Conectar("Recepcion");
+
+            var controlador = new ControlReproduccionController(sistema.ControlReproduccion, ServiceLocator.Instancia().NameProvider);
+            using (var vista = new ControlReproduccionDialog())
+            {
+                controlador.View = vista;
+                vista.SetControlador(controlador);
+                vista.Show();
+                var canalAudio = Assert.Single(controlador.Canales);
+                Assert.Equal("Canal1", canalAudio.Nombre);
+                Assert.Equal(2, canalAudio.Pistas.Count);
+                Assert.Null(controlador.PistaActual);
+
+                var pista = canalAudio.Pistas.Single(p => p.Nombre == "pista2.mp3");
+                controlador.ReproducirPista(pista);
+                Esperar(() => controlador.PistaActual == pista);
+                Assert.True(pista.EstaReproduciendo);
+                Assert.Equal("pista2.mp3", Control<Label>(vista, "_lbPistaActual").Text);
+
+                Control<Button>(vista, "_btPararReproduccion").PerformClick();
+                Esperar(() => controlador.PistaActual == null);
+                Assert.False(pista.EstaReproduciendo);
+            }
+        }
+    }
+}

@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using EvlaRex.Components;
+using EvlaRex.Components.Models;
+using EvlaRex.Components.Services;
+using GalbeNor;
+using MireTro;
+using Xunit;
+using ZsmDevice;
+
+namespace SYVITO.Tests.EvlaRex
+{
+    /// <summary>
+    /// Base de las pruebas de las ventanas de un sistema: el ServiceLocator arrancado como al inicio
+    /// del programa (datos en una carpeta temporal, ventana principal), sistemas simulados en proceso
+    /// con su acceso guardado, y los Wzsm1040 creados en el hilo de las ventanas, que reciben sus
+    /// eventos mientras la prueba atiende los mensajes (Esperar).
+    /// </summary>
+    public abstract class PruebaDialogosZsm : IDisposable
+    {
+        protected const string Usuario = "ZSM-PRUEBA";
+        protected const string Password = "clave";
+
+        protected readonly string Dir = Path.Combine(Path.GetTempPath(), "dialogos-" + Guid.NewGuid().ToString("N"));
+        protected readonly ZsmDataSet Datos;
+        protected readonly ZsmComunicaciones Comunicaciones = new ZsmComunicaciones();
+        readonly Form _shell = new Form { IsMdiContainer = true };
+        readonly List<DispositivoZsm> _dispositivos = new List<DispositivoZsm>();
+
+        protected PruebaDialogosZsm()
+        {
+            Directory.CreateDirectory(Dir);
+            Datos = new ZsmDataSet(Dir);
+            Datos.LeeXml();
+            ServiceLocator.Inicializar(Comunicaciones, Datos, _shell);
+        }
+
+        /// <summary>
+        /// Carpeta de estado de un sistema simulado (bgm/, mensajes/, estado.bin).
+        /// </summary>
+        protected string CarpetaSistema(string nombre)
+        {
+            return Path.Combine(Dir, nombre);
+        }
+
+        protected EstadoZsm EstadoGuardado(string nombre)
+        {
+            return EstadoZsm.Cargar(Path.Combine(CarpetaSistema(nombre), "estado.bin"));
+        }
+
+        /// <summary>
+        /// Arranca el sistema simulado, guarda su acceso y conecta hasta que está sincronizado.
+        /// </summary>
+        protected Wzsm1040 Conectar(string nombre)
+        {
+            var dispositivo = new DispositivoZsm(PuertoLibre(), CarpetaSistema(nombre), Usuario, Password);
+            dispositivo.Start();
+            _dispositivos.Add(dispositivo);
+            var acceso = new AccesoInfo { Nombre = nombre, IP = "127.0.0.1", PuertoControl = (ushort)dispositivo.Puerto, Usuario = Usuario, Password = Password, TiempoEspera = 5, Tipo = TipoDispositivo.Zsm1050 };
+            ServiceLocator.Resolve<IAccesosRepository>().Crear(acceso);
+            var sistema = Comunicaciones.CrearSistema(acceso.ID);
+            Esperar(() => sistema.ConectaServidor("127.0.0.1", (short)dispositivo.Puerto, Usuario, Password, 5));
+            Esperar(() => sistema.Sincronizado);
+            return sistema;
+        }
+
+        /// <summary>
+        /// El puerto se guarda en los datos como Int16: uno libre por debajo de 32768.
+        /// </summary>
+        static int PuertoLibre()
+        {
+            var azar = new Random();
+            while (true)
+            {
+                var escucha = new TcpListener(IPAddress.Loopback, azar.Next(20000, 32767));
+                try
+                {
+                    escucha.Start();
+                    return ((IPEndPoint)escucha.LocalEndpoint).Port;
+                }
+                catch (SocketException) { }
+                finally { escucha.Stop(); }
+            }
+        }
+
+        protected static void Esperar(Func<bool> condicion)
+        {
+            var limite = DateTime.Now.AddSeconds(10);
+            while (!condicion())
+            {
+                Assert.True(DateTime.Now < limite, "tiempo agotado");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        protected static T Control<T>(Control padre, string nombre) where T : Control
+        {
+            return (T)padre.Controls.Find(nombre, true).Single();
+        }
+
+        public void Dispose()
+        {
+            foreach (var sistema in Comunicaciones) sistema.DesconectaCliente();
+            foreach (var dispositivo in _dispositivos) dispositivo.Stop();
+            _shell.Dispose();
+            Directory.Delete(Dir, true);
+        }
+    }
+}
