@@ -103,5 +103,60 @@ namespace SYVITO.Tests.EvlaRex
                 Assert.False(pista.EstaReproduciendo);
             }
         }
+    
+        [Fact]
+        public void AlarmaConNombresDeZonaYGuardadaPorElDirector()
+        {
+            var sistema = Conectar("Recepcion");
+            var zona = Datos.Tables["zonas"].NewRow();
+            zona["id_sistema"] = (short)sistema.ID; zona["numero"] = (short)1; zona["texto"] = "Hall";
+            Datos.Tables["zonas"].Rows.Add(zona);
+
+            using (var vista = new ConfigAlarmaView(Datos, sistema, 1))
+            {
+                vista.Show();
+                Assert.Equal("Hall", Control<CheckBox>(vista, "m_chkZona1").Text);
+            }
+
+            // La ventana guarda así lo que el usuario ha puesto (m_btAceptar_Click).
+            var nueva = new Alarma { Sensor = 1, HayAlarma = true, Prioridad = 2, Modo = ModoAlarma.Nivel, RelesActivados = new[] { false, true, false, false } };
+            var guardada = false;
+            new global::EvlaRex.Components.Services.GuardarAlarmasDirector().AddAlarma(nueva).AccionCompletado(() => guardada = true).Start(sistema);
+            Esperar(() => guardada);
+
+            var alarma = EstadoGuardado("Recepcion").Alarmas[1];
+            Assert.True(alarma.HayAlarma);
+            Assert.Equal(ModoAlarma.Nivel, alarma.Modo);
+            Assert.Equal(new[] { false, true, false, false }, alarma.RelesActivados);
+            Assert.Equal(2, alarma.Prioridad);
+        }
+
+        [Fact]
+        public void EnvioMultipleLlegaALosDosSistemasMarcados()
+        {
+            // Sistemas sin contexto de ventanas, como en PruebaZsm: con él, desconectarlos tras
+            // las transferencias no vuelve (queda anotado en el informe).
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            var recepcion = Conectar("Recepcion");
+            var almacen = Conectar("Almacen");
+            var aviso = System.IO.Path.Combine(Dir, "aviso.mp3");
+            System.IO.File.WriteAllBytes(aviso, new byte[4096]);
+
+            var localizador = ServiceLocator.Instancia();
+            var controlador = new EnvioMultipleController(localizador.Comunicaciones, localizador.NameProvider, localizador.GestorTransferencias);
+            using (var vista = new EnvioMultipleDialog())
+            {
+                controlador.View = vista;
+                vista.Show();
+                Assert.Equal(new[] { "Recepcion", "Almacen" }, controlador.Equipos.Select(e => e.Nombre));
+                Assert.False(controlador.HaySeleccionados);
+                foreach (var equipo in controlador.Equipos) equipo.Seleccionado = true;
+
+                controlador.EnviarArchivosMensajes(new[] { aviso });
+                Esperar(() => recepcion.LectorArchivos.ArchivosMensaje.Any(a => a.Nombre == "aviso.mp3")
+                           && almacen.LectorArchivos.ArchivosMensaje.Any(a => a.Nombre == "aviso.mp3"));
+            }
+            Assert.True(System.IO.File.Exists(System.IO.Path.Combine(CarpetaSistema("Almacen"), "mensajes", "aviso.mp3")));
+        }
     }
 }

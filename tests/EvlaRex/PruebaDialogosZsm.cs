@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using EvlaRex.Components;
@@ -100,9 +101,12 @@ namespace SYVITO.Tests.EvlaRex
             }
         }
 
-        protected static T Control<T>(Control padre, string nombre) where T : Control
+        /// <summary>
+        /// El control de la ventana por el nombre de su campo.
+        /// </summary>
+        protected static T Control<T>(Control ventana, string nombre) where T : Control
         {
-            return (T)padre.Controls.Find(nombre, true).Single();
+            return (T)ventana.GetType().GetField(nombre, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ventana);
         }
 
         public void Dispose()

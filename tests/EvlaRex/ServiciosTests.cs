@@ -41,6 +41,7 @@ namespace SYVITO.Tests.EvlaRex
         }
     }
 
+    [Collection("WinForms")]
     public class ServiciosTests : IClassFixture<ServiciosFixture>
     {
         private readonly ServiciosFixture _f;
