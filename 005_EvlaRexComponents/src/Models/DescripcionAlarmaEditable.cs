@@ -4,14 +4,14 @@ using EvlaRex.Components.Enums;
 namespace EvlaRex.Components.Models
 {
     /// <summary>
-    /// La alarma activa de un dispositivo, editable por quien lo sigue.
+    /// Alarma activa de un sistema, que actualiza el que la muestra (DashboardController).
     /// </summary>
     public class DescripcionAlarmaEditable : ModeloNotificable, IAlarma
     {
         private bool _activada;
         private int _numeroSensor;
         private TipoAlarma _tipo;
-        private bool[] _reles = new bool[0];
+        private bool[] _reles = new bool[4];
 
         public bool Activada
         {
@@ -38,18 +38,18 @@ namespace EvlaRex.Components.Models
 
         public void SetReles(bool[] reles)
         {
-            _reles = (bool[])reles.Clone();
-            RaisePropertyChanged(nameof(Reles));
+            _reles = reles;
+            RaisePropertyChanged("Reles");
         }
 
-        public int Prioridad { get; }
+        public int Prioridad { get; private set; }
 
-        public TimeSpan DuracionAlarma { get; }
+        public TimeSpan DuracionAlarma { get; private set; }
 
-        public bool[] Zonas { get; } = new bool[0];
+        public bool[] Zonas { get; private set; } = new bool[0];
 
-        public string Audio { get; } = "";
+        public string Audio { get; private set; } = "";
 
-        public bool UsaAudio { get; }
+        public bool UsaAudio { get; private set; }
     }
 }

@@ -4,14 +4,14 @@ using MireTro;
 namespace EvlaRex.Components.Models
 {
     /// <summary>
-    /// Lo que suena ahora en una zona, editable por quien sigue al dispositivo.
+    /// Zona de un sistema cuyo estado actualiza el que la muestra (DashboardController).
     /// </summary>
     public class DescripcionZonaEditable : ModeloNotificable, IDescripcionZonaEditable
     {
         private bool _disponible;
-        private string _nombreZona;
+        private string _nombreZona = "";
         private TipoSalidaZona _tipoSalida;
-        private string _nombre;
+        private string _nombre = "";
         private SalidaZona _salidaPorDefecto;
 
         public DescripcionZonaEditable(int zona)
