@@ -5,6 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 using EvlaRex.Components;
 using EvlaRex.Components.ErrorHandling;
+using EvlaRex.Components.Logging.Legacy;
 using EvlaRex.Components.Services;
 using GalbeNor;
 using MireTro;
@@ -15,8 +16,8 @@ namespace SYVITO
     {
         /// <summary>
         /// The program's start: error handling, the local data set and its language, the device
-        /// registry, the main window and the services, the password lock, then the main window
-        /// runs. The data set is saved when it closes.
+        /// registry, the main window, the services and the dialog navigator, the activity log, the
+        /// password lock, then the main window runs. The data set is saved when it closes.
         /// </summary>
         [STAThread]
         static void Main()
@@ -44,6 +45,11 @@ namespace SYVITO
             var comunicaciones = new ZsmComunicaciones();
             var ventana = new VentanaPrincipal(datos, comunicaciones);
             ServiceLocator.Inicializar(comunicaciones, datos, ventana);
+            DialogNavigator.Inicializar(ServiceLocator.Instancia());
+
+            // The device activity log, configured by the data set's flags.
+            var registro = new ZsmLog(comunicaciones, datos, false);
+            registro.RecargarDatos();
 
             if (datos.GetFlag(ZsmDataFlags.Password))
             {

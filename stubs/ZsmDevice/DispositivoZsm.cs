@@ -273,7 +273,10 @@ namespace ZsmDevice
                         mensaje.PosicionMensaje = posicion;
                         _estado.Mensajes.Add(mensaje);
                         Guardar();
-                        despues = () => Avisar(TipoEventoZsm.CambioProximosMensajes, null);
+                        // The list goes first, so a client that follows the next messages already
+                        // knows the new one.
+                        var lista = _estado.Mensajes.OrderBy(m => m.PosicionMensaje).ToArray();
+                        despues = () => { Avisar(TipoEventoZsm.CambioMensajes, lista); Avisar(TipoEventoZsm.CambioProximosMensajes, null); };
                         return (short)posicion;
                     }
                 case OperacionZsm.EditarMensaje:
