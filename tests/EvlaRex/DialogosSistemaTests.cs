@@ -17,6 +17,8 @@ namespace SYVITO.Tests.EvlaRex
     [Collection("WinForms")]
     public class DialogosSistemaTests : PruebaDialogosZsm
     {
+        public DialogosSistemaTests(ProgramaFixture programa) : base(programa) { }
+
         [Fact]
         public void ParametrosAceptadosQuedanGuardadosEnElSistema()
         {
@@ -116,6 +118,8 @@ namespace SYVITO.Tests.EvlaRex
             {
                 vista.Show();
                 Assert.Equal("Hall", Control<CheckBox>(vista, "m_chkZona1").Text);
+                // Cerrada como la cierra el usuario: deja de seguir las alarmas del sistema.
+                vista.Close();
             }
 
             // La ventana guarda así lo que el usuario ha puesto (m_btAceptar_Click).

@@ -18,10 +18,9 @@ using ZsmDevice;
 namespace SYVITO.Tests.EvlaRex
 {
     /// <summary>
-    /// Base de las pruebas de las ventanas de un sistema: el ServiceLocator arrancado como al inicio
-    /// del programa (datos en una carpeta temporal, ventana principal), sistemas simulados en proceso
-    /// con su acceso guardado, y los Wzsm1040 creados en el hilo de las ventanas, que reciben sus
-    /// eventos mientras la prueba atiende los mensajes (Esperar).
+    /// Base de las pruebas de las ventanas de un sistema: el programa de la colección (ProgramaFixture),
+    /// sistemas simulados en proceso con su acceso guardado, y los Wzsm1040 creados en el hilo de las
+    /// ventanas, que reciben sus eventos mientras la prueba atiende los mensajes (Esperar).
     /// </summary>
     public abstract class PruebaDialogosZsm : IDisposable
     {
@@ -30,16 +29,16 @@ namespace SYVITO.Tests.EvlaRex
 
         protected readonly string Dir = Path.Combine(Path.GetTempPath(), "dialogos-" + Guid.NewGuid().ToString("N"));
         protected readonly ZsmDataSet Datos;
-        protected readonly ZsmComunicaciones Comunicaciones = new ZsmComunicaciones();
-        readonly Form _shell = new Form { IsMdiContainer = true };
+        protected readonly ZsmComunicaciones Comunicaciones;
+        readonly ProgramaFixture _programa;
         readonly List<DispositivoZsm> _dispositivos = new List<DispositivoZsm>();
 
-        protected PruebaDialogosZsm()
+        protected PruebaDialogosZsm(ProgramaFixture programa)
         {
+            _programa = programa;
             Directory.CreateDirectory(Dir);
-            Datos = new ZsmDataSet(Dir);
-            Datos.LeeXml();
-            ServiceLocator.Inicializar(Comunicaciones, Datos, _shell);
+            Datos = programa.Datos;
+            Comunicaciones = programa.Comunicaciones;
         }
 
         /// <summary>
@@ -111,9 +110,8 @@ namespace SYVITO.Tests.EvlaRex
 
         public void Dispose()
         {
-            foreach (var sistema in Comunicaciones) sistema.DesconectaCliente();
+            _programa.Vaciar();
             foreach (var dispositivo in _dispositivos) dispositivo.Stop();
-            _shell.Dispose();
             Directory.Delete(Dir, true);
         }
     }

@@ -16,38 +16,15 @@ using Xunit;
 
 namespace SYVITO.Tests.EvlaRex
 {
-    /// <summary>
-    /// ServiceLocator arrancado como al inicio del programa (datos en una carpeta temporal), una vez
-    /// para todas las pruebas de esta clase.
-    /// </summary>
-    public class ServiciosFixture : IDisposable
-    {
-        public readonly string Dir = Path.Combine(Path.GetTempPath(), "evlarex-" + Guid.NewGuid().ToString("N"));
-        public readonly ZsmDataSet Datos;
-        public readonly Form Shell = new Form { IsMdiContainer = true };
-
-        public ServiciosFixture()
-        {
-            Directory.CreateDirectory(Dir);
-            Datos = new ZsmDataSet(Dir);
-            Datos.LeeXml();
-            ServiceLocator.Inicializar(new ZsmComunicaciones(), Datos, Shell);
-        }
-
-        public void Dispose()
-        {
-            Shell.Dispose();
-            Directory.Delete(Dir, true);
-        }
-    }
-
-    // En la coleccion de las ventanas: ServiceLocator es uno para todo el proceso.
+    // En la coleccion de las ventanas: ServiceLocator es uno para todo el proceso (ProgramaFixture).
     [Collection("WinForms")]
-    public class ServiciosTests : IClassFixture<ServiciosFixture>
+    public class ServiciosTests : IDisposable
     {
-        private readonly ServiciosFixture _f;
+        private readonly ProgramaFixture _f;
 
-        public ServiciosTests(ServiciosFixture f) { _f = f; }
+        public ServiciosTests(ProgramaFixture f) { _f = f; }
+
+        public void Dispose() { _f.Vaciar(); }
 
         static void Esperar(Func<bool> condicion)
         {

@@ -16,9 +16,9 @@ using ZsmDevice;
 namespace SYVITO.Tests.EvlaRex
 {
     /// <summary>
-    /// Las ventanas de dispositivos como las abre el programa: ServiceLocator arrancado con los
-    /// datos en una carpeta temporal, la ventana principal MDI y los sistemas simulados en
-    /// 127.0.0.1. Los eventos de los sistemas llegan por el bucle de mensajes, que la espera bombea.
+    /// Las ventanas de dispositivos como las abre el programa (ProgramaFixture: datos, ventana
+    /// principal MDI, ServiceLocator) y los sistemas simulados en 127.0.0.1. Los eventos de los
+    /// sistemas llegan por el bucle de mensajes, que la espera bombea.
     /// </summary>
     [Collection("WinForms")]
     public class VentanasDispositivoTests : IDisposable
@@ -27,20 +27,21 @@ namespace SYVITO.Tests.EvlaRex
         const string Password = "clave";
 
         readonly string _dir = Path.Combine(Path.GetTempPath(), "ventanas-" + Guid.NewGuid().ToString("N"));
+        readonly ProgramaFixture _programa;
         readonly ZsmDataSet _datos;
-        readonly ZsmComunicaciones _comunicaciones = new ZsmComunicaciones();
-        readonly Form _principal = new Form { IsMdiContainer = true };
+        readonly ZsmComunicaciones _comunicaciones;
+        readonly Form _principal;
         readonly DispositivoZsm _dispositivo;
 
-        public VentanasDispositivoTests()
+        public VentanasDispositivoTests(ProgramaFixture programa)
         {
             Errores.Clear();
             Directory.CreateDirectory(_dir);
-            _datos = new ZsmDataSet(_dir);
-            _datos.LeeXml();
-            ServiceLocator.Inicializar(_comunicaciones, _datos, _principal);
+            _programa = programa;
+            _datos = programa.Datos;
+            _comunicaciones = programa.Comunicaciones;
+            _principal = programa.Principal;
             _principal.Show();
-            DialogBase.ResourceAssembly = typeof(ConfigGruposFrm).Assembly;
             Directory.CreateDirectory(Path.Combine(_dir, "zsm"));
             // La tabla guarda el puerto como short: un puerto libre por debajo de 32768.
             for (int puerto = new Random().Next(20000, 32000); _dispositivo == null; puerto++)
@@ -53,11 +54,10 @@ namespace SYVITO.Tests.EvlaRex
 
         public void Dispose()
         {
-            foreach (var sistema in _comunicaciones.ToArray()) sistema.DesconectaCliente();
-            // Los avisos de la desconexion llegan a las ventanas con este ServiceLocator todavia.
+            _programa.Vaciar();
+            // Los avisos de la desconexion llegan a las ventanas antes de seguir.
             for (int i = 0; i < 10; i++) { Application.DoEvents(); Thread.Sleep(20); }
             _dispositivo.Stop();
-            _principal.Dispose();
             Directory.Delete(_dir, true);
             Assert.Empty(Errores);
         }

@@ -22,31 +22,24 @@ using GuardarAlarmas = EvlaRex.Components.ViewModels.Exportacion.GuardarDatos.Al
 namespace SYVITO.Tests.EvlaRex
 {
     /// <summary>
-    /// ServiceLocator arrancado como al inicio del programa, con los dialogos de usuario
-    /// contestados por la prueba (los de verdad son ventanas modales).
+    /// Los dialogos de usuario del programa (ProgramaFixture) contestados por la prueba (los de
+    /// verdad son ventanas modales) mientras dura la clase.
     /// </summary>
     public class VistasModeloFixture : IDisposable
     {
-        public readonly string Dir = Path.Combine(Path.GetTempPath(), "vm-" + Guid.NewGuid().ToString("N"));
-        public readonly ZsmDataSet Datos;
-        public readonly ZsmComunicaciones Comunicaciones = new ZsmComunicaciones();
         public readonly Dialogos Dialogos = new Dialogos();
-        readonly Form _shell = new Form { IsMdiContainer = true };
+        readonly System.Collections.IDictionary _ioc = (System.Collections.IDictionary)typeof(ServiceLocator).GetField("_ioc", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ServiceLocator.Instancia());
+        readonly object _dialogosPrograma;
 
         public VistasModeloFixture()
         {
-            Directory.CreateDirectory(Dir);
-            Datos = new ZsmDataSet(Dir);
-            Datos.LeeXml();
-            ServiceLocator.Inicializar(Comunicaciones, Datos, _shell);
-            var ioc = (System.Collections.IDictionary)typeof(ServiceLocator).GetField("_ioc", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ServiceLocator.Instancia());
-            ioc[typeof(IUserDialogsService)] = Dialogos;
+            _dialogosPrograma = _ioc[typeof(IUserDialogsService)];
+            _ioc[typeof(IUserDialogsService)] = Dialogos;
         }
 
         public void Dispose()
         {
-            _shell.Dispose();
-            Directory.Delete(Dir, true);
+            _ioc[typeof(IUserDialogsService)] = _dialogosPrograma;
         }
     }
 
@@ -93,18 +86,20 @@ namespace SYVITO.Tests.EvlaRex
     {
         const string Nombre = "ZSM-PRUEBA", Password = "clave";
         readonly VistasModeloFixture _f;
+        readonly ProgramaFixture _programa;
         readonly List<DispositivoZsm> _dispositivos = new List<DispositivoZsm>();
         readonly List<string> _carpetas = new List<string>();
         string _carpetaDispositivo;
 
-        public VistasModeloTests(VistasModeloFixture f)
+        public VistasModeloTests(VistasModeloFixture f, ProgramaFixture programa)
         {
             _f = f;
+            _programa = programa;
         }
 
         string Carpeta(params string[] archivos)
         {
-            var carpeta = Path.Combine(_f.Dir, Guid.NewGuid().ToString("N"));
+            var carpeta = Path.Combine(_programa.Dir, Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(carpeta);
             foreach (var archivo in archivos)
             {
@@ -126,7 +121,7 @@ namespace SYVITO.Tests.EvlaRex
             _dispositivos.Add(dispositivo);
             // Sin contexto, el sistema y sus transferencias avisan en sus hilos (ver PruebaZsm).
             SynchronizationContext.SetSynchronizationContext(null);
-            var sistema = _f.Comunicaciones.CrearSistema(id);
+            var sistema = _programa.Comunicaciones.CrearSistema(id);
             Esperar(() => sistema.ConectaServidor("127.0.0.1", (short)dispositivo.Puerto, Nombre, Password, 5));
             Esperar(() => sistema.Sincronizado);
             return sistema;
@@ -154,11 +149,7 @@ namespace SYVITO.Tests.EvlaRex
 
         public void Dispose()
         {
-            foreach (var sistema in _f.Comunicaciones.ToList())
-            {
-                sistema.DesconectaCliente();
-                _f.Comunicaciones.Borrar(sistema.ID);
-            }
+            _programa.Vaciar();
             foreach (var dispositivo in _dispositivos) dispositivo.Stop();
         }
 
@@ -189,7 +180,7 @@ namespace SYVITO.Tests.EvlaRex
             Assert.Equal("Hall", edicion.ZonasViewModel.NombresZonas[0]);
             edicion.Nombre = "Entrada";
             edicion.AceptarCommand.Execute(null);
-            var leido = new ZsmDataSet(_f.Dir);
+            var leido = new ZsmDataSet(_programa.Dir);
             leido.LeeXml();
             Assert.Equal("Entrada", Convert.ToString(leido.SistemaPorId((short)acceso.ID)["nombre"]));
 
@@ -251,7 +242,7 @@ namespace SYVITO.Tests.EvlaRex
 
             var local = Carpeta("uno.mp3", "dos.mp3");
             var envio = EnvioBuilder.Envio(sistema, TipoArchivo.Mensaje);
-            envio.RepositorioSistemas = _f.Comunicaciones;
+            envio.RepositorioSistemas = _programa.Comunicaciones;
             var uno = envio.Crear(Path.Combine(local, "uno.mp3"));
             var dos = envio.Crear(Path.Combine(local, "dos.mp3"));
             dos.Pausar();

@@ -17,6 +17,8 @@ namespace EvlaRex.Components.Views
             {
                 components.Dispose();
             }
+            // A disposed list no longer follows the data, the discovery or the devices.
+            if (disposing) DeshabilitarEventos();
             base.Dispose(disposing);
         }
 
