@@ -22,145 +22,160 @@ namespace SYVITO.Tests.EvlaRex
         [Fact]
         public void ParametrosAceptadosQuedanGuardadosEnElSistema()
         {
-            var sistema = Conectar("Recepcion");
-            var fila = Datos.SistemaPorId((short)sistema.ID);
-            using (var vista = new ParametrosSistema1050View())
+            Programa.EnUI(() =>
             {
-                var controlador = new ParametrosSistema1050Controller(sistema, new global::GalbeNor.Models.SistemaZsm(fila));
-                controlador.View = vista;
-                vista.SetControlador(controlador);
-                vista.Show();
+                var sistema = Conectar("Recepcion");
+                var fila = Datos.SistemaPorId((short)sistema.ID);
+                using (var vista = new ParametrosSistema1050View())
+                {
+                    var controlador = new ParametrosSistema1050Controller(sistema, new global::GalbeNor.Models.SistemaZsm(fila));
+                    controlador.View = vista;
+                    vista.SetControlador(controlador);
+                    vista.Show();
 
-                Control<NumericUpDown>(vista, "m_udVolumenMusica").Value = 7;
-                Control<ComboBox>(vista, "m_comboZona2").SelectedValue = SalidaZona.EntradaAuxiliar;
-                Control<Button>(vista, "m_btAceptar").PerformClick();
-                Esperar(() => vista.DialogResult == DialogResult.OK);
-            }
+                    Control<NumericUpDown>(vista, "m_udVolumenMusica").Value = 7;
+                    Control<ComboBox>(vista, "m_comboZona2").SelectedValue = SalidaZona.EntradaAuxiliar;
+                    Control<Button>(vista, "m_btAceptar").PerformClick();
+                    Esperar(() => vista.DialogResult == DialogResult.OK);
+                }
 
-            var guardada = EstadoGuardado("Recepcion").Configuracion1050;
-            Assert.Equal(7, guardada.VolumenMusicaFondo);
-            Assert.Equal(SalidaZona.EntradaAuxiliar, guardada.ReposoZona2);
+                var guardada = EstadoGuardado("Recepcion").Configuracion1050;
+                Assert.Equal(7, guardada.VolumenMusicaFondo);
+                Assert.Equal(SalidaZona.EntradaAuxiliar, guardada.ReposoZona2);
+            });
         }
     
         [Fact]
         public void VistaGeneralMuestraElMensajeProgramadoMientrasSuena()
         {
-            var sistema = Conectar("Recepcion");
-            var ahora = sistema.FechaHoraSistema();
-            if (ahora.TimeOfDay > TimeSpan.FromHours(24) - TimeSpan.FromSeconds(10)) System.Threading.Thread.Sleep(TimeSpan.FromHours(24) - ahora.TimeOfDay + TimeSpan.FromSeconds(1));
-            var hora = sistema.FechaHoraSistema().AddSeconds(3);
-            var mensaje = new MensajeProgramado { Nombre = "Cierre", DiasSemana = 0x7F, IDArchivo = 1, MemoriaInterna = true, HoraInicio = new[] { hora.Hour, hora.Minute, hora.Second }, ZonasInternas = new[] { false, true, false, false } };
-
-            var controlador = new DashboardController();
-            using (var vista = new DashboardDialog())
+            Programa.EnUI(() =>
             {
-                controlador.View = vista;
-                controlador.SetSistema(sistema);
-                vista.Show();
-                Assert.Equal(sistema.ID, controlador.IdSistema);
-                Assert.Empty(controlador.ProximosMensajes);
+                var sistema = Conectar("Recepcion");
+                var ahora = sistema.FechaHoraSistema();
+                if (ahora.TimeOfDay > TimeSpan.FromHours(24) - TimeSpan.FromSeconds(10)) System.Threading.Thread.Sleep(TimeSpan.FromHours(24) - ahora.TimeOfDay + TimeSpan.FromSeconds(1));
+                var hora = sistema.FechaHoraSistema().AddSeconds(3);
+                var mensaje = new MensajeProgramado { Nombre = "Cierre", DiasSemana = 0x7F, IDArchivo = 1, MemoriaInterna = true, HoraInicio = new[] { hora.Hour, hora.Minute, hora.Second }, ZonasInternas = new[] { false, true, false, false } };
 
-                Assert.True(sistema.NuevoMensajeConfigurado(mensaje));
-                Esperar(() => controlador.ProximosMensajes.Count == 1);
-                Assert.StartsWith("Cierre [", controlador.ProximosMensajes[0]);
+                var controlador = new DashboardController();
+                using (var vista = new DashboardDialog())
+                {
+                    controlador.View = vista;
+                    controlador.SetSistema(sistema);
+                    vista.Show();
+                    Assert.Equal(sistema.ID, controlador.IdSistema);
+                    Assert.Empty(controlador.ProximosMensajes);
 
-                Esperar(() => controlador.Zona2.TipoSalida == TipoSalidaZona.MensajeProgramado);
-                Assert.Equal("Cierre", controlador.Zona2.Nombre);
-                Assert.Equal(TipoSalidaZona.PorDefecto, controlador.Zona1.TipoSalida);
-                Assert.True(controlador.SonandoMensajeProgramado);
+                    Assert.True(sistema.NuevoMensajeConfigurado(mensaje));
+                    Esperar(() => controlador.ProximosMensajes.Count == 1);
+                    Assert.StartsWith("Cierre [", controlador.ProximosMensajes[0]);
 
-                Esperar(() => controlador.Zona2.TipoSalida == TipoSalidaZona.PorDefecto);
-                Assert.False(controlador.SonandoMensajeProgramado);
-            }
+                    Esperar(() => controlador.Zona2.TipoSalida == TipoSalidaZona.MensajeProgramado);
+                    Assert.Equal("Cierre", controlador.Zona2.Nombre);
+                    Assert.Equal(TipoSalidaZona.PorDefecto, controlador.Zona1.TipoSalida);
+                    Assert.True(controlador.SonandoMensajeProgramado);
+
+                    Esperar(() => controlador.Zona2.TipoSalida == TipoSalidaZona.PorDefecto);
+                    Assert.False(controlador.SonandoMensajeProgramado);
+                }
+            });
         }
 
         [Fact]
         public void ReproduccionDeUnaPistaYParada()
         {
-            var canal = System.IO.Path.Combine(CarpetaSistema("Recepcion"), "bgm", "Canal1");
-            System.IO.Directory.CreateDirectory(canal);
-            System.IO.File.WriteAllBytes(System.IO.Path.Combine(canal, "pista1.mp3"), new byte[64]);
-            System.IO.File.WriteAllBytes(System.IO.Path.Combine(canal, "pista2.mp3"), new byte[64]);
-            var sistema = Conectar("Recepcion");
-
-            var controlador = new ControlReproduccionController(sistema.ControlReproduccion, ServiceLocator.Instancia().NameProvider);
-            using (var vista = new ControlReproduccionDialog())
+            Programa.EnUI(() =>
             {
-                controlador.View = vista;
-                vista.SetControlador(controlador);
-                vista.Show();
-                var canalAudio = Assert.Single(controlador.Canales);
-                Assert.Equal("Canal1", canalAudio.Nombre);
-                Assert.Equal(2, canalAudio.Pistas.Count);
-                Assert.Null(controlador.PistaActual);
+                var canal = System.IO.Path.Combine(CarpetaSistema("Recepcion"), "bgm", "Canal1");
+                System.IO.Directory.CreateDirectory(canal);
+                System.IO.File.WriteAllBytes(System.IO.Path.Combine(canal, "pista1.mp3"), new byte[64]);
+                System.IO.File.WriteAllBytes(System.IO.Path.Combine(canal, "pista2.mp3"), new byte[64]);
+                var sistema = Conectar("Recepcion");
 
-                var pista = canalAudio.Pistas.Single(p => p.Nombre == "pista2.mp3");
-                controlador.ReproducirPista(pista);
-                Esperar(() => controlador.PistaActual == pista);
-                Assert.True(pista.EstaReproduciendo);
-                Assert.Equal("pista2.mp3", Control<Label>(vista, "_lbPistaActual").Text);
+                var controlador = new ControlReproduccionController(sistema.ControlReproduccion, ServiceLocator.Instancia().NameProvider);
+                using (var vista = new ControlReproduccionDialog())
+                {
+                    controlador.View = vista;
+                    vista.SetControlador(controlador);
+                    vista.Show();
+                    var canalAudio = Assert.Single(controlador.Canales);
+                    Assert.Equal("Canal1", canalAudio.Nombre);
+                    Assert.Equal(2, canalAudio.Pistas.Count);
+                    Assert.Null(controlador.PistaActual);
 
-                Control<Button>(vista, "_btPararReproduccion").PerformClick();
-                Esperar(() => controlador.PistaActual == null);
-                Assert.False(pista.EstaReproduciendo);
-            }
+                    var pista = canalAudio.Pistas.Single(p => p.Nombre == "pista2.mp3");
+                    controlador.ReproducirPista(pista);
+                    Esperar(() => controlador.PistaActual == pista);
+                    Assert.True(pista.EstaReproduciendo);
+                    Assert.Equal("pista2.mp3", Control<Label>(vista, "_lbPistaActual").Text);
+
+                    Control<Button>(vista, "_btPararReproduccion").PerformClick();
+                    Esperar(() => controlador.PistaActual == null);
+                    Assert.False(pista.EstaReproduciendo);
+                }
+            });
         }
     
         [Fact]
         public void AlarmaConNombresDeZonaYGuardadaPorElDirector()
         {
-            var sistema = Conectar("Recepcion");
-            var zona = Datos.Tables["zonas"].NewRow();
-            zona["id_sistema"] = (short)sistema.ID; zona["numero"] = (short)1; zona["texto"] = "Hall";
-            Datos.Tables["zonas"].Rows.Add(zona);
-
-            using (var vista = new ConfigAlarmaView(Datos, sistema, 1))
+            Programa.EnUI(() =>
             {
-                vista.Show();
-                Assert.Equal("Hall", Control<CheckBox>(vista, "m_chkZona1").Text);
-                // Cerrada como la cierra el usuario: deja de seguir las alarmas del sistema.
-                vista.Close();
-            }
+                var sistema = Conectar("Recepcion");
+                var zona = Datos.Tables["zonas"].NewRow();
+                zona["id_sistema"] = (short)sistema.ID; zona["numero"] = (short)1; zona["texto"] = "Hall";
+                Datos.Tables["zonas"].Rows.Add(zona);
 
-            // La ventana guarda así lo que el usuario ha puesto (m_btAceptar_Click).
-            var nueva = new Alarma { Sensor = 1, HayAlarma = true, Prioridad = 2, Modo = ModoAlarma.Nivel, RelesActivados = new[] { false, true, false, false } };
-            var guardada = false;
-            new global::EvlaRex.Components.Services.GuardarAlarmasDirector().AddAlarma(nueva).AccionCompletado(() => guardada = true).Start(sistema);
-            Esperar(() => guardada);
+                using (var vista = new ConfigAlarmaView(Datos, sistema, 1))
+                {
+                    vista.Show();
+                    Assert.Equal("Hall", Control<CheckBox>(vista, "m_chkZona1").Text);
+                    // Cerrada como la cierra el usuario: deja de seguir las alarmas del sistema.
+                    vista.Close();
+                }
 
-            var alarma = EstadoGuardado("Recepcion").Alarmas[1];
-            Assert.True(alarma.HayAlarma);
-            Assert.Equal(ModoAlarma.Nivel, alarma.Modo);
-            Assert.Equal(new[] { false, true, false, false }, alarma.RelesActivados);
-            Assert.Equal(2, alarma.Prioridad);
+                // La ventana guarda así lo que el usuario ha puesto (m_btAceptar_Click).
+                var nueva = new Alarma { Sensor = 1, HayAlarma = true, Prioridad = 2, Modo = ModoAlarma.Nivel, RelesActivados = new[] { false, true, false, false } };
+                var guardada = false;
+                new global::EvlaRex.Components.Services.GuardarAlarmasDirector().AddAlarma(nueva).AccionCompletado(() => guardada = true).Start(sistema);
+                Esperar(() => guardada);
+
+                var alarma = EstadoGuardado("Recepcion").Alarmas[1];
+                Assert.True(alarma.HayAlarma);
+                Assert.Equal(ModoAlarma.Nivel, alarma.Modo);
+                Assert.Equal(new[] { false, true, false, false }, alarma.RelesActivados);
+                Assert.Equal(2, alarma.Prioridad);
+            });
         }
 
         [Fact]
         public void EnvioMultipleLlegaALosDosSistemasMarcados()
         {
-            // Sistemas sin contexto de ventanas, como en PruebaZsm: con él, desconectarlos tras
-            // las transferencias no vuelve (queda anotado en el informe).
-            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
-            var recepcion = Conectar("Recepcion");
-            var almacen = Conectar("Almacen");
-            var aviso = System.IO.Path.Combine(Dir, "aviso.mp3");
-            System.IO.File.WriteAllBytes(aviso, new byte[4096]);
-
-            var localizador = ServiceLocator.Instancia();
-            var controlador = new EnvioMultipleController(localizador.Comunicaciones, localizador.NameProvider, localizador.GestorTransferencias);
-            using (var vista = new EnvioMultipleDialog())
+            Programa.EnUI(() =>
             {
-                controlador.View = vista;
-                vista.Show();
-                Assert.Equal(new[] { "Recepcion", "Almacen" }, controlador.Equipos.Select(e => e.Nombre));
-                Assert.False(controlador.HaySeleccionados);
-                foreach (var equipo in controlador.Equipos) equipo.Seleccionado = true;
+                // Sistemas sin contexto de ventanas, como en PruebaZsm: con él, desconectarlos tras
+                // las transferencias no vuelve (queda anotado en el informe).
+                System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+                var recepcion = Conectar("Recepcion");
+                var almacen = Conectar("Almacen");
+                var aviso = System.IO.Path.Combine(Dir, "aviso.mp3");
+                System.IO.File.WriteAllBytes(aviso, new byte[4096]);
 
-                controlador.EnviarArchivosMensajes(new[] { aviso });
-                Esperar(() => recepcion.LectorArchivos.ArchivosMensaje.Any(a => a.Nombre == "aviso.mp3")
-                           && almacen.LectorArchivos.ArchivosMensaje.Any(a => a.Nombre == "aviso.mp3"));
-            }
-            Assert.True(System.IO.File.Exists(System.IO.Path.Combine(CarpetaSistema("Almacen"), "mensajes", "aviso.mp3")));
+                var localizador = ServiceLocator.Instancia();
+                var controlador = new EnvioMultipleController(localizador.Comunicaciones, localizador.NameProvider, localizador.GestorTransferencias);
+                using (var vista = new EnvioMultipleDialog())
+                {
+                    controlador.View = vista;
+                    vista.Show();
+                    Assert.Equal(new[] { "Recepcion", "Almacen" }, controlador.Equipos.Select(e => e.Nombre));
+                    Assert.False(controlador.HaySeleccionados);
+                    foreach (var equipo in controlador.Equipos) equipo.Seleccionado = true;
+
+                    controlador.EnviarArchivosMensajes(new[] { aviso });
+                    Esperar(() => recepcion.LectorArchivos.ArchivosMensaje.Any(a => a.Nombre == "aviso.mp3")
+                               && almacen.LectorArchivos.ArchivosMensaje.Any(a => a.Nombre == "aviso.mp3"));
+                }
+                Assert.True(System.IO.File.Exists(System.IO.Path.Combine(CarpetaSistema("Almacen"), "mensajes", "aviso.mp3")));
+            });
         }
     }
 }

@@ -30,12 +30,12 @@ namespace SYVITO.Tests.EvlaRex
         protected readonly string Dir = Path.Combine(Path.GetTempPath(), "dialogos-" + Guid.NewGuid().ToString("N"));
         protected readonly ZsmDataSet Datos;
         protected readonly ZsmComunicaciones Comunicaciones;
-        readonly ProgramaFixture _programa;
+        protected readonly ProgramaFixture Programa;
         readonly List<DispositivoZsm> _dispositivos = new List<DispositivoZsm>();
 
         protected PruebaDialogosZsm(ProgramaFixture programa)
         {
-            _programa = programa;
+            Programa = programa;
             Directory.CreateDirectory(Dir);
             Datos = programa.Datos;
             Comunicaciones = programa.Comunicaciones;
@@ -110,9 +110,12 @@ namespace SYVITO.Tests.EvlaRex
 
         public void Dispose()
         {
-            _programa.Vaciar();
-            foreach (var dispositivo in _dispositivos) dispositivo.Stop();
-            Directory.Delete(Dir, true);
+            Programa.EnUI(() =>
+            {
+                Programa.Vaciar();
+                foreach (var dispositivo in _dispositivos) dispositivo.Stop();
+                Directory.Delete(Dir, true);
+            });
         }
     }
 }

@@ -41,7 +41,7 @@ namespace SYVITO.Tests.EvlaRex
             _datos = programa.Datos;
             _comunicaciones = programa.Comunicaciones;
             _principal = programa.Principal;
-            _principal.Show();
+            _programa.EnUI(_principal.Show);
             Directory.CreateDirectory(Path.Combine(_dir, "zsm"));
             // La tabla guarda el puerto como short: un puerto libre por debajo de 32768.
             for (int puerto = new Random().Next(20000, 32000); _dispositivo == null; puerto++)
@@ -54,12 +54,15 @@ namespace SYVITO.Tests.EvlaRex
 
         public void Dispose()
         {
-            _programa.Vaciar();
-            // Los avisos de la desconexion llegan a las ventanas antes de seguir.
-            for (int i = 0; i < 10; i++) { Application.DoEvents(); Thread.Sleep(20); }
-            _dispositivo.Stop();
-            Directory.Delete(_dir, true);
-            Assert.Empty(Errores);
+            _programa.EnUI(() =>
+            {
+                _programa.Vaciar();
+                // Los avisos de la desconexion llegan a las ventanas antes de seguir.
+                for (int i = 0; i < 10; i++) { Application.DoEvents(); Thread.Sleep(20); }
+                _dispositivo.Stop();
+                Directory.Delete(_dir, true);
+                Assert.Empty(Errores);
+            });
         }
 
         static readonly System.Collections.Generic.List<Exception> Errores = new System.Collections.Generic.List<Exception>();
@@ -108,63 +111,69 @@ namespace SYVITO.Tests.EvlaRex
         [Fact]
         public void ListaDeGrupoMuestraSusAccesosYConectaUnoDesdeElMenu()
         {
-            var planta = Acceso("Planta", _dispositivo.Puerto);
-            var recepcion = Acceso("Recepcion", 1);
-            Acceso("Almacen", 1);
-            var idGrupo = Grupo("Edificio A");
-            var grupos = ServiceLocator.Resolve<IGruposRepository>();
-            grupos.AsignarSistema((ushort)planta, "Edificio A");
-            grupos.AsignarSistema((ushort)recepcion, "Edificio A");
-
-            using (var lista = new ListaAccesosDialog(_datos, _comunicaciones, idGrupo) { MdiParent = _principal })
+            _programa.EnUI(() =>
             {
-                lista.Show();
-                var vista = Control<ListView>(lista, "m_lstSistemas");
-                Assert.Equal("Edificio A", lista.Text);
-                Assert.Equal(new[] { "Planta", "Recepcion" }, vista.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t));
+                var planta = Acceso("Planta", _dispositivo.Puerto);
+                var recepcion = Acceso("Recepcion", 1);
+                Acceso("Almacen", 1);
+                var idGrupo = Grupo("Edificio A");
+                var grupos = ServiceLocator.Resolve<IGruposRepository>();
+                grupos.AsignarSistema((ushort)planta, "Edificio A");
+                grupos.AsignarSistema((ushort)recepcion, "Edificio A");
 
-                var item = vista.Items.Cast<ListViewItem>().Single(i => i.Text == "Planta");
-                item.Selected = true;
-                var menu = (ContextMenuStrip)lista.GetType().GetField("m_bdrMenuSeleccionados", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(lista);
-                var conectar = menu.Items.Cast<ToolStripItem>().Single(i => i.Name == "conectarToolStripMenuItem");
-                Assert.True(conectar.Available);
-                conectar.PerformClick();
+                using (var lista = new ListaAccesosDialog(_datos, _comunicaciones, idGrupo) { MdiParent = _principal })
+                {
+                    lista.Show();
+                    var vista = Control<ListView>(lista, "m_lstSistemas");
+                    Assert.Equal("Edificio A", lista.Text);
+                    Assert.Equal(new[] { "Planta", "Recepcion" }, vista.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t));
 
-                var sistema = _comunicaciones.SistemaPorID(planta);
-                Assert.NotNull(sistema);
-                Esperar(() => sistema.Sincronizado);
-                // La lista se rehace cuando cambian los datos: el elemento se busca de nuevo.
-                Esperar(() => vista.Items.Cast<ListViewItem>().Single(i => i.Text == "Planta").SubItems["estado"].Text == "Conectado");
-                Assert.Null(_comunicaciones.SistemaPorID(recepcion));
-            }
+                    var item = vista.Items.Cast<ListViewItem>().Single(i => i.Text == "Planta");
+                    item.Selected = true;
+                    var menu = (ContextMenuStrip)lista.GetType().GetField("m_bdrMenuSeleccionados", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(lista);
+                    var conectar = menu.Items.Cast<ToolStripItem>().Single(i => i.Name == "conectarToolStripMenuItem");
+                    Assert.True(conectar.Available);
+                    conectar.PerformClick();
+
+                    var sistema = _comunicaciones.SistemaPorID(planta);
+                    Assert.NotNull(sistema);
+                    Esperar(() => sistema.Sincronizado);
+                    // La lista se rehace cuando cambian los datos: el elemento se busca de nuevo.
+                    Esperar(() => vista.Items.Cast<ListViewItem>().Single(i => i.Text == "Planta").SubItems["estado"].Text == "Conectado");
+                    Assert.Null(_comunicaciones.SistemaPorID(recepcion));
+                }
+            });
         }
 
         /// <summary>Job 7: la ventana del dispositivo refleja su estado y el mensaje que suena.</summary>
         [Fact]
         public void VentanaDelDispositivoMuestraSuEstadoYElMensajeQueSuena()
         {
-            var id = Acceso("Planta", _dispositivo.Puerto);
-            var sistema = Conectado(id);
-
-            using (var vista = new ControlSistemaView(sistema) { MdiParent = _principal })
+            _programa.EnUI(() =>
             {
-                vista.Show();
-                Assert.False(vista.Region.IsEmpty(vista.CreateGraphics()));
-                var marquesina = Control<Extended.MarqueeEx>(vista, "m_marqueeInfo");
-                var stop = Control<PictureBox>(vista, "m_picStop");
-                Assert.Equal("Planta", Control<Label>(vista, "m_lbTitulo").Text);
-                Assert.False(stop.Visible);
+                var id = Acceso("Planta", _dispositivo.Puerto);
+                var sistema = Conectado(id);
 
-                var ahora = sistema.FechaHoraSistema();
-                if (ahora.TimeOfDay > TimeSpan.FromHours(24) - TimeSpan.FromSeconds(10)) Thread.Sleep(TimeSpan.FromHours(24) - ahora.TimeOfDay + TimeSpan.FromSeconds(1));
-                var hora = sistema.FechaHoraSistema().AddSeconds(2);
-                Assert.True(sistema.NuevoMensajeConfigurado(new MensajeProgramado { Nombre = "Cierre", DiasSemana = 0x7F, IDArchivo = 1, MemoriaInterna = true, HoraInicio = new[] { hora.Hour, hora.Minute, hora.Second } }));
+                using (var vista = new ControlSistemaView(sistema) { MdiParent = _principal })
+                {
+                    vista.Show();
+                    Assert.False(vista.Region.IsEmpty(vista.CreateGraphics()));
+                    var marquesina = Control<Extended.MarqueeEx>(vista, "m_marqueeInfo");
+                    var stop = Control<PictureBox>(vista, "m_picStop");
+                    Assert.Equal("Planta", Control<Label>(vista, "m_lbTitulo").Text);
+                    Assert.False(stop.Visible);
 
-                Esperar(() => stop.Visible);
-                Assert.Contains("Cierre", marquesina.TextoMarquesina);
-                Esperar(() => !stop.Visible);
+                    var ahora = sistema.FechaHoraSistema();
+                    if (ahora.TimeOfDay > TimeSpan.FromHours(24) - TimeSpan.FromSeconds(10)) Thread.Sleep(TimeSpan.FromHours(24) - ahora.TimeOfDay + TimeSpan.FromSeconds(1));
+                    var hora = sistema.FechaHoraSistema().AddSeconds(2);
+                    Assert.True(sistema.NuevoMensajeConfigurado(new MensajeProgramado { Nombre = "Cierre", DiasSemana = 0x7F, IDArchivo = 1, MemoriaInterna = true, HoraInicio = new[] { hora.Hour, hora.Minute, hora.Second } }));
 
-            }
+                    Esperar(() => stop.Visible);
+                    Assert.Contains("Cierre", marquesina.TextoMarquesina);
+                    Esperar(() => !stop.Visible);
+
+                }
+            });
         }
     }
 }

@@ -133,6 +133,7 @@ namespace SYVITO.Tests.EvlaRex
             while (!condicion())
             {
                 Assert.True(DateTime.Now < limite, "tiempo agotado " + que);
+                Application.DoEvents();
                 Thread.Sleep(20);
             }
         }
@@ -149,206 +150,227 @@ namespace SYVITO.Tests.EvlaRex
 
         public void Dispose()
         {
-            _programa.Vaciar();
-            foreach (var dispositivo in _dispositivos) dispositivo.Stop();
+            _programa.EnUI(() =>
+            {
+                _programa.Vaciar();
+                foreach (var dispositivo in _dispositivos) dispositivo.Stop();
+            });
         }
 
         [Fact]
         public void AccesoCreadoYEditadoDesdeSuVistaModelo()
         {
-            var repo = ServiceLocator.Resolve<IAccesosRepository>();
-            var nuevo = new DatosAccesoViewModel();
-            CloseRequest? cierre = null;
-            nuevo.CloseRequested += (s, e) => cierre = e.Request;
-            nuevo.CrearNuevo();
-            nuevo.Nombre = "Recepcion";
-            nuevo.DireccionIP = "127.0.0.1";
-            nuevo.PuertoControl = 4100;
-            nuevo.Usuario = "ZSM1";
-            nuevo.ZonasViewModel.NombresZonas = new[] { "Hall", "Patio" };
-            nuevo.AceptarCommand.Execute(null);
-            Assert.Equal(CloseRequest.Accept, cierre);
+            _programa.EnUI(() =>
+            {
+                var repo = ServiceLocator.Resolve<IAccesosRepository>();
+                var nuevo = new DatosAccesoViewModel();
+                CloseRequest? cierre = null;
+                nuevo.CloseRequested += (s, e) => cierre = e.Request;
+                nuevo.CrearNuevo();
+                nuevo.Nombre = "Recepcion";
+                nuevo.DireccionIP = "127.0.0.1";
+                nuevo.PuertoControl = 4100;
+                nuevo.Usuario = "ZSM1";
+                nuevo.ZonasViewModel.NombresZonas = new[] { "Hall", "Patio" };
+                nuevo.AceptarCommand.Execute(null);
+                Assert.Equal(CloseRequest.Accept, cierre);
 
-            var acceso = repo.AccesoPorNombre("Recepcion");
-            Assert.Equal("127.0.0.1", acceso.IP);
-            Assert.Equal(4100, acceso.PuertoControl);
-            Assert.Equal("Patio", ServiceLocator.Resolve<INameProvider>().ZoneName((short)acceso.ID, 2));
+                var acceso = repo.AccesoPorNombre("Recepcion");
+                Assert.Equal("127.0.0.1", acceso.IP);
+                Assert.Equal(4100, acceso.PuertoControl);
+                Assert.Equal("Patio", ServiceLocator.Resolve<INameProvider>().ZoneName((short)acceso.ID, 2));
 
-            var edicion = new DatosAccesoViewModel();
-            edicion.EditarAcceso(acceso.ID);
-            Assert.Equal("Recepcion", edicion.Nombre);
-            Assert.Equal("Hall", edicion.ZonasViewModel.NombresZonas[0]);
-            edicion.Nombre = "Entrada";
-            edicion.AceptarCommand.Execute(null);
-            var leido = new ZsmDataSet(_programa.Dir);
-            leido.LeeXml();
-            Assert.Equal("Entrada", Convert.ToString(leido.SistemaPorId((short)acceso.ID)["nombre"]));
+                var edicion = new DatosAccesoViewModel();
+                edicion.EditarAcceso(acceso.ID);
+                Assert.Equal("Recepcion", edicion.Nombre);
+                Assert.Equal("Hall", edicion.ZonasViewModel.NombresZonas[0]);
+                edicion.Nombre = "Entrada";
+                edicion.AceptarCommand.Execute(null);
+                var leido = new ZsmDataSet(_programa.Dir);
+                leido.LeeXml();
+                Assert.Equal("Entrada", Convert.ToString(leido.SistemaPorId((short)acceso.ID)["nombre"]));
 
-            // Un nombre ya usado no se guarda: aviso y la ventana sigue abierta.
-            var repetido = new DatosAccesoViewModel();
-            cierre = null;
-            repetido.CloseRequested += (s, e) => cierre = e.Request;
-            repetido.CrearNuevo();
-            repetido.Nombre = "Entrada";
-            repetido.DireccionIP = "127.0.0.2";
-            repetido.Usuario = "ZSM1";
-            var avisos = _f.Dialogos.Avisos.Count;
-            repetido.AceptarCommand.Execute(null);
-            Assert.Null(cierre);
-            Assert.Equal(avisos + 1, _f.Dialogos.Avisos.Count);
-            Assert.Single(repo.Accesos, a => a.Nombre == "Entrada");
+                // Un nombre ya usado no se guarda: aviso y la ventana sigue abierta.
+                var repetido = new DatosAccesoViewModel();
+                cierre = null;
+                repetido.CloseRequested += (s, e) => cierre = e.Request;
+                repetido.CrearNuevo();
+                repetido.Nombre = "Entrada";
+                repetido.DireccionIP = "127.0.0.2";
+                repetido.Usuario = "ZSM1";
+                var avisos = _f.Dialogos.Avisos.Count;
+                repetido.AceptarCommand.Execute(null);
+                Assert.Null(cierre);
+                Assert.Equal(avisos + 1, _f.Dialogos.Avisos.Count);
+                Assert.Single(repo.Accesos, a => a.Nombre == "Entrada");
+            });
         }
 
         [Fact]
         public void GestorDeArchivosListaElSistemaDescargaYEnviaPorLaCola()
         {
-            var sistema = Conectar(1, TipoDispositivo.Zsm1050, "mensajes/aviso.mp3", "bgm/jazz/tema.mp3");
-            var gestor = new GestorArchivosViewModel(sistema);
-            Assert.Equal(3, gestor.Items.Count);
-            gestor.ViewIsAppearing();
-            var mensajes = gestor.Items.OfType<ArchivosBaseTabItemViewModel>().Single(t => t.Name == "Mensajes");
-            var bgm = gestor.Items.OfType<ArchivosBgmTabViewModel>().Single();
-            var jazz = Assert.IsType<RemoteFolder>(Assert.Single(bgm.Archivos));
-            Assert.Equal("/jazz/tema.mp3", Assert.Single(jazz.Files).Path);
+            _programa.EnUI(() =>
+            {
+                var sistema = Conectar(1, TipoDispositivo.Zsm1050, "mensajes/aviso.mp3", "bgm/jazz/tema.mp3");
+                var gestor = new GestorArchivosViewModel(sistema);
+                Assert.Equal(3, gestor.Items.Count);
+                gestor.ViewIsAppearing();
+                var mensajes = gestor.Items.OfType<ArchivosBaseTabItemViewModel>().Single(t => t.Name == "Mensajes");
+                var bgm = gestor.Items.OfType<ArchivosBgmTabViewModel>().Single();
+                var jazz = Assert.IsType<RemoteFolder>(Assert.Single(bgm.Archivos));
+                Assert.Equal("/jazz/tema.mp3", Assert.Single(jazz.Files).Path);
 
-            var aviso = Assert.IsType<RemoteFile>(Assert.Single(mensajes.Archivos));
-            Assert.False(mensajes.DescargarArchivosCommand.CanExecute(null));
-            aviso.IsSelected = true;
-            Assert.True(mensajes.DescargarArchivosCommand.CanExecute(null));
-            _f.Dialogos.Carpeta = Carpeta();
-            mensajes.DescargarArchivosCommand.Execute(null);
-            Assert.False(aviso.IsSelected);
-            Esperar(() => File.Exists(Path.Combine(_f.Dialogos.Carpeta, "aviso.mp3")));
+                var aviso = Assert.IsType<RemoteFile>(Assert.Single(mensajes.Archivos));
+                Assert.False(mensajes.DescargarArchivosCommand.CanExecute(null));
+                aviso.IsSelected = true;
+                Assert.True(mensajes.DescargarArchivosCommand.CanExecute(null));
+                _f.Dialogos.Carpeta = Carpeta();
+                mensajes.DescargarArchivosCommand.Execute(null);
+                Assert.False(aviso.IsSelected);
+                Esperar(() => File.Exists(Path.Combine(_f.Dialogos.Carpeta, "aviso.mp3")));
 
-            // Enviar a la carpeta marcada: la entrada aparece con su transferencia y se queda sin ella al terminar.
-            var local = Carpeta("nuevo.mp3");
-            _f.Dialogos.Archivos = new[] { Path.Combine(local, "nuevo.mp3") };
-            Assert.False(bgm.EnviarArchivosCommand.CanExecute(null));
-            jazz.IsSelected = true;
-            bgm.EnviarArchivosCommand.Execute(null);
-            Esperar(() => sistema.LectorArchivos.ArchivosMusicaFondo.Any(a => a.Nombre == "nuevo.mp3"));
-            Esperar(() => jazz.Files.OfType<RemoteFile>().Any(a => a.Name == "nuevo.mp3" && a.TransferenciaActual == null));
-            Assert.Equal(2, jazz.Files.Count);
-            gestor.ViewIsDisappearing();
+                // Enviar a la carpeta marcada: la entrada aparece con su transferencia y se queda sin ella al terminar.
+                var local = Carpeta("nuevo.mp3");
+                _f.Dialogos.Archivos = new[] { Path.Combine(local, "nuevo.mp3") };
+                Assert.False(bgm.EnviarArchivosCommand.CanExecute(null));
+                jazz.IsSelected = true;
+                bgm.EnviarArchivosCommand.Execute(null);
+                Esperar(() => sistema.LectorArchivos.ArchivosMusicaFondo.Any(a => a.Nombre == "nuevo.mp3"));
+                Esperar(() => jazz.Files.OfType<RemoteFile>().Any(a => a.Name == "nuevo.mp3" && a.TransferenciaActual == null));
+                Assert.Equal(2, jazz.Files.Count);
+                gestor.ViewIsDisappearing();
+            });
         }
 
         [Fact]
         public void ListaDeTransferenciasMuestraLasEncoladasCancelaYLimpia()
         {
-            var sistema = Conectar(1, TipoDispositivo.Zsm1050);
-            var lista = new ListaTransferenciasViewModel();
-            lista.ViewIsAppearing();
-            Assert.False(lista.HayTransferencias);
+            _programa.EnUI(() =>
+            {
+                var sistema = Conectar(1, TipoDispositivo.Zsm1050);
+                var lista = new ListaTransferenciasViewModel();
+                lista.ViewIsAppearing();
+                Assert.False(lista.HayTransferencias);
 
-            var local = Carpeta("uno.mp3", "dos.mp3");
-            var envio = EnvioBuilder.Envio(sistema, TipoArchivo.Mensaje);
-            envio.RepositorioSistemas = _programa.Comunicaciones;
-            var uno = envio.Crear(Path.Combine(local, "uno.mp3"));
-            var dos = envio.Crear(Path.Combine(local, "dos.mp3"));
-            dos.Pausar();
-            ServiceLocator.Resolve<IGestorTransferencias>().InsertarTransferencias(new ITransferencia[] { uno, dos });
+                var local = Carpeta("uno.mp3", "dos.mp3");
+                var envio = EnvioBuilder.Envio(sistema, TipoArchivo.Mensaje);
+                envio.RepositorioSistemas = _programa.Comunicaciones;
+                var uno = envio.Crear(Path.Combine(local, "uno.mp3"));
+                var dos = envio.Crear(Path.Combine(local, "dos.mp3"));
+                dos.Pausar();
+                ServiceLocator.Resolve<IGestorTransferencias>().InsertarTransferencias(new ITransferencia[] { uno, dos });
 
-            Assert.True(lista.HayTransferencias);
-            Assert.Equal(new[] { "uno.mp3", "dos.mp3" }, lista.Transferencias.Select(t => t.Descripcion));
-            var item = lista.Transferencias[1];
-            Assert.Equal(global::EvlaRex.Components.Models.TipoTransferencia.Envio, item.Transferencia.Tipo);
-            Assert.True(lista.ReanudarTodoCommand.CanExecute(null));
-            var parar = item.Acciones.Single(a => a.Icon == "fa-close").Command;
-            Assert.True(parar.CanExecute(null));
-            parar.Execute(null);
-            Assert.Equal(global::MireTro.EstadoTransferencia.Cancelada, item.Transferencia.Estado);
-            Assert.False(parar.CanExecute(null));
+                Assert.True(lista.HayTransferencias);
+                Assert.Equal(new[] { "uno.mp3", "dos.mp3" }, lista.Transferencias.Select(t => t.Descripcion));
+                var item = lista.Transferencias[1];
+                Assert.Equal(global::EvlaRex.Components.Models.TipoTransferencia.Envio, item.Transferencia.Tipo);
+                Assert.True(lista.ReanudarTodoCommand.CanExecute(null));
+                var parar = item.Acciones.Single(a => a.Icon == "fa-close").Command;
+                Assert.True(parar.CanExecute(null));
+                parar.Execute(null);
+                Assert.Equal(global::MireTro.EstadoTransferencia.Cancelada, item.Transferencia.Estado);
+                Assert.False(parar.CanExecute(null));
 
-            Esperar(() => uno.Estado == global::MireTro.EstadoTransferencia.Terminada);
-            Assert.True(lista.LimpiarCommand.CanExecute(null));
-            lista.LimpiarCommand.Execute(null);
-            Assert.Empty(lista.Transferencias);
-            Assert.True(lista.NoHayTransferencias);
-            lista.ViewIsDisappearing();
+                Esperar(() => uno.Estado == global::MireTro.EstadoTransferencia.Terminada);
+                Assert.True(lista.LimpiarCommand.CanExecute(null));
+                lista.LimpiarCommand.Execute(null);
+                Assert.Empty(lista.Transferencias);
+                Assert.True(lista.NoHayTransferencias);
+                lista.ViewIsDisappearing();
+            });
         }
 
         [Fact]
         public void ExportaDeUnSistemaEImportaEnOtroPorLosAsistentes()
         {
-            var origen = Conectar(100, TipoDispositivo.Zsm1050, "alarmas/sirena.mp3", "mensajes/aviso.mp3");
-            var sirena = origen.LectorArchivos.ArchivosAlarma.Single();
-            Assert.True(new ZsmAsyncHelper(origen).GuardarAlarmaAsync(new Alarma { Sensor = 1, HayAlarma = true, Prioridad = 2, Modo = ModoAlarma.Pulso, AudioActivo = true, IDArchivo = (short)sirena.IdArchivo }).Result);
+            _programa.EnUI(() =>
+            {
+                var origen = Conectar(100, TipoDispositivo.Zsm1050, "alarmas/sirena.mp3", "mensajes/aviso.mp3");
+                var sirena = origen.LectorArchivos.ArchivosAlarma.Single();
+                Assert.True(new ZsmAsyncHelper(origen).GuardarAlarmaAsync(new Alarma { Sensor = 1, HayAlarma = true, Prioridad = 2, Modo = ModoAlarma.Pulso, AudioActivo = true, IDArchivo = (short)sirena.IdArchivo }).Result);
 
-            // Exportar: marcar la alarma marca su audio; el paquete se descarga y se guarda donde diga el usuario.
-            var guardar = new GuardarDatosDeDispositivoViewModel(origen);
-            guardar.ViewIsAppearing();
-            var alarmas = guardar.ResumenViewModel.Secciones.OfType<GuardarAlarmas>().Single();
-            var archivosAlarma = guardar.ResumenViewModel.Secciones.OfType<SeleccionArchivosViewModel>().Single(s => s.Items.Any(a => a.Nombre == "sirena.mp3"));
-            Assert.False(guardar.AceptarCommand.CanExecute(null));
-            alarmas.Items.Single().Seleccionado = true;
-            var audio = archivosAlarma.Items.Single();
-            Assert.True(audio.Seleccionado && audio.SoloLectura);
-            Assert.True(guardar.DebeDescargarArchivos);
-            var paquete = Path.Combine(Carpeta(), "datos.zsx");
-            _f.Dialogos.Archivo = paquete;
-            guardar.AceptarCommand.Execute(null);
-            var avisos = ServiceLocator.Resolve<INotificationSource>();
-            Esperar(() => Aviso(avisos, "packingservice_notificacion_guardar"), "descarga");
-            avisos.CommitCurrent(NotificationButton.Save);
-            Esperar(() => Aviso(avisos, "packingservice_notificacion_completado"), "paquete");
-            guardar.ViewIsDisappearing();
-            var lector = new PackageFileReader(paquete);
-            lector.Inicializar();
-            Assert.Equal(new[] { "sirena.mp3" }, lector.ArchivosAlarmas);
+                // Exportar: marcar la alarma marca su audio; el paquete se descarga y se guarda donde diga el usuario.
+                var guardar = new GuardarDatosDeDispositivoViewModel(origen);
+                guardar.ViewIsAppearing();
+                var alarmas = guardar.ResumenViewModel.Secciones.OfType<GuardarAlarmas>().Single();
+                var archivosAlarma = guardar.ResumenViewModel.Secciones.OfType<SeleccionArchivosViewModel>().Single(s => s.Items.Any(a => a.Nombre == "sirena.mp3"));
+                Assert.False(guardar.AceptarCommand.CanExecute(null));
+                alarmas.Items.Single().Seleccionado = true;
+                var audio = archivosAlarma.Items.Single();
+                Assert.True(audio.Seleccionado && audio.SoloLectura);
+                Assert.True(guardar.DebeDescargarArchivos);
+                var paquete = Path.Combine(Carpeta(), "datos.zsx");
+                _f.Dialogos.Archivo = paquete;
+                guardar.AceptarCommand.Execute(null);
+                var avisos = ServiceLocator.Resolve<INotificationSource>();
+                Esperar(() => Aviso(avisos, "packingservice_notificacion_guardar"), "descarga");
+                avisos.CommitCurrent(NotificationButton.Save);
+                Esperar(() => Aviso(avisos, "packingservice_notificacion_completado"), "paquete");
+                guardar.ViewIsDisappearing();
+                var lector = new PackageFileReader(paquete);
+                lector.Inicializar();
+                Assert.Equal(new[] { "sirena.mp3" }, lector.ArchivosAlarmas);
 
-            // Importar en otro sistema: el paquete se elige, la alarma se asigna al sensor 3 y arrastra su audio.
-            var acceso = new AccesoInfo { Nombre = "Destino", IP = "127.0.0.1", PuertoControl = 1, Usuario = "ZSM1", Password = Password, TiempoEspera = 50, Tipo = TipoDispositivo.Zsm1050 };
-            ServiceLocator.Resolve<IAccesosRepository>().Crear(acceso);
-            var destino = Conectar(acceso.ID, TipoDispositivo.Zsm1050);
-            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
-            var cargar = new CargarDatosDeDispositivoViewModel();
-            cargar.SelectDevice(destino);
-            Assert.NotEqual("_NO_DEVICES_", cargar.Title);
-            _f.Dialogos.Archivos = new[] { paquete };
-            ((global::EvlaRex.Components.ViewModels.Exportacion.CargarDatos.PrincipalViewModel)cargar.CurrentPage).SeleccionarArchivoCommand.Execute(null);
-            Esperar(() => cargar.ResumenViewModel != null && !cargar.Cargando, "lectura");
-            var sensores = (CargarAlarmas)cargar.ResumenViewModel.Secciones.Single(s => s is CargarAlarmas);
-            var sensor3 = (global::EvlaRex.Components.ViewModels.Exportacion.CargarDatos.AsignacionSensorViewModel)sensores.Asignaciones[2];
-            sensor3.ConfiguracionSeleccionada = sensor3.Configuraciones[1];
-            var audioImportado = cargar.ResumenViewModel.Secciones.OfType<SeleccionArchivosViewModel>().Single(s => s.Items.Any(a => a.Nombre == "sirena.mp3")).Items.Single();
-            Assert.True(audioImportado.Seleccionado && audioImportado.SoloLectura);
-            Assert.True(cargar.AceptarCommand.CanExecute(null));
-            cargar.AceptarCommand.Execute(null);
-            Esperar(() => destino.Alarmas[2].HayAlarma && destino.LectorArchivos.ArchivosAlarma.Any(a => a.Nombre == "sirena.mp3"));
-            cargar.TryClose();
+                // Importar en otro sistema: el paquete se elige, la alarma se asigna al sensor 3 y arrastra su audio.
+                var acceso = new AccesoInfo { Nombre = "Destino", IP = "127.0.0.1", PuertoControl = 1, Usuario = "ZSM1", Password = Password, TiempoEspera = 50, Tipo = TipoDispositivo.Zsm1050 };
+                ServiceLocator.Resolve<IAccesosRepository>().Crear(acceso);
+                var destino = Conectar(acceso.ID, TipoDispositivo.Zsm1050);
+                SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+                var cargar = new CargarDatosDeDispositivoViewModel();
+                cargar.SelectDevice(destino);
+                Assert.NotEqual("_NO_DEVICES_", cargar.Title);
+                _f.Dialogos.Archivos = new[] { paquete };
+                ((global::EvlaRex.Components.ViewModels.Exportacion.CargarDatos.PrincipalViewModel)cargar.CurrentPage).SeleccionarArchivoCommand.Execute(null);
+                Esperar(() => cargar.ResumenViewModel != null && !cargar.Cargando, "lectura");
+                var sensores = (CargarAlarmas)cargar.ResumenViewModel.Secciones.Single(s => s is CargarAlarmas);
+                var sensor3 = (global::EvlaRex.Components.ViewModels.Exportacion.CargarDatos.AsignacionSensorViewModel)sensores.Asignaciones[2];
+                sensor3.ConfiguracionSeleccionada = sensor3.Configuraciones[1];
+                var audioImportado = cargar.ResumenViewModel.Secciones.OfType<SeleccionArchivosViewModel>().Single(s => s.Items.Any(a => a.Nombre == "sirena.mp3")).Items.Single();
+                Assert.True(audioImportado.Seleccionado && audioImportado.SoloLectura);
+                Assert.True(cargar.AceptarCommand.CanExecute(null));
+                cargar.AceptarCommand.Execute(null);
+                Esperar(() => destino.Alarmas[2].HayAlarma && destino.LectorArchivos.ArchivosAlarma.Any(a => a.Nombre == "sirena.mp3"));
+                cargar.TryClose();
+            });
         }
 
         [Fact]
         public void TeclaAsignadaAUnaCarpetaYLiberada()
         {
-            // Sin ViewIsAppearing: su refresco pasa por el Dispatcher de WPF, que Mono no trae.
-            var sistema = Conectar(1, TipoDispositivo.Zsm1000, "bgm/jazz/tema.mp3");
-            var jazz = new AsignacionTeclasViewModel("ZSM", sistema.LectorArchivos, sistema.ControlBotones).Asignaciones.Single(a => a.Title == "jazz");
-            Assert.Empty(jazz.Items);
-            jazz.AvailableItems.Single(t => t.Numero == 3).Action.Execute(null);
-            Esperar(() => sistema.ControlBotones.Asignaciones.Any(b => b.Numero == 2 && b.Nombre == "jazz" && b.Medio == MedioAsignado.Canal));
+            _programa.EnUI(() =>
+            {
+                // Sin ViewIsAppearing: su refresco pasa por el Dispatcher de WPF, que Mono no trae.
+                var sistema = Conectar(1, TipoDispositivo.Zsm1000, "bgm/jazz/tema.mp3");
+                var jazz = new AsignacionTeclasViewModel("ZSM", sistema.LectorArchivos, sistema.ControlBotones).Asignaciones.Single(a => a.Title == "jazz");
+                Assert.Empty(jazz.Items);
+                jazz.AvailableItems.Single(t => t.Numero == 3).Action.Execute(null);
+                Esperar(() => sistema.ControlBotones.Asignaciones.Any(b => b.Numero == 2 && b.Nombre == "jazz" && b.Medio == MedioAsignado.Canal));
 
-            jazz = new AsignacionTeclasViewModel("ZSM", sistema.LectorArchivos, sistema.ControlBotones).Asignaciones.Single(a => a.Title == "jazz");
-            Assert.Equal(3, jazz.Items.Single().Numero);
-            jazz.Items.Single().Action.Execute(null);
-            Esperar(() => sistema.ControlBotones.Asignaciones.Single(b => b.Numero == 2).Medio == MedioAsignado.NoAsignado);
+                jazz = new AsignacionTeclasViewModel("ZSM", sistema.LectorArchivos, sistema.ControlBotones).Asignaciones.Single(a => a.Title == "jazz");
+                Assert.Equal(3, jazz.Items.Single().Numero);
+                jazz.Items.Single().Action.Execute(null);
+                Esperar(() => sistema.ControlBotones.Asignaciones.Single(b => b.Numero == 2).Medio == MedioAsignado.NoAsignado);
+            });
         }
 
         [Fact]
         public void FormateoDeFabricaDesdeLaListaDeFormateadores()
         {
-            var sistema = Conectar(1, TipoDispositivo.Zsm1050, "mensajes/aviso.mp3");
-            var lista = new ListaFormateadoresViewModel();
-            lista.ViewIsAppearing();
-            Assert.True(lista.HayDispositivos);
-            var formateador = lista.Items.Single();
-            formateador.FormatearModoFabricaCommand.Execute(null);
-            Assert.False(formateador.FormatearModoUsuarioCommand.CanExecute(null));
-            Assert.True(formateador.FormateandoAhora || formateador.Reiniciando);
-            Esperar(() => formateador.Reiniciando);
-            Assert.False(formateador.FormatearModoFabricaCommand.CanExecute(null));
-            Esperar(() => !Directory.Exists(Path.Combine(_carpetaDispositivo, "mensajes")));
-            lista.ViewIsDisappearing();
+            _programa.EnUI(() =>
+            {
+                var sistema = Conectar(1, TipoDispositivo.Zsm1050, "mensajes/aviso.mp3");
+                var lista = new ListaFormateadoresViewModel();
+                lista.ViewIsAppearing();
+                Assert.True(lista.HayDispositivos);
+                var formateador = lista.Items.Single();
+                formateador.FormatearModoFabricaCommand.Execute(null);
+                Assert.False(formateador.FormatearModoUsuarioCommand.CanExecute(null));
+                Assert.True(formateador.FormateandoAhora || formateador.Reiniciando);
+                Esperar(() => formateador.Reiniciando);
+                Assert.False(formateador.FormatearModoFabricaCommand.CanExecute(null));
+                Esperar(() => !Directory.Exists(Path.Combine(_carpetaDispositivo, "mensajes")));
+                lista.ViewIsDisappearing();
+            });
         }
     }
 }

@@ -17,9 +17,11 @@ namespace SYVITO.Tests
     {
         readonly string _dir = Path.Combine(Path.GetTempPath(), "syvito-" + Guid.NewGuid().ToString("N"));
         readonly ZsmDataSet _datos;
+        readonly ProgramaFixture _f;
 
-        public GruposTests()
+        public GruposTests(ProgramaFixture fixture)
         {
+            _f = fixture;
             Directory.CreateDirectory(_dir);
             _datos = new ZsmDataSet(_dir);
             _datos.LeeXml();
@@ -35,34 +37,37 @@ namespace SYVITO.Tests
         [Fact]
         public void NuevoGrupoConColorYNombreDeOtroGrupoRechazado()
         {
-            using (var ventana = new ConfigGruposFrm(_datos))
+            _f.EnUI(() =>
             {
-                ventana.Show();
-                Control<TextBox>(ventana, "m_txNombre").Text = "Planta baja";
-                Control<TextBox>(ventana, "m_txDescripcion").Text = "Recepción";
-                Control<CheckBox>(ventana, "m_chkColor").Checked = true;
-                Control<Button>(ventana, "m_btAceptar").PerformClick();
+                using (var ventana = new ConfigGruposFrm(_datos))
+                {
+                    ventana.Show();
+                    Control<TextBox>(ventana, "m_txNombre").Text = "Planta baja";
+                    Control<TextBox>(ventana, "m_txDescripcion").Text = "Recepción";
+                    Control<CheckBox>(ventana, "m_chkColor").Checked = true;
+                    Control<Button>(ventana, "m_btAceptar").PerformClick();
 
-                Assert.Equal(DialogResult.OK, ventana.DialogResult);
-                Assert.Equal("Planta baja", ventana.Grupo.Nombre);
-                Assert.Equal("Recepción", ventana.Grupo.Descripcion);
-                Assert.True(ventana.Grupo.HayColor);
-                Assert.NotEqual(0, ventana.Grupo.ValorColor);
-            }
+                    Assert.Equal(DialogResult.OK, ventana.DialogResult);
+                    Assert.Equal("Planta baja", ventana.Grupo.Nombre);
+                    Assert.Equal("Recepción", ventana.Grupo.Descripcion);
+                    Assert.True(ventana.Grupo.HayColor);
+                    Assert.NotEqual(0, ventana.Grupo.ValorColor);
+                }
 
-            DataRow fila = _datos.Tables["grupos"].NewRow();
-            fila["nombre"] = "Planta baja"; fila["descripcion"] = ""; fila["color"] = 0;
-            _datos.Tables["grupos"].Rows.Add(fila);
-            using (var ventana = new ConfigGruposFrm(_datos))
-            {
-                ventana.Show();
-                Control<TextBox>(ventana, "m_txNombre").Text = "planta baja";
-                Control<Button>(ventana, "m_btAceptar").PerformClick();
+                DataRow fila = _datos.Tables["grupos"].NewRow();
+                fila["nombre"] = "Planta baja"; fila["descripcion"] = ""; fila["color"] = 0;
+                _datos.Tables["grupos"].Rows.Add(fila);
+                using (var ventana = new ConfigGruposFrm(_datos))
+                {
+                    ventana.Show();
+                    Control<TextBox>(ventana, "m_txNombre").Text = "planta baja";
+                    Control<Button>(ventana, "m_btAceptar").PerformClick();
 
-                Assert.True(ventana.Visible);
-                Assert.Null(ventana.Grupo);
-                ventana.Close();
-            }
+                    Assert.True(ventana.Visible);
+                    Assert.Null(ventana.Grupo);
+                    ventana.Close();
+                }
+            });
         }
     }
 }

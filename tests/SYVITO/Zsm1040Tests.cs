@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using EvlaRex.Components;
@@ -39,9 +40,12 @@ namespace SYVITO.Tests
 
         public void Dispose()
         {
-            _f.Vaciar();
-            _dispositivo.Stop();
-            Directory.Delete(_dir, true);
+            _f.EnUI(() =>
+            {
+                _f.Vaciar();
+                _dispositivo.Stop();
+                Directory.Delete(_dir, true);
+            });
         }
 
         /// <summary>
@@ -83,73 +87,93 @@ namespace SYVITO.Tests
         }
 
         /// <summary>
-        /// Pulsa boton en form; cuando se abre una ventana V visible, la maneja con manejar.
+        /// Pulsa boton en form; cuando se abre una ventana V visible, la maneja con manejar al
+        /// pintarse, como un clic del usuario desde la cola de mensajes: la ventana modal se cierra
+        /// en cuanto vuelve, antes que los avisos que lleguen después (en Mono el temporizador y
+        /// los avisos se atienden dentro de la espera de mensajes, sin que el bucle modal mire si
+        /// la ventana se ha cerrado). Un fallo de manejar cierra la ventana y sale aquí.
         /// </summary>
         static void PulsarConVentana<V>(Form form, string boton, Action<V> manejar) where V : Form
         {
+            ExceptionDispatchInfo error = null;
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
                 var ventana = Application.OpenForms.OfType<V>().FirstOrDefault(f => f.Visible);
                 if (ventana == null) return;
                 timer.Stop();
-                manejar(ventana);
+                PaintEventHandler alPintar = null;
+                alPintar = (o, a) =>
+                {
+                    ventana.Paint -= alPintar;
+                    try { manejar(ventana); }
+                    catch (Exception x) { error = ExceptionDispatchInfo.Capture(x); ventana.Close(); }
+                };
+                ventana.Paint += alPintar;
+                ventana.Invalidate();
             };
             timer.Start();
             Control<Button>(form, boton).PerformClick();
             timer.Dispose();
+            error?.Throw();
         }
 
         [Fact]
         public void MensajeProgramadoNuevoDesdeLaListaDeMensajes()
         {
-            Wzsm1040 sistema = Conectar();
-            using (var lista = (Form)DialogNavigator.Instancia().ListaMensajes(sistema.ID))
+            _f.EnUI(() =>
             {
-                lista.Show();
-                PulsarConVentana<ConfigMensajeView>(lista, "m_btNuevo", v =>
+                Wzsm1040 sistema = Conectar();
+                using (var lista = (Form)DialogNavigator.Instancia().ListaMensajes(sistema.ID))
                 {
-                    Control<TextBox>(v, "m_txNombre").Text = "Apertura";
-                    Assert.Equal(1, Control<ComboBox>(v, "m_cboxArchivo").Items.Count);
-                    Control<Extended.TimePickerEx>(v, "m_tpInicio").SetDateTime(9, 30, 0);
-                    Control<CheckBox>(v, "m_chkDia1").Checked = true;
-                    Control<CheckBox>(v, "m_chkZona2").Checked = true;
-                    Control<Button>(v, "m_btAceptar").PerformClick();
-                });
+                    lista.Show();
+                    PulsarConVentana<ConfigMensajeView>(lista, "m_btNuevo", v =>
+                    {
+                        Control<TextBox>(v, "m_txNombre").Text = "Apertura";
+                        Assert.Equal(1, Control<ComboBox>(v, "m_cboxArchivo").Items.Count);
+                        Control<Extended.TimePickerEx>(v, "m_tpInicio").SetDateTime(9, 30, 0);
+                        Control<CheckBox>(v, "m_chkDia1").Checked = true;
+                        Control<CheckBox>(v, "m_chkZona2").Checked = true;
+                        Control<Button>(v, "m_btAceptar").PerformClick();
+                    });
 
-                Esperar(() => sistema.LeerMensajes().Length == 1);
-                MensajeProgramado msj = sistema.LeerMensajes()[0];
-                Assert.Equal("Apertura", msj.Nombre);
-                Assert.Equal(new[] { 9, 30, 0 }, msj.HoraInicio);
-                Assert.Equal((byte)DiasSemana.Lunes, msj.DiasSemana);
-                // Sin zonas ZSC la ventana muestra las cuatro zonas internas.
-                Assert.False(sistema.ZonasZSC);
-                Assert.True(msj.ZonasInternas[2]);
-                Assert.Equal(sistema.LectorArchivos.ArchivosMensaje[0].IdArchivo, msj.IDArchivo);
+                    Esperar(() => sistema.LeerMensajes().Length == 1);
+                    MensajeProgramado msj = sistema.LeerMensajes()[0];
+                    Assert.Equal("Apertura", msj.Nombre);
+                    Assert.Equal(new[] { 9, 30, 0 }, msj.HoraInicio);
+                    Assert.Equal((byte)DiasSemana.Lunes, msj.DiasSemana);
+                    // Sin zonas ZSC la ventana muestra las cuatro zonas internas.
+                    Assert.False(sistema.ZonasZSC);
+                    Assert.True(msj.ZonasInternas[2]);
+                    Assert.Equal(sistema.LectorArchivos.ArchivosMensaje[0].IdArchivo, msj.IDArchivo);
 
-                var filas = Control<ListView>(lista, "m_listaMensajes").Items;
-                Esperar(() => filas.Count == 1 && Equals(filas[0].Tag, msj.PosicionMensaje));
-                Assert.Equal("09:30:00", filas[0].SubItems[1].Text);
-                lista.Close();
-            }
+                    var filas = Control<ListView>(lista, "m_listaMensajes").Items;
+                    Esperar(() => filas.Count == 1 && Equals(filas[0].Tag, msj.PosicionMensaje));
+                    Assert.Equal("09:30:00", filas[0].SubItems[1].Text);
+                    lista.Close();
+                }
+            });
         }
 
         [Fact]
         public void AjustesDel1040GuardanLaConfiguracionEnElSistema()
         {
-            Wzsm1040 sistema = Conectar();
-            using (var ajustes = (Form)DialogNavigator.Instancia().ParametrosSistema(sistema.ID))
+            _f.EnUI(() =>
             {
-                ajustes.Show();
-                // La ventana muestra los agudos al revés que el sistema: 10 - Agudos.
-                var control = Control<NumericUpDown>(ajustes, "m_udVAgudos");
-                Assert.Equal(10 - sistema.LeerConfiguracion().Agudos, (int)control.Value);
-                control.Value = control.Value == control.Maximum ? control.Value - 1 : control.Value + 1;
-                int nuevo = 10 - (int)control.Value;
-                Control<Button>(ajustes, "m_btAplicar").PerformClick();
-                Esperar(() => sistema.LeerConfiguracion().Agudos == nuevo);
-                ajustes.Close();
-            }
+                Wzsm1040 sistema = Conectar();
+                using (var ajustes = (Form)DialogNavigator.Instancia().ParametrosSistema(sistema.ID))
+                {
+                    ajustes.Show();
+                    // La ventana muestra los agudos al revés que el sistema: 10 - Agudos.
+                    var control = Control<NumericUpDown>(ajustes, "m_udVAgudos");
+                    Assert.Equal(10 - sistema.LeerConfiguracion().Agudos, (int)control.Value);
+                    control.Value = control.Value == control.Maximum ? control.Value - 1 : control.Value + 1;
+                    int nuevo = 10 - (int)control.Value;
+                    Control<Button>(ajustes, "m_btAplicar").PerformClick();
+                    Esperar(() => sistema.LeerConfiguracion().Agudos == nuevo);
+                    ajustes.Close();
+                }
+            });
         }
     }
 }
