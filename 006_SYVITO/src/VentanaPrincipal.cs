@@ -316,6 +316,7 @@ namespace SYVITO
 
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
+            _comunicaciones.SistemaEnganchado -= Comunicaciones_SistemaEnganchado;
             _iconoBandeja.Visible = false;
             base.OnFormClosed(e);
         }
