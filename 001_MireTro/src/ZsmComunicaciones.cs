@@ -90,10 +90,15 @@ namespace MireTro
             return new RestaurableReference(id, this);
         }
 
+        /// <summary>
+        /// Desconecta el sistema (avisando de la desconexion) y lo quita del registro, como lo
+        /// esperan la lista de accesos, que vuelve a ofrecer conectarlo, y la ventana del sistema.
+        /// </summary>
         public void DesconectarSistema(int id)
         {
             var sistema = SistemaPorID(id);
             if (sistema != null) sistema.DesconectaCliente();
+            Borrar(id);
         }
 
         /// <summary>

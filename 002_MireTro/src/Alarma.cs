@@ -6,12 +6,13 @@ namespace MireTro
     public class Alarma
     {
         /// <summary>
-        /// A new alarm has no file (IDArchivo 0) and priority 5.
+        /// A new alarm has no file (IDArchivo 0) and the last priority, "5", stored as its list
+        /// index 4 the way ConfigAlarmaView reads and writes it.
         /// </summary>
         public Alarma()
         {
             this.IDArchivo = 0;
-            this.Prioridad = 5; // prioridad por defecto
+            this.Prioridad = 4; // prioridad por defecto
         }
 
         /// <summary>
