@@ -260,9 +260,17 @@ namespace SYVITO
 
         private void Comunicaciones_SistemaEnganchado(object sender, ComunicacionesEventArgs e)
         {
-            // Every device object added to the registry gets its own window.
-            var vista = new ControlSistemaView((Wzsm1040)sender);
-            ServiceLocator.Resolve<IWindowManager>().AddMdi(vista, true);
+            // Every device object added to the registry gets its own window once it starts to
+            // connect: a window made while its device is still disconnected closes itself.
+            var sistema = (Wzsm1040)sender;
+            EventHandler alConectar = null;
+            alConectar = (s, a) =>
+            {
+                if (sistema.Estado == EstadoConexion.Desconectado) return;
+                sistema.CambioEstado -= alConectar;
+                ServiceLocator.Resolve<IWindowManager>().AddMdi(new ControlSistemaView(sistema), true);
+            };
+            sistema.CambioEstado += alConectar;
         }
 
         private void Discovery_GuardandoDispositivoLocal(object sender, DispositivoDescubiertoEventArgs e)

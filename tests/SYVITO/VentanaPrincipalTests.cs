@@ -1,15 +1,20 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using EvlaRex.Components;
 using EvlaRex.Components.Helpers;
 using EvlaRex.Components.Views;
 using GalbeNor;
+using MireTro;
+using ZsmDevice;
 using Xunit;
 
 namespace SYVITO.Tests
 {
     /// <summary>
-    /// Job 1: the main window opens a device window for each device the registry gets, and with
+    /// Job 1: the main window opens a device window for each device that starts to connect, and with
     /// "hide instead of close" set, closing only hides it.
     /// </summary>
     [Collection("WinForms")]
@@ -25,11 +30,24 @@ namespace SYVITO.Tests
             _f.EnUI(() =>
             {
                 var ventana = new VentanaPrincipal(_f.Datos, _f.Comunicaciones);
+                var carpeta = Path.Combine(Path.GetTempPath(), "zsm-" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(carpeta);
+                var dispositivo = new DispositivoZsm(0, carpeta, "ZSM", "clave", TipoDispositivo.Zsm1040);
                 try
                 {
+                    // The window comes when the device starts to connect.
+                    dispositivo.Start();
                     var sistema = _f.Comunicaciones.CrearSistema(7);
-                    var vistas = ServiceLocator.Resolve<IWindowManager>().MdiOfType<ControlSistemaView>();
-                    Assert.Single(vistas, v => v.SistemaZsm == sistema);
+                    sistema.ConectaServidor("127.0.0.1", (short)dispositivo.Puerto, "ZSM", "clave", 5);
+                    var ventanas = ServiceLocator.Resolve<IWindowManager>();
+                    var limite = DateTime.Now.AddSeconds(10);
+                    while (!ventanas.MdiOfType<ControlSistemaView>().Any(v => v.SistemaZsm == sistema))
+                    {
+                        Assert.True(DateTime.Now < limite, "tiempo agotado");
+                        Application.DoEvents();
+                        Thread.Sleep(20);
+                    }
+                    Assert.Single(ventanas.MdiOfType<ControlSistemaView>(), v => v.SistemaZsm == sistema);
 
                     _f.Datos.SetFlag(ZsmDataFlags.HideNotClose, true);
                     ventana.Show();
@@ -46,6 +64,8 @@ namespace SYVITO.Tests
                 {
                     ventana.Dispose();
                     _f.Vaciar();
+                    dispositivo.Stop();
+                    Directory.Delete(carpeta, true);
                 }
             });
         }
