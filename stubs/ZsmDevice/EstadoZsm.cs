@@ -40,6 +40,8 @@ namespace ZsmDevice
             estado.Configuracion1050.PuertoComunicaciones = (ushort)puerto;
             estado.Configuracion.NombreEquipo = nombre;
             estado.Configuracion.PasswordRed = password;
+            // No front-panel password yet: the settings form compares the old one with it.
+            estado.Configuracion.PasswordFisico = "";
             estado.Configuracion.IP = new[] { 127, 0, 0, 1 };
             estado.Configuracion.MascaraRed = new[] { 255, 0, 0, 0 };
             estado.Configuracion.PuertaEnlace = new[] { 127, 0, 0, 1 };
