@@ -488,10 +488,12 @@ namespace SYVITO
 					String.Format("{0:00}/{1:00}/{2}", msj.FechaInicio[0], msj.FechaInicio[1], MensajeProgramado.ANNO_BASE + msj.FechaInicio[2]),
 					String.Format("{0:00}/{1:00}/{2}", msj.FechaFin[0], msj.FechaFin[1], MensajeProgramado.ANNO_BASE + msj.FechaFin[2])));
 
+			// Without ZSC zones the message uses the internal zones, as ConfigMensajeView sets them.
+			bool[] zonasMensaje = m_sistema.ZonasZSC ? msj.Zonas : msj.ZonasInternas;
 			List<string> zonas = new List<string>();
-			for (int zona = 0; zona < msj.Zonas.Length; zona++)
+			for (int zona = 0; zona < zonasMensaje.Length; zona++)
 			{
-				if (msj.Zonas[zona])
+				if (zonasMensaje[zona])
 					zonas.Add((zona + 1).ToString());
 			}
 			texto.Append(GetString("LISTAMSJ_INFO_ZONAS", String.Join(", ", zonas.ToArray())));
