@@ -13,45 +13,24 @@ namespace SYVITO.Tests.MireTro
     /// <summary>
     /// Conexion de un Wzsm1040, creado por ZsmComunicaciones, con el sistema simulado.
     /// </summary>
-    public class ConexionZsmTests : IDisposable
+    public class ConexionZsmTests : PruebaZsm
     {
-        const string Nombre = "ZSM-PRUEBA";
-        const string Password = "clave";
-
-        readonly string _dir = Path.Combine(Path.GetTempPath(), "zsm-" + Guid.NewGuid().ToString("N"));
+        readonly string _dir;
         readonly DispositivoZsm _dispositivo;
-        readonly ZsmComunicaciones _comunicaciones = new ZsmComunicaciones();
 
         public ConexionZsmTests()
         {
+            _dir = CarpetaNueva();
             Directory.CreateDirectory(Path.Combine(_dir, "bgm", "rock"));
             File.WriteAllBytes(Path.Combine(_dir, "bgm", "rock", "pista.mp3"), new byte[100]);
-            _dispositivo = new DispositivoZsm(0, _dir, Nombre, Password);
-            _dispositivo.Start();
-        }
-
-        public void Dispose()
-        {
-            foreach (var sistema in _comunicaciones) sistema.DesconectaCliente();
-            _dispositivo.Stop();
-            Directory.Delete(_dir, true);
-        }
-
-        static void Esperar(Func<bool> condicion)
-        {
-            var limite = DateTime.Now.AddSeconds(10);
-            while (!condicion())
-            {
-                Assert.True(DateTime.Now < limite, "tiempo agotado");
-                Thread.Sleep(20);
-            }
+            _dispositivo = Dispositivo(_dir);
         }
 
         [Fact]
         public void ConectaYSincronizaConfiguracionAlarmasYArchivos()
         {
             SynchronizationContext.SetSynchronizationContext(null);
-            var sistema = _comunicaciones.CrearSistema(7);
+            var sistema = Comunicaciones.CrearSistema(7);
             var progreso = new List<DatosSincronizables>();
             sistema.ProcesoSincronizacion += (s, e) => { lock (progreso) if (e.Valor == 1f) progreso.Add(e.Dato); };
 
@@ -72,14 +51,14 @@ namespace SYVITO.Tests.MireTro
         public void RechazaPasswordErroneaSegundoClienteYSistemaInaccesible()
         {
             SynchronizationContext.SetSynchronizationContext(null);
-            var malaClave = _comunicaciones.CrearSistema(1);
+            var malaClave = Comunicaciones.CrearSistema(1);
             Assert.False(malaClave.ConectaServidor("127.0.0.1", (short)_dispositivo.Puerto, Nombre, "otra", 5));
             Assert.Equal(EstadoConexion.Error, malaClave.Estado);
             Assert.Equal(ErrorConexion.LOGIN_FALLADO, malaClave.UltimoError);
 
-            var primero = _comunicaciones.CrearSistema(2);
+            var primero = Comunicaciones.CrearSistema(2);
             Assert.True(primero.ConectaServidor("127.0.0.1", (short)_dispositivo.Puerto, Nombre, Password, 5));
-            var segundo = _comunicaciones.CrearSistema(3);
+            var segundo = Comunicaciones.CrearSistema(3);
             Assert.False(segundo.ConectaServidor("127.0.0.1", (short)_dispositivo.Puerto, Nombre, Password, 5));
             Assert.Equal(ErrorConexion.ConexionOcupada, segundo.UltimoError);
 
@@ -87,7 +66,7 @@ namespace SYVITO.Tests.MireTro
             libre.Start();
             var puertoLibre = ((IPEndPoint)libre.LocalEndpoint).Port;
             libre.Stop();
-            var inaccesible = _comunicaciones.CrearSistema(4);
+            var inaccesible = Comunicaciones.CrearSistema(4);
             Assert.False(inaccesible.ConectaServidor("127.0.0.1", (short)puertoLibre, Nombre, Password, 2));
             Assert.Equal(ErrorConexion.HostInaccesible, inaccesible.UltimoError);
         }
@@ -96,9 +75,9 @@ namespace SYVITO.Tests.MireTro
         public void SistemaParadoDesconectaYAvisa()
         {
             SynchronizationContext.SetSynchronizationContext(null);
-            var sistema = _comunicaciones.CrearSistema(5);
+            var sistema = Comunicaciones.CrearSistema(5);
             Wzsm1040 desconectado = null;
-            _comunicaciones.SistemaDesconectado += (s, e) => desconectado = e.SistemaZsm;
+            Comunicaciones.SistemaDesconectado += (s, e) => desconectado = e.SistemaZsm;
             Assert.True(sistema.ConectaServidor("127.0.0.1", (short)_dispositivo.Puerto, Nombre, Password, 5));
             Esperar(() => sistema.Sincronizado);
 
