@@ -35,6 +35,7 @@ namespace SYVITO.Tests.EvlaRex
 
                     Control<NumericUpDown>(vista, "m_udVolumenMusica").Value = 7;
                     Control<ComboBox>(vista, "m_comboZona2").SelectedValue = SalidaZona.EntradaAuxiliar;
+                    Control<ComboBox>(vista, "m_comboTiempoPantalla").SelectedValue = TiempoApagadoPantalla.DiezMinutos;
                     Control<Button>(vista, "m_btAceptar").PerformClick();
                     Esperar(() => vista.DialogResult == DialogResult.OK);
                 }
@@ -42,6 +43,7 @@ namespace SYVITO.Tests.EvlaRex
                 var guardada = EstadoGuardado("Recepcion").Configuracion1050;
                 Assert.Equal(7, guardada.VolumenMusicaFondo);
                 Assert.Equal(SalidaZona.EntradaAuxiliar, guardada.ReposoZona2);
+                Assert.Equal(TiempoApagadoPantalla.DiezMinutos, guardada.ApagadoPantalla);
             });
         }
     

@@ -417,6 +417,7 @@ namespace EvlaRex.Components.Views {
 			}
 			conf.EsEstereo = m_rEstereo.Checked;
 			conf.Nombre = m_txNombreEquipo.Text;
+			conf.ApagadoPantalla = (TiempoApagadoPantalla)m_comboTiempoPantalla.SelectedValue;
 			conf.PasswordRed = PasswordRedEditable;
 			conf.EsDhcp = m_radioDhcp.Checked;
 			// With DHCP selected the static address fields are left as they were in the model
