@@ -22,6 +22,10 @@ namespace EvlaRex.Components.Services
 
         public event PropertyChangedEventHandler PropertyChanged;
 
+        // The <property>Changed events are what Mono's WinForms bindings (NotificationsPanel) follow.
+        public event EventHandler CountChanged;
+        public event EventHandler CurrentChanged;
+
         public Notification Current
         {
             get
@@ -120,6 +124,10 @@ namespace EvlaRex.Components.Services
 
         private void AnunciarCambio(object estado)
         {
+            // Bindings first, so the panel is shown before it sets its buttons: Mono ignores hiding a
+            // control whose parent is hidden.
+            CountChanged?.Invoke(this, EventArgs.Empty);
+            CurrentChanged?.Invoke(this, EventArgs.Empty);
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Count"));
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Current"));
         }
