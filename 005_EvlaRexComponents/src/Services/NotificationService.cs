@@ -22,6 +22,11 @@ namespace EvlaRex.Components.Services
 
         public event PropertyChangedEventHandler PropertyChanged;
 
+        // Los enlaces de WinForms de Mono siguen los eventos <Propiedad>Changed, no PropertyChanged.
+        public event EventHandler CountChanged;
+
+        public event EventHandler CurrentChanged;
+
         public Notification Current
         {
             get
@@ -120,6 +125,10 @@ namespace EvlaRex.Components.Services
 
         private void AnunciarCambio(object estado)
         {
+            // Primero los enlaces: el panel que se muestra con Count crea sus botones antes de
+            // elegirlos con PropertyChanged.
+            CountChanged?.Invoke(this, EventArgs.Empty);
+            CurrentChanged?.Invoke(this, EventArgs.Empty);
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Count"));
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Current"));
         }
