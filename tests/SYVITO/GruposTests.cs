@@ -2,7 +2,9 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using EvlaRex.Components.Views;
 using GalbeNor;
 using Xunit;
 
@@ -66,6 +68,28 @@ namespace SYVITO.Tests
                     Assert.True(ventana.Visible);
                     Assert.Null(ventana.Grupo);
                     ventana.Close();
+                }
+            });
+        }
+
+        /// <summary>
+        /// Job 27: la ayuda de la lista de grupos abre el tutorial con su paso de SYVITO.Tutorial, y
+        /// cerrar la lista lo cierra.
+        /// </summary>
+        [Fact]
+        public void AyudaDeLaListaDeGruposAbreSuTutorial()
+        {
+            _f.EnUI(() =>
+            {
+                using (var lista = new ListaGruposFrm(_datos))
+                {
+                    lista.Show();
+                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Control<PictureBox>(lista, "m_picAyuda"), new object[] { EventArgs.Empty });
+                    var tutorial = Application.OpenForms.OfType<TutorialDialog>().Single(t => t.Visible);
+                    Assert.Equal("Grupos", tutorial.Controls.Find("m_lbTitulo", true).Single().Text);
+                    Assert.StartsWith("Cree, edite o borre grupos", tutorial.Controls.Find("m_lbTexto", true).Single().Text);
+                    lista.Close();
+                    Assert.False(tutorial.Visible);
                 }
             });
         }

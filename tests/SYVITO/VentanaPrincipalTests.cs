@@ -5,6 +5,9 @@ using System.Threading;
 using System.Windows.Forms;
 using EvlaRex.Components;
 using EvlaRex.Components.Helpers;
+using EvlaRex.Components.Notifications;
+using EvlaRex.Components.Services;
+using EvlaRex.Components.UI;
 using EvlaRex.Components.Views;
 using GalbeNor;
 using MireTro;
@@ -66,6 +69,65 @@ namespace SYVITO.Tests
                     _f.Vaciar();
                     dispositivo.Stop();
                     Directory.Delete(carpeta, true);
+                }
+            });
+        }
+
+        static void Esperar(Func<bool> condicion)
+        {
+            var limite = DateTime.Now.AddSeconds(10);
+            while (!condicion())
+            {
+                Assert.True(DateTime.Now < limite, "tiempo agotado");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>
+        /// Job 28: el panel de avisos de la ventana principal muestra el aviso de la fuente de avisos
+        /// con sus botones, y el botón pulsado responde al aviso.
+        /// </summary>
+        [Fact]
+        public void PanelDeAvisosMuestraElAvisoYSuBotonLoResponde()
+        {
+            _f.EnUI(() =>
+            {
+                var servicio = ServiceLocator.Resolve<INotificationService>();
+                var fuente = ServiceLocator.Resolve<INotificationSource>();
+                NotificationResultEventArgs respuesta = null;
+                EventHandler<NotificationResultEventArgs> alResponder = (s, e) => respuesta = e;
+                servicio.Triggered += alResponder;
+                using (var ventana = new VentanaPrincipal(_f.Datos, _f.Comunicaciones))
+                {
+                    try
+                    {
+                        // Sin el tutorial del primer arranque: lee sus textos del ensamblado de entrada,
+                        // que el proceso de pruebas no tiene.
+                        _f.Datos.SetTutorial(ZsmDataTutoriales.Principal, false);
+                        ventana.Iniciar();
+                        ventana.Show();
+                        var aviso = new Notification { Title = "Aviso de prueba", Text = "Texto del aviso", Buttons = NotificationButton.Yes | NotificationButton.No, RemoveOnTriggered = true };
+                        int id = servicio.Add(aviso);
+                        // Si quedan otros avisos, se pasa al nuevo como con la flecha del panel.
+                        while (fuente.Current != aviso) fuente.Next();
+
+                        var panel = ventana.Controls.OfType<NotificationsPanel>().Single();
+                        var titulo = (Label)panel.Controls.Find("_lbTitulo", true).Single();
+                        Esperar(() => panel.Visible && titulo.Text == "Aviso de prueba");
+                        Assert.Equal("Texto del aviso", panel.Controls.Find("_lbTexto", true).Single().Text);
+                        var botones = panel.Controls.Find("_flowpanelBotones", true).Single().Controls.OfType<Button>().Where(b => b.Visible).ToList();
+                        Assert.Equal(new[] { NotificationButton.Yes, NotificationButton.No }, botones.Select(b => (NotificationButton)b.Tag).OrderBy(b => b).ToArray());
+
+                        botones.Single(b => (NotificationButton)b.Tag == NotificationButton.No).PerformClick();
+                        Assert.Equal(id, respuesta.Id);
+                        Assert.Equal(NotificationButton.No, respuesta.Result);
+                        Assert.NotSame(aviso, fuente.Current);
+                    }
+                    finally
+                    {
+                        servicio.Triggered -= alResponder;
+                    }
                 }
             });
         }

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -172,6 +173,40 @@ namespace SYVITO.Tests
                     Control<Button>(ajustes, "m_btAplicar").PerformClick();
                     Esperar(() => sistema.LeerConfiguracion().Agudos == nuevo);
                     ajustes.Close();
+                }
+            });
+        }
+
+        /// <summary>
+        /// Job 14: un instantáneo nuevo desde la lista de instantáneos llega al sistema y la lista lo muestra.
+        /// </summary>
+        [Fact]
+        public void InstantaneoNuevoDesdeLaListaDeInstantaneos()
+        {
+            _f.EnUI(() =>
+            {
+                Wzsm1040 sistema = Conectar();
+                using (var lista = (Form)DialogNavigator.Instancia().ListaInstantaneos(sistema.ID))
+                {
+                    lista.Show();
+                    PulsarConVentana<ConfigInstantaneoFrm>(lista, "m_btNuevo", v =>
+                    {
+                        // El audio se elige con un clic en la lista de archivos.
+                        var archivos = Control<ListView>(v, "m_listaArchivos");
+                        archivos.Items[0].Selected = true;
+                        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(archivos, new object[] { EventArgs.Empty });
+                        Control<Button>(v, "m_btAceptar").PerformClick();
+                    });
+
+                    Esperar(() => sistema.LeerInstantaneos().Length == 1);
+                    MensajeInstantaneo instantaneo = sistema.LeerInstantaneos()[0];
+                    Assert.Equal(1, instantaneo.ID);
+                    Assert.Equal(sistema.LectorArchivos.ArchivosMensaje[0].IdArchivo, instantaneo.IDArchivo);
+
+                    var filas = Control<ListView>(lista, "m_lista").Items;
+                    Esperar(() => filas.Count == 1);
+                    Assert.Equal("aviso.mp3", filas[0].SubItems[1].Text);
+                    lista.Close();
                 }
             });
         }
