@@ -230,6 +230,9 @@ namespace SYVITO.Tests.EvlaRex
             {
                 ErrorManager.Initializar();
                 ErrorManager.RegistrarAplicacionActual();
+                // El diálogo de Mono vuelve al Escritorio cuando su última carpeta ya no existe, y
+                // avisa en una ventana modal si tampoco existe el Escritorio.
+                Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
                 var informe = Path.Combine(_f.Dir, "informe");
                 string mostrado = null;
                 bool continuado = false;
