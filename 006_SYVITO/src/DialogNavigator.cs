@@ -216,8 +216,7 @@ namespace SYVITO
             MireTro.Wzsm1040 sistema = _serviceLocator.Comunicaciones.SistemaPorID(idSistema);
             if (sistema.EsZsm1050)
             {
-                return MvvmAssembler.BuildForm(
-                    new ViewModels.Exportacion.GuardarDatosDeDispositivoViewModel(sistema));
+                return GuardarDatos1050(sistema);
             }
 
             // The last argument selects the direction. false means export here, and true means
@@ -245,6 +244,21 @@ namespace SYVITO
                 return new ExpImpFrm(_serviceLocator.DataSet, _serviceLocator.Comunicaciones, (short)idSistema, true);
             }
 
+            return CargarDatos1050(sistema);
+        }
+
+        // The 1050 export and import views are WPF. Built in methods of their own, so that the 1040
+        // path of the methods above loads no WPF type (Mono has none).
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static Form GuardarDatos1050(MireTro.Wzsm1040 sistema)
+        {
+            return MvvmAssembler.BuildForm(
+                new ViewModels.Exportacion.GuardarDatosDeDispositivoViewModel(sistema));
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static Form CargarDatos1050(MireTro.Wzsm1040 sistema)
+        {
             var viewModel = new ViewModels.Exportacion.CargarDatosDeDispositivoViewModel();
             if (sistema != null)
             {

@@ -119,6 +119,23 @@ namespace SYVITO.Tests
             error?.Throw();
         }
 
+        /// <summary>
+        /// Jobs 19/20 con un 1040: exportar e importar abren ExpImpFrm por el navegador, como el menú
+        /// de la lista, sin pasar por las vistas WPF del 1050.
+        /// </summary>
+        [Fact]
+        public void ExportarEImportarDeUn1040AbrenExpImpFrm()
+        {
+            _f.EnUI(() =>
+            {
+                Wzsm1040 sistema = Conectar();
+                using (var exportar = DialogNavigator.Instancia().GuardarDatosSistema(sistema.ID))
+                    Assert.IsType<ExpImpFrm>(exportar);
+                using (var importar = DialogNavigator.Instancia().CargarDatosSistema(sistema.ID))
+                    Assert.IsType<ExpImpFrm>(importar);
+            });
+        }
+
         [Fact]
         public void MensajeProgramadoNuevoDesdeLaListaDeMensajes()
         {
