@@ -82,6 +82,27 @@ namespace SYVITO.Tests.EvlaRex
             });
         }
 
+        /// <summary>
+        /// Job 10: la vista general se abre otra vez después de cerrarla; el navegador le vuelve a
+        /// dar su único controlador.
+        /// </summary>
+        [Fact]
+        public void VistaGeneralSeAbreOtraVezTrasCerrarla()
+        {
+            Programa.EnUI(() =>
+            {
+                var sistema = Conectar("Recepcion");
+                var primera = DialogNavigator.Instancia().DashboardSistema(sistema.ID);
+                primera.Show();
+                primera.Close();
+                using (var segunda = DialogNavigator.Instancia().DashboardSistema(sistema.ID))
+                {
+                    segunda.Show();
+                    Assert.Contains("Recepcion", segunda.Text);
+                }
+            });
+        }
+
         [Fact]
         public void ReproduccionDeUnaPistaYParada()
         {

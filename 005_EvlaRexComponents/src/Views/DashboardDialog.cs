@@ -116,10 +116,13 @@ namespace EvlaRex.Components.Views
 
         /// <summary>
         /// Undoes what SetControlador hooked up: it detaches the event and the list sources so they
-        /// no longer hold the controller's collections. Controlador is null afterwards.
+        /// no longer hold the controller's collections. Controlador is null afterwards, and a second
+        /// call (the shared controller, rebound to a new dashboard after this one closed) does nothing.
         /// </summary>
         public void DisposeControlador()
         {
+            if (Controlador == null)
+                return;
             Controlador.ListaSistemasVacia -= Controlador_ListaSistemasVacia;
             _listboxProximosMensajes.DataSource = null;
             _listboxMensajesDirectos.DataSource = null;
