@@ -463,7 +463,7 @@ namespace MireTro
         /// <summary>
         /// Lanza un evento en el contexto de sincronizacion del objeto, o en este hilo si no hay.
         /// </summary>
-        void Lanzar(Action lanzamiento)
+        internal void Lanzar(Action lanzamiento)
         {
             if (_contexto != null)
                 _contexto.Post(_ => lanzamiento(), null);

@@ -77,7 +77,9 @@ namespace MireTro
             }
             sistema.CambioEstado -= Sistema_CambioEstado;
             sistema.DesconectaCliente();
-            SistemaDesenganchado?.Invoke(sistema, new ComunicacionesEventArgs(id));
+            // Detras de los cambios de estado que la desconexion deja en la cola del sistema: quien
+            // sigue al sistema sabe de la desconexion antes de darse de baja con este aviso.
+            sistema.Lanzar(() => SistemaDesenganchado?.Invoke(sistema, new ComunicacionesEventArgs(id)));
         }
 
         public Wzsm1040 SistemaPorID(int id)

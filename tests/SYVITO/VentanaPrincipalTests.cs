@@ -127,6 +127,8 @@ namespace SYVITO.Tests
                     finally
                     {
                         servicio.Triggered -= alResponder;
+                        // Cerrada deja de seguir el registro de sistemas, como al salir del programa.
+                        ventana.Close();
                     }
                 }
             });
