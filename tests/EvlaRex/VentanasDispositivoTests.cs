@@ -145,6 +145,25 @@ namespace SYVITO.Tests.EvlaRex
             });
         }
 
+        /// <summary>
+        /// Job 4: al conectar otra vez, la lista pide resaltar la ventana del dispositivo; la ventana
+        /// que se cerró al desconectarse no se vuelve a mostrar.
+        /// </summary>
+        [Fact]
+        public void VentanaCerradaDelDispositivoNoSeVuelveAMostrar()
+        {
+            _programa.EnUI(() =>
+            {
+                var sistema = Conectado(Acceso("Planta", _dispositivo.Puerto));
+                var vista = new ControlSistemaView(sistema) { MdiParent = _principal };
+                vista.Show();
+                // Como la cierra el propio dispositivo al desconectarse.
+                ServiceLocator.Resolve<global::EvlaRex.Components.Helpers.IWindowManager>().CloseMdi(vista);
+                ServiceLocator.Resolve<IMessageMediator>().Send(new global::EvlaRex.Components.Models.Messages.ResaltarSistema(sistema.ID));
+                Assert.True(vista.IsDisposed);
+            });
+        }
+
         /// <summary>Job 7: la ventana del dispositivo refleja su estado y el mensaje que suena.</summary>
         [Fact]
         public void VentanaDelDispositivoMuestraSuEstadoYElMensajeQueSuena()

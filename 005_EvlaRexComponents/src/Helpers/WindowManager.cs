@@ -151,6 +151,9 @@ namespace EvlaRex.Components.Helpers {
 			if(!_shell.MdiChildren.Contains(mdiForm)) return;
 			// Detaching first means MdiForm_FormClosing does not run, so the close cannot be
 			// turned into a hide.
+			// Hidden first, so the detached child is not shown again as a window of its own (Mono's
+			// MDI code throws when such a window moves).
+			mdiForm.Hide();
 			RemoveMdi(mdiForm);
 			var lifcycle = mdiForm as IMdiLifecycle;
 			if(lifcycle != null) lifcycle.DeactivateMdi();

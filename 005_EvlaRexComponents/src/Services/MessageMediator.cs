@@ -54,7 +54,17 @@ namespace EvlaRex.Components.Services
                 destinos = _suscripciones.Where(s => s.Tipo == typeof(T) && (channel == "*" || s.Canal == "*" || s.Canal == channel)).ToArray();
 
             foreach (var destino in destinos)
+            {
+                // A window that registered and has since closed (ControlSistemaView never
+                // unregisters) is forgotten instead of being called.
+                var ventana = destino.Handler as System.Windows.Forms.Control;
+                if (ventana != null && ventana.IsDisposed)
+                {
+                    UnregisterAllTypes(destino.Handler);
+                    continue;
+                }
                 ((IHandle<T>)destino.Handler).Handle(message, channel);
+            }
         }
     }
 }
