@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using MireTro;
 using Xunit;
 using ZsmDevice;
@@ -12,41 +11,18 @@ namespace SYVITO.Tests.MireTro
     /// <summary>
     /// La cola de transferencias (GestorTransferencias) con envios y descargas de un sistema simulado.
     /// </summary>
-    public class GestorTransferenciasTests : IDisposable
+    public class GestorTransferenciasTests : PruebaZsm
     {
-        const string Nombre = "ZSM-COLA";
-        const string Password = "clave";
-
-        readonly string _dir = Path.Combine(Path.GetTempPath(), "zsm-" + Guid.NewGuid().ToString("N"));
         readonly string _local;
         readonly DispositivoZsm _dispositivo;
-        readonly ZsmComunicaciones _comunicaciones = new ZsmComunicaciones();
 
         public GestorTransferenciasTests()
         {
-            _local = Path.Combine(_dir, "local");
-            Directory.CreateDirectory(_local);
-            Directory.CreateDirectory(Path.Combine(_dir, "zsm", "mensajes"));
-            File.WriteAllBytes(Path.Combine(_dir, "zsm", "mensajes", "previo.mp3"), new byte[50000]);
-            _dispositivo = new DispositivoZsm(0, Path.Combine(_dir, "zsm"), Nombre, Password);
-            _dispositivo.Start();
-        }
-
-        public void Dispose()
-        {
-            foreach (var sistema in _comunicaciones) sistema.DesconectaCliente();
-            _dispositivo.Stop();
-            Directory.Delete(_dir, true);
-        }
-
-        static void Esperar(Func<bool> condicion)
-        {
-            var limite = DateTime.Now.AddSeconds(20);
-            while (!condicion())
-            {
-                Assert.True(DateTime.Now < limite, "tiempo agotado");
-                Thread.Sleep(20);
-            }
+            _local = CarpetaNueva();
+            var carpeta = CarpetaNueva();
+            Directory.CreateDirectory(Path.Combine(carpeta, "mensajes"));
+            File.WriteAllBytes(Path.Combine(carpeta, "mensajes", "previo.mp3"), new byte[50000]);
+            _dispositivo = Dispositivo(carpeta);
         }
 
         string ArchivoLocal(string nombre)
@@ -59,10 +35,8 @@ namespace SYVITO.Tests.MireTro
         [Fact]
         public void DosEnviosYUnaDescargaDeUnSistemaVanEnOrdenYLaCanceladaNoSeHace()
         {
-            var sistema = _comunicaciones.CrearSistema(3);
-            Assert.True(sistema.ConectaServidor("127.0.0.1", (short)_dispositivo.Puerto, Nombre, Password, 5));
-            Esperar(() => sistema.Sincronizado);
-            var gestor = new GestorTransferencias(_comunicaciones, new UpdateLoader(_comunicaciones, new ActualizacionCheckerFactory()));
+            var sistema = Conectar(3, _dispositivo);
+            var gestor = new GestorTransferencias(Comunicaciones, new UpdateLoader(Comunicaciones, new ActualizacionCheckerFactory()));
             var iniciadas = new List<ITransferencia>();
             var terminadas = new List<ITransferencia>();
             var canceladas = new List<ITransferencia>();
@@ -72,9 +46,9 @@ namespace SYVITO.Tests.MireTro
             gestor.TransferenciaCancelada += e => canceladas.Add(e.Transferencia);
 
             var envios = EnvioBuilder.EnvioMensajes(sistema);
-            envios.RepositorioSistemas = _comunicaciones;
+            envios.RepositorioSistemas = Comunicaciones;
             var descargas = DescargaBuilder.Descarga(sistema, TipoArchivo.Mensaje);
-            descargas.RepositorioSistemas = _comunicaciones;
+            descargas.RepositorioSistemas = Comunicaciones;
             var cola = new List<ITransferencia>
             {
                 envios.Crear(ArchivoLocal("uno.mp3")),
@@ -102,15 +76,13 @@ namespace SYVITO.Tests.MireTro
         [Fact]
         public void UnaActualizacionEsperaALaTransferenciaEnCursoYLaColaAlSistemaActualizado()
         {
-            var sistema = _comunicaciones.CrearSistema(4);
-            Assert.True(sistema.ConectaServidor("127.0.0.1", (short)_dispositivo.Puerto, Nombre, Password, 5));
-            Esperar(() => sistema.Sincronizado);
-            var actualizador = new UpdateLoader(_comunicaciones, new ActualizacionCheckerFactory());
-            var gestor = new GestorTransferencias(_comunicaciones, actualizador);
+            var sistema = Conectar(4, _dispositivo);
+            var actualizador = new UpdateLoader(Comunicaciones, new ActualizacionCheckerFactory());
+            var gestor = new GestorTransferencias(Comunicaciones, actualizador);
             bool enviada = false;
             sistema.ActualizacionEnviada += (s, e) => enviada = true;
             var envios = EnvioBuilder.EnvioMensajes(sistema);
-            envios.RepositorioSistemas = _comunicaciones;
+            envios.RepositorioSistemas = Comunicaciones;
             var antes = envios.Crear(ArchivoLocal("antes.mp3"));
             var despues = envios.Crear(ArchivoLocal("despues.mp3"));
 
