@@ -612,10 +612,11 @@ namespace SYVITO
                 return;
             }
 
-            if(parametrosActuales != parametrosCandidatos)
+            bool passwordNuevoConBloqueo = (byte)(parametrosCandidatos & (byte)GalbeNor.ZsmDataFlags.Password) > 0 && String.IsNullOrEmpty(m_nuevoPassw) == false;
+            if(parametrosActuales != parametrosCandidatos || passwordNuevoConBloqueo)
             {
-                //Si se ha cambiado el estado del password
-                if( (byte)((parametrosCandidatos ^ parametrosActuales) & (byte)GalbeNor.ZsmDataFlags.Password) > 0)
+                //Si se ha cambiado el estado del password, o el password con el bloqueo puesto
+                if( (byte)((parametrosCandidatos ^ parametrosActuales) & (byte)GalbeNor.ZsmDataFlags.Password) > 0 || passwordNuevoConBloqueo)
                 {
                     //Nuevo password
                     if( (byte)(parametrosCandidatos & (byte)GalbeNor.ZsmDataFlags.Password) >0)

@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using EvlaRex.Components;
+using EvlaRex.Components.Localization;
 using EvlaRex.Components.Helpers.Backup;
 using EvlaRex.Components.Services;
 using GalbeNor;
@@ -102,6 +105,54 @@ namespace SYVITO.Tests
             Assert.True(new LoadBackupHelper(new Ventanas(), correcta).Load(datos, copia));
             Assert.Equal(1, correcta.Llamadas);
             Assert.Equal(new[] { "Planta baja" }, Grupos(datos));
+        }
+    }
+
+    /// <summary>
+    /// Jobs 2 y 26: con el bloqueo ya puesto, la contraseña nueva elegida en las opciones se guarda
+    /// en los datos, donde el arranque la lee para las ventanas protegidas.
+    /// </summary>
+    [Collection("WinForms")]
+    public class OpcionesTests
+    {
+        readonly ProgramaFixture _f;
+
+        public OpcionesTests(ProgramaFixture fixture) { _f = fixture; }
+
+        [Fact]
+        public void PasswordCambiadoConElBloqueoPuestoSeGuarda()
+        {
+            _f.EnUI(() =>
+            {
+                var general = ((ZsmDataSet.generalRow[])_f.Datos.general.Select(""))[0];
+                general.password_general = "1234";
+                _f.Datos.SetFlag(ZsmDataFlags.Password, true);
+                _f.Datos.AcceptChanges();
+                Globales.ci = new System.Globalization.CultureInfo(_f.Datos.GetIdioma());
+                try
+                {
+                    using (var opciones = new ParametrosClienteFrm(_f.Datos))
+                    {
+                        opciones.Show();
+                        Zsm1040Tests.PulsarConVentana<CambioPasswordFrm>(opciones, "m_btCambioPassw", v =>
+                        {
+                            foreach (var campo in new[] { "m_txAnterior", "m_txNuevo", "m_txRepetir" })
+                                v.Controls.Find(campo, true).Single().Text = campo == "m_txAnterior" ? "1234" : "5678";
+                            ((Button)v.Controls.Find("m_btAceptar", true).Single()).PerformClick();
+                        });
+                        string aviso = null;
+                        Zsm1040Tests.PulsarConVentana<Form>(opciones, "m_btAceptar", v => { aviso = v.Text; v.Close(); });
+                        Assert.Equal(new StringResourceManager(typeof(ParametrosClienteFrm).Assembly).GetString("PARAMCLI_LBL_PASSW1"), aviso);
+                    }
+                    Assert.Equal("5678", general.password_general);
+                }
+                finally
+                {
+                    _f.Datos.SetFlag(ZsmDataFlags.Password, false);
+                    _f.Datos.AcceptChanges();
+                    ServiceLocator.Resolve<IControlAcceso>().ConfigurarSiempreSuper();
+                }
+            });
         }
     }
 }

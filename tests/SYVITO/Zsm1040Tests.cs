@@ -94,13 +94,13 @@ namespace SYVITO.Tests
         /// los avisos se atienden dentro de la espera de mensajes, sin que el bucle modal mire si
         /// la ventana se ha cerrado). Un fallo de manejar cierra la ventana y sale aquí.
         /// </summary>
-        static void PulsarConVentana<V>(Form form, string boton, Action<V> manejar) where V : Form
+        internal static void PulsarConVentana<V>(Form form, string boton, Action<V> manejar) where V : Form
         {
             ExceptionDispatchInfo error = null;
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                var ventana = Application.OpenForms.OfType<V>().FirstOrDefault(f => f.Visible);
+                var ventana = Application.OpenForms.OfType<V>().FirstOrDefault(f => f.Visible && f != form);
                 if (ventana == null) return;
                 timer.Stop();
                 PaintEventHandler alPintar = null;
