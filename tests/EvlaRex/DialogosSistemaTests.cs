@@ -33,6 +33,14 @@ namespace SYVITO.Tests.EvlaRex
                     vista.SetControlador(controlador);
                     vista.Show();
 
+                    // Aplicar con solo el modo de envío cambiado (en su pestaña) lo guarda.
+                    var modo = sistema.ModoTransferencia == ModoTransferencia.Bloque ? ModoTransferencia.Serie : ModoTransferencia.Bloque;
+                    Control<TabControl>(vista, "m_tabControl").SelectedTab = Control<TabPage>(vista, "m_tabComunicaciones");
+                    Control<ComboBox>(vista, "_comboModoTransferencia").SelectedValue = modo;
+                    Control<Button>(vista, "m_btAplicar").PerformClick();
+                    Esperar(() => sistema.ModoTransferencia == modo);
+                    Assert.Equal((int)modo, Convert.ToInt32(fila["modo_transferencia"]));
+
                     Control<NumericUpDown>(vista, "m_udVolumenMusica").Value = 7;
                     Control<ComboBox>(vista, "m_comboZona2").SelectedValue = SalidaZona.EntradaAuxiliar;
                     Control<ComboBox>(vista, "m_comboTiempoPantalla").SelectedValue = TiempoApagadoPantalla.DiezMinutos;

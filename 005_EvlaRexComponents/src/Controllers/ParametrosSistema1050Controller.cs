@@ -211,13 +211,15 @@ namespace EvlaRex.Components.Controllers
         }
 
         /// <summary>
-        /// With nothing changed, this only reports success. Otherwise it asks about restarts and
-        /// saves the configuration, then SIP, transfer mode and access data on the UI context.
+        /// With nothing changed (configuration, SIP and transfer mode), this only reports success.
+        /// Otherwise it asks about restarts and saves the configuration, then SIP, transfer mode
+        /// and access data on the UI context.
         /// </summary>
         public void GuardarDatos()
         {
             if (ConfiguracionOriginal.EsIgual(Configuracion) &&
-                SipOriginal.EsIgual(Sip))
+                SipOriginal.EsIgual(Sip) &&
+                ModoTransferencia == Sistema.ModoTransferencia)
             {
                 OnCambioConfiguracionAceptado();
                 return;
