@@ -206,6 +206,32 @@ namespace SYVITO.Tests.EvlaRex
             });
         }
 
+        /// <summary>
+        /// Job 5: un acceso ZSM1040, el tipo que ya tiene una vista modelo nueva, se edita y acepta
+        /// sin perder sus nombres de zona.
+        /// </summary>
+        [Fact]
+        public void Acceso1040EditadoConservaSusNombresDeZona()
+        {
+            _programa.EnUI(() =>
+            {
+                var nuevo = new DatosAccesoViewModel();
+                nuevo.CrearNuevo();
+                nuevo.Nombre = "Almacen";
+                nuevo.DireccionIP = "127.0.0.1";
+                nuevo.Usuario = "ZSM1";
+                nuevo.TipoSeleccionado = TipoDispositivo.Zsm1040;
+                nuevo.ZonasViewModel.NombresZonas = new[] { "Muelle", "Oficina" };
+                nuevo.AceptarCommand.Execute(null);
+                var acceso = ServiceLocator.Resolve<IAccesosRepository>().AccesoPorNombre("Almacen");
+
+                var edicion = new DatosAccesoViewModel();
+                edicion.EditarAcceso(acceso.ID);
+                edicion.AceptarCommand.Execute(null);
+                Assert.Equal("Oficina", ServiceLocator.Resolve<INameProvider>().ZoneName((short)acceso.ID, 2));
+            });
+        }
+
         [Fact]
         public void GestorDeArchivosListaElSistemaDescargaYEnviaPorLaCola()
         {

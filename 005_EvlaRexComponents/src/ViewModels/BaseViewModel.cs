@@ -90,15 +90,14 @@ namespace EvlaRex.Components.ViewModels
         }
 
         /// <summary>
-        /// Como SetProperty, y además llama a onChanged cuando el valor cambia.
+        /// Como SetProperty, y además llama a onChanged en cada asignación, cambie o no el valor: la
+        /// carga de un acceso copia así sus nombres de zona aunque su tipo sea el que ya había.
         /// </summary>
         protected bool SetProperty<T>(ref T storage, T value, string propertyName, Action onChanged)
         {
-            if (!SetProperty(ref storage, value, propertyName))
-                return false;
-
+            bool cambiado = SetProperty(ref storage, value, propertyName);
             onChanged?.Invoke();
-            return true;
+            return cambiado;
         }
 
         protected void RaisePropertyChanged(string propertyName)
