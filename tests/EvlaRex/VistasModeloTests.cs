@@ -41,6 +41,16 @@ namespace SYVITO.Tests.EvlaRex
         {
             _ioc[typeof(IUserDialogsService)] = _dialogosPrograma;
         }
+
+        /// <summary>
+        /// Ejecuta la acción con los diálogos de verdad del programa.
+        /// </summary>
+        public void ConDialogosDelPrograma(Action accion)
+        {
+            _ioc[typeof(IUserDialogsService)] = _dialogosPrograma;
+            try { accion(); }
+            finally { _ioc[typeof(IUserDialogsService)] = Dialogos; }
+        }
     }
 
     public class Dialogos : IUserDialogsService
@@ -264,6 +274,36 @@ namespace SYVITO.Tests.EvlaRex
                 Esperar(() => sistema.LectorArchivos.ArchivosMusicaFondo.Any(a => a.Nombre == "nuevo.mp3"));
                 Esperar(() => jazz.Files.OfType<RemoteFile>().Any(a => a.Name == "nuevo.mp3" && a.TransferenciaActual == null));
                 Assert.Equal(2, jazz.Files.Count);
+                gestor.ViewIsDisappearing();
+            });
+        }
+
+        /// <summary>
+        /// Job 16: copiar archivos a otro sistema ofrece los otros 1050 conectados, no el de origen,
+        /// y la copia llega al elegido.
+        /// </summary>
+        [Fact]
+        public void CopiaDeArchivosOfreceLosOtrosSistemasYLlegaAlElegido()
+        {
+            _programa.EnUI(() =>
+            {
+                var origen = Conectar(1, TipoDispositivo.Zsm1050, "mensajes/aviso.mp3");
+                var destino = Conectar(2, TipoDispositivo.Zsm1050);
+                var carpetaDestino = _carpetaDispositivo;
+                var gestor = new GestorArchivosViewModel(origen);
+                gestor.ViewIsAppearing();
+                var mensajes = gestor.Items.OfType<ArchivosBaseTabItemViewModel>().Single(t => t.Name == "Mensajes");
+                Assert.IsType<RemoteFile>(Assert.Single(mensajes.Archivos)).IsSelected = true;
+                int[] ofrecidos = null;
+                _f.ConDialogosDelPrograma(() => Zsm1040Tests.ConVentana<global::EvlaRex.Components.Views.SeleccionarZsmDialog>(() => mensajes.CopiarArchivosCommand.Execute(null), v =>
+                {
+                    var lista = v.Controls.OfType<ListBox>().Single();
+                    ofrecidos = lista.Items.Cast<IZsm>().Select(z => z.Id).ToArray();
+                    lista.SelectedIndex = 0;
+                    v.AcceptButton.PerformClick();
+                }));
+                Assert.Equal(new[] { destino.ID }, ofrecidos);
+                Esperar(() => File.Exists(Path.Combine(carpetaDestino, "mensajes", "aviso.mp3")), "copia");
                 gestor.ViewIsDisappearing();
             });
         }

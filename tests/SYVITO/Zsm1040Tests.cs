@@ -96,11 +96,19 @@ namespace SYVITO.Tests
         /// </summary>
         internal static void PulsarConVentana<V>(Form form, string boton, Action<V> manejar) where V : Form
         {
+            ConVentana(() => Control<Button>(form, boton).PerformClick(), manejar, form);
+        }
+
+        /// <summary>
+        /// Como PulsarConVentana, con una acción en lugar del botón.
+        /// </summary>
+        internal static void ConVentana<V>(Action accion, Action<V> manejar, Form excepto = null) where V : Form
+        {
             ExceptionDispatchInfo error = null;
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                var ventana = Application.OpenForms.OfType<V>().FirstOrDefault(f => f.Visible && f != form);
+                var ventana = Application.OpenForms.OfType<V>().FirstOrDefault(f => f.Visible && f != excepto);
                 if (ventana == null) return;
                 timer.Stop();
                 PaintEventHandler alPintar = null;
@@ -114,7 +122,7 @@ namespace SYVITO.Tests
                 ventana.Invalidate();
             };
             timer.Start();
-            Control<Button>(form, boton).PerformClick();
+            accion();
             timer.Dispose();
             error?.Throw();
         }

@@ -8,8 +8,8 @@ using EvlaRex.Components.Services;
 namespace EvlaRex.Components.Views
 {
     /// <summary>
-    /// Elige uno de los dispositivos conectados. SoloZsm1050 limita la lista a los 1050 y, si
-    /// Filtrados tiene elementos, solo se ofrecen esos.
+    /// Elige uno de los dispositivos conectados. SoloZsm1050 limita la lista a los 1050, y los
+    /// Filtrados (el dispositivo de origen de una copia) se dejan fuera.
     /// </summary>
     public class SeleccionarZsmDialog : DialogBase
     {
@@ -57,7 +57,7 @@ namespace EvlaRex.Components.Views
 
             var sistemas = _repositorio.Cast<Wzsm1040>()
                 .Where(w => !SoloZsm1050 || w.EsZsm1050)
-                .Where(w => Filtrados.Count == 0 || Filtrados.Any(f => f.Id == w.ID))
+                .Where(w => !Filtrados.Any(f => f.Id == w.ID))
                 .Select(w => (IZsm)new ZsmModel { Id = w.ID, Nombre = _nombres.NameByIdSistema((short)w.ID) })
                 .ToArray();
             _lista.Items.AddRange(sistemas);
