@@ -632,7 +632,7 @@ namespace SYVITO
         public bool PuedeGuardarCargar
         {
             get { return _puedeGuardarCargar; }
-            set { _puedeGuardarCargar = value; }
+            set { _puedeGuardarCargar = value; OnPuedeGuardarCargarChanged(); }
         }
 
         public bool TodasZonasSeleccionadas { get { return EsTodoMarcado(m_checksZonas); } }

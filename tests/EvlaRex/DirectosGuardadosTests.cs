@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using EvlaRex.Components;
 using EvlaRex.Components.Models;
 using EvlaRex.Components.Services;
 using GalbeNor;
@@ -47,6 +50,42 @@ namespace SYVITO.Tests.EvlaRex
             sistema.DesconectaCliente();
             Esperar(() => sistema.Estado != EstadoConexion.Conectado);
             Assert.Throws<ZsmNotFoundException>(() => repositorio.LanzarMensajeDirectoGuardado("Evacuacion", 3));
+        }
+    }
+
+    /// <summary>
+    /// Job 13: "Nuevo" en la lista de directos abre el editor con su nombre y Aceptar, y guarda el directo.
+    /// </summary>
+    [Collection("WinForms")]
+    public class ListaDirectosTests : PruebaDialogosZsm
+    {
+        public ListaDirectosTests(ProgramaFixture programa) : base(programa) { }
+
+        [Fact]
+        public void NuevoDesdeLaListaGuardaElDirectoConSuNombre()
+        {
+            Programa.EnUI(() =>
+            {
+                Directory.CreateDirectory(Path.Combine(CarpetaSistema("Recepcion"), "mensajes"));
+                File.WriteAllBytes(Path.Combine(CarpetaSistema("Recepcion"), "mensajes", "aviso.mp3"), new byte[100]);
+                var sistema = Conectar("Recepcion");
+                using (var lista = DialogNavigator.Instancia().ListaDirectos(sistema.ID))
+                {
+                    lista.Show();
+                    Zsm1040Tests.PulsarConVentana<ConfigMensajeDirecto>(lista, "m_btNuevo", v =>
+                    {
+                        Assert.True(Control<Button>(v, "m_btAceptar").Visible);
+                        Assert.Contains(Control<Panel>(v, "m_panelNombre"), v.Controls.Cast<Control>());
+                        Control<TextBox>(v, "m_txNombre").Text = "Bienvenida";
+                        Control<CheckBox>(v, "m_chkZona1").Checked = true;
+                        var arbol = Control<TreeView>(v, "m_tvSistema");
+                        var nodo = arbol.Nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(n.Nodes.Cast<TreeNode>())).Single(n => n.Tag is IArchivoRemoto);
+                        typeof(ConfigMensajeDirecto).GetMethod("m_tvSistema_NodeClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(v, new object[] { arbol, new TreeNodeMouseClickEventArgs(nodo, MouseButtons.Left, 1, 0, 0) });
+                        Control<Button>(v, "m_btAceptar").PerformClick();
+                    });
+                }
+                Assert.Equal("aviso.mp3", ServiceLocator.Resolve<IMensajesDirectosRepository>().GetMensaje((ushort)sistema.ID, "Bienvenida").Archivo);
+            });
         }
     }
 }
