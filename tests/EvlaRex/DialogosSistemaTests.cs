@@ -178,6 +178,34 @@ namespace SYVITO.Tests.EvlaRex
             });
         }
 
+        /// <summary>
+        /// Job 15: una alarma por pulso con audio y tiempo programado vuelve a abrirse con su tiempo.
+        /// </summary>
+        [Fact]
+        public void AlarmaConAudioSeAbreConSuTiempoProgramado()
+        {
+            Programa.EnUI(() =>
+            {
+                System.IO.Directory.CreateDirectory(System.IO.Path.Combine(CarpetaSistema("Recepcion"), "alarmas"));
+                System.IO.File.WriteAllBytes(System.IO.Path.Combine(CarpetaSistema("Recepcion"), "alarmas", "sirena.mp3"), new byte[100]);
+                var sistema = Conectar("Recepcion");
+                var sirena = sistema.LectorArchivos.ArchivosAlarma.Single();
+                var alarma = new Alarma { Sensor = 1, HayAlarma = true, Modo = ModoAlarma.Pulso, AudioActivo = true, IDArchivo = (short)sirena.IdArchivo, TiempoAlarma = new short[] { 0, 1, 30 } };
+                alarma.Zonas[0] = true;
+                var guardada = false;
+                new global::EvlaRex.Components.Services.GuardarAlarmasDirector().AddAlarma(alarma).AccionCompletado(() => guardada = true).Start(sistema);
+                Esperar(() => guardada);
+
+                using (var vista = new ConfigAlarmaView(Datos, sistema, 1))
+                {
+                    vista.Show();
+                    var tiempo = Control<global::Extended.TimePickerEx>(vista, "m_tpicker");
+                    Assert.Equal(new[] { 0, 1, 30 }, new[] { tiempo.Hora, tiempo.Minuto, tiempo.Segundo });
+                    vista.Close();
+                }
+            });
+        }
+
         [Fact]
         public void EnvioMultipleLlegaALosDosSistemasMarcados()
         {

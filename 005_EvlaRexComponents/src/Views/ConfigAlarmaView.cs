@@ -355,12 +355,9 @@ namespace EvlaRex.Components.Views
                     // ValidarFormulario reports on save.
                     ArchivoSeleccionado = BuscarArchivo(alarmaActual.AudioActivo ? alarmaActual.IDArchivo : - 1);
                 }
-                else
-                {
-                    m_tpicker.SetDateTime(alarmaActual.TiempoAlarma[0],
-                                          alarmaActual.TiempoAlarma[1],
-                                          alarmaActual.TiempoAlarma[2]);
-                }
+                m_tpicker.SetDateTime(alarmaActual.TiempoAlarma[0],
+                                      alarmaActual.TiempoAlarma[1],
+                                      alarmaActual.TiempoAlarma[2]);
             }
             else
             {
