@@ -88,7 +88,7 @@ namespace SYVITO.Tests
         }
 
         /// <summary>
-        /// Pulsa boton en form; cuando se abre una ventana V visible, la maneja con manejar al
+        /// Pulsa boton en form; cuando se abre otra ventana V visible, la maneja con manejar al
         /// pintarse, como un clic del usuario desde la cola de mensajes: la ventana modal se cierra
         /// en cuanto vuelve, antes que los avisos que lleguen después (en Mono el temporizador y
         /// los avisos se atienden dentro de la espera de mensajes, sin que el bucle modal mire si
