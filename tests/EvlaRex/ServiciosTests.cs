@@ -102,6 +102,7 @@ namespace SYVITO.Tests.EvlaRex
                 ServiceLocator.Resolve<IPackingService>().Empaquetar(new PackingData { IdSistema = 1, Alarmas = new IAlarma[] { alarma }, PathDestino = destino });
                 var notificaciones = ServiceLocator.Resolve<INotificationSource>();
                 Esperar(() => File.Exists(destino) && notificaciones.Count > 0 && notificaciones.Current.Text == "packingservice_notificacion_completado");
+                notificaciones.CommitCurrent(NotificationButton.Ignore);
                 var builder = new PackageFileBuilder();
                 builder.AddAlarma(alarma);
                 builder.AddMensaje(mensaje);

@@ -141,7 +141,7 @@ namespace SYVITO.Tests
                             ((Button)v.Controls.Find("m_btAceptar", true).Single()).PerformClick();
                         });
                         string aviso = null;
-                        Zsm1040Tests.PulsarConVentana<Form>(opciones, "m_btAceptar", v => { aviso = v.Text; v.Close(); });
+                        Zsm1040Tests.ConVentana<Form>(() => ((Button)opciones.Controls.Find("m_btAceptar", true).Single()).PerformClick(), v => { aviso = v.Text; v.Close(); }, v => v.Modal);
                         Assert.Equal(new StringResourceManager(typeof(ParametrosClienteFrm).Assembly).GetString("PARAMCLI_LBL_PASSW1"), aviso);
                     }
                     Assert.Equal("5678", general.password_general);

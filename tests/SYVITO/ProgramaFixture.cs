@@ -92,7 +92,8 @@ namespace SYVITO.Tests
         }
 
         /// <summary>
-        /// Desconecta y olvida los sistemas y borra accesos, grupos, zonas y directos.
+        /// Desconecta y olvida los sistemas, quita de la cola las transferencias acabadas y borra
+        /// accesos, grupos, zonas y directos.
         /// </summary>
         public void Vaciar()
         {
@@ -100,6 +101,7 @@ namespace SYVITO.Tests
             {
                 foreach (var sistema in Comunicaciones.ToList())
                     Comunicaciones.Borrar(sistema.ID);
+                ServiceLocator.Resolve<IGestorTransferencias>().LimpiarCola();
                 foreach (var tabla in new[] { "grupos_sistemas", "zonas", "directos", "grupos", "sistemas" })
                     Datos.Tables[tabla].Clear();
                 Datos.AcceptChanges();

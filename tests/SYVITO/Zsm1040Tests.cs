@@ -88,7 +88,7 @@ namespace SYVITO.Tests
         }
 
         /// <summary>
-        /// Pulsa boton en form; cuando se abre otra ventana V visible, la maneja con manejar al
+        /// Pulsa boton en form; cuando se abre una ventana V visible, la maneja con manejar al
         /// pintarse, como un clic del usuario desde la cola de mensajes: la ventana modal se cierra
         /// en cuanto vuelve, antes que los avisos que lleguen después (en Mono el temporizador y
         /// los avisos se atienden dentro de la espera de mensajes, sin que el bucle modal mire si
@@ -96,19 +96,19 @@ namespace SYVITO.Tests
         /// </summary>
         internal static void PulsarConVentana<V>(Form form, string boton, Action<V> manejar) where V : Form
         {
-            ConVentana(() => Control<Button>(form, boton).PerformClick(), manejar, form);
+            ConVentana(() => Control<Button>(form, boton).PerformClick(), manejar);
         }
 
         /// <summary>
-        /// Como PulsarConVentana, con una acción en lugar del botón.
+        /// Como PulsarConVentana, con una acción en lugar del botón; cual elige la ventana entre las V.
         /// </summary>
-        internal static void ConVentana<V>(Action accion, Action<V> manejar, Form excepto = null) where V : Form
+        internal static void ConVentana<V>(Action accion, Action<V> manejar, Func<V, bool> cual = null) where V : Form
         {
             ExceptionDispatchInfo error = null;
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                var ventana = Application.OpenForms.OfType<V>().FirstOrDefault(f => f.Visible && f != excepto);
+                var ventana = Application.OpenForms.OfType<V>().FirstOrDefault(f => f.Visible && (cual == null || cual(f)));
                 if (ventana == null) return;
                 timer.Stop();
                 PaintEventHandler alPintar = null;
