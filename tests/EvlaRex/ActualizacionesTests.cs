@@ -5,6 +5,7 @@ using EvlaRex.Components.Models.Updates;
 using EvlaRex.Components.Services;
 using MireTro;
 using Xunit;
+using static SYVITO.Tests.ProgramaFixture;
 
 namespace SYVITO.Tests.EvlaRex
 {

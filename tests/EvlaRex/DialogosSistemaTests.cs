@@ -7,6 +7,7 @@ using EvlaRex.Components.Enums;
 using EvlaRex.Components.Views;
 using MireTro;
 using Xunit;
+using static SYVITO.Tests.ProgramaFixture;
 
 namespace SYVITO.Tests.EvlaRex
 {

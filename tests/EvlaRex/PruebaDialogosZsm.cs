@@ -14,6 +14,7 @@ using GalbeNor;
 using MireTro;
 using Xunit;
 using ZsmDevice;
+using static SYVITO.Tests.ProgramaFixture;
 
 namespace SYVITO.Tests.EvlaRex
 {
@@ -86,17 +87,6 @@ namespace SYVITO.Tests.EvlaRex
                 }
                 catch (SocketException) { }
                 finally { escucha.Stop(); }
-            }
-        }
-
-        protected static void Esperar(Func<bool> condicion)
-        {
-            var limite = DateTime.Now.AddSeconds(10);
-            while (!condicion())
-            {
-                Assert.True(DateTime.Now < limite, "tiempo agotado");
-                Application.DoEvents();
-                Thread.Sleep(20);
             }
         }
 

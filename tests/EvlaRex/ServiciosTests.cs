@@ -19,6 +19,7 @@ using GalbeNor;
 using MireTro;
 using Xunit;
 using ZsmDevice;
+using static SYVITO.Tests.ProgramaFixture;
 
 namespace SYVITO.Tests.EvlaRex
 {
@@ -31,17 +32,6 @@ namespace SYVITO.Tests.EvlaRex
         public ServiciosTests(ProgramaFixture f) { _f = f; }
 
         public void Dispose() { _f.EnUI(_f.Vaciar); }
-
-        static void Esperar(Func<bool> condicion)
-        {
-            var limite = DateTime.Now.AddSeconds(10);
-            while (!condicion())
-            {
-                Assert.True(DateTime.Now < limite, "tiempo agotado");
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
 
         [Fact]
         public void ResuelveLoQueRegistraAlInicio()

@@ -92,6 +92,21 @@ namespace SYVITO.Tests
         }
 
         /// <summary>
+        /// Atiende la cola de mensajes de WinForms (en el hilo de ventanas) hasta que se cumple la
+        /// condición, diez segundos como mucho.
+        /// </summary>
+        public static void Esperar(Func<bool> condicion)
+        {
+            var limite = DateTime.Now.AddSeconds(10);
+            while (!condicion())
+            {
+                Assert.True(DateTime.Now < limite, "tiempo agotado");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>
         /// Desconecta y olvida los sistemas, quita de la cola las transferencias acabadas y borra
         /// accesos, grupos, zonas y directos.
         /// </summary>

@@ -13,6 +13,7 @@ using GalbeNor;
 using MireTro;
 using ZsmDevice;
 using Xunit;
+using static SYVITO.Tests.ProgramaFixture;
 
 namespace SYVITO.Tests
 {
@@ -71,17 +72,6 @@ namespace SYVITO.Tests
                     Directory.Delete(carpeta, true);
                 }
             });
-        }
-
-        static void Esperar(Func<bool> condicion)
-        {
-            var limite = DateTime.Now.AddSeconds(10);
-            while (!condicion())
-            {
-                Assert.True(DateTime.Now < limite, "tiempo agotado");
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
         }
 
         /// <summary>

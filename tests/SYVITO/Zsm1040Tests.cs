@@ -11,6 +11,7 @@ using GalbeNor;
 using MireTro;
 using Xunit;
 using ZsmDevice;
+using static SYVITO.Tests.ProgramaFixture;
 
 namespace SYVITO.Tests
 {
@@ -66,20 +67,6 @@ namespace SYVITO.Tests
             Assert.True(sistema.ConectaServidor("127.0.0.1", (short)_dispositivo.Puerto, Nombre, Password, 5));
             Esperar(() => sistema.Sincronizado);
             return sistema;
-        }
-
-        /// <summary>
-        /// Atiende la cola de mensajes de WinForms hasta que se cumple la condición.
-        /// </summary>
-        static void Esperar(Func<bool> condicion)
-        {
-            var limite = DateTime.Now.AddSeconds(10);
-            while (!condicion())
-            {
-                Assert.True(DateTime.Now < limite, "tiempo agotado");
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
         }
 
         static T Control<T>(Form form, string nombre) where T : Control
