@@ -136,12 +136,13 @@ namespace SYVITO.Tests
                         opciones.Show();
                         Zsm1040Tests.PulsarConVentana<CambioPasswordFrm>(opciones, "m_btCambioPassw", v =>
                         {
-                            foreach (var campo in new[] { "m_txAnterior", "m_txNuevo", "m_txRepetir" })
-                                v.Controls.Find(campo, true).Single().Text = campo == "m_txAnterior" ? "1234" : "5678";
-                            ((Button)v.Controls.Find("m_btAceptar", true).Single()).PerformClick();
+                            Zsm1040Tests.Control<TextBox>(v, "m_txAnterior").Text = "1234";
+                            Zsm1040Tests.Control<TextBox>(v, "m_txNuevo").Text = "5678";
+                            Zsm1040Tests.Control<TextBox>(v, "m_txRepetir").Text = "5678";
+                            Zsm1040Tests.Control<Button>(v, "m_btAceptar").PerformClick();
                         });
                         string aviso = null;
-                        Zsm1040Tests.ConVentana<Form>(() => ((Button)opciones.Controls.Find("m_btAceptar", true).Single()).PerformClick(), v => { aviso = v.Text; v.Close(); }, v => v.Modal);
+                        Zsm1040Tests.ConVentana<Form>(() => Zsm1040Tests.Control<Button>(opciones, "m_btAceptar").PerformClick(), v => { aviso = v.Text; v.Close(); }, v => v.Modal);
                         Assert.Equal(new StringResourceManager(typeof(ParametrosClienteFrm).Assembly).GetString("PARAMCLI_LBL_PASSW1"), aviso);
                     }
                     Assert.Equal("5678", general.password_general);

@@ -69,7 +69,7 @@ namespace SYVITO.Tests
             return sistema;
         }
 
-        static T Control<T>(Form form, string nombre) where T : Control
+        internal static T Control<T>(Form form, string nombre) where T : Control
         {
             return (T)form.Controls.Find(nombre, true).Single();
         }
