@@ -129,8 +129,6 @@ namespace SYVITO.Tests.EvlaRex
             var dispositivo = new DispositivoZsm(0, _carpetaDispositivo, Nombre, Password, tipo);
             dispositivo.Start();
             _dispositivos.Add(dispositivo);
-            // Sin contexto, el sistema y sus transferencias avisan en sus hilos (ver PruebaZsm).
-            SynchronizationContext.SetSynchronizationContext(null);
             var sistema = _programa.Comunicaciones.CrearSistema(id);
             Esperar(() => sistema.ConectaServidor("127.0.0.1", (short)dispositivo.Puerto, Nombre, Password, 5));
             Esperar(() => sistema.Sincronizado);
@@ -353,7 +351,9 @@ namespace SYVITO.Tests.EvlaRex
             {
                 var origen = Conectar(100, TipoDispositivo.Zsm1050, "alarmas/sirena.mp3", "mensajes/aviso.mp3");
                 var sirena = origen.LectorArchivos.ArchivosAlarma.Single();
-                Assert.True(new ZsmAsyncHelper(origen).GuardarAlarmaAsync(new Alarma { Sensor = 1, HayAlarma = true, Prioridad = 2, Modo = ModoAlarma.Pulso, AudioActivo = true, IDArchivo = (short)sirena.IdArchivo }).Result);
+                var guardada = new ZsmAsyncHelper(origen).GuardarAlarmaAsync(new Alarma { Sensor = 1, HayAlarma = true, Prioridad = 2, Modo = ModoAlarma.Pulso, AudioActivo = true, IDArchivo = (short)sirena.IdArchivo });
+                Esperar(() => guardada.IsCompleted, "alarma");
+                Assert.True(guardada.Result);
 
                 // Exportar: marcar la alarma marca su audio; el paquete se descarga y se guarda donde diga el usuario.
                 var guardar = new GuardarDatosDeDispositivoViewModel(origen);
@@ -381,7 +381,6 @@ namespace SYVITO.Tests.EvlaRex
                 var acceso = new AccesoInfo { Nombre = "Destino", IP = "127.0.0.1", PuertoControl = 1, Usuario = "ZSM1", Password = Password, TiempoEspera = 50, Tipo = TipoDispositivo.Zsm1050 };
                 ServiceLocator.Resolve<IAccesosRepository>().Crear(acceso);
                 var destino = Conectar(acceso.ID, TipoDispositivo.Zsm1050);
-                SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
                 var cargar = new CargarDatosDeDispositivoViewModel();
                 cargar.SelectDevice(destino);
                 Assert.NotEqual("_NO_DEVICES_", cargar.Title);
