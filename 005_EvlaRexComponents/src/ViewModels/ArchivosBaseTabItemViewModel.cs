@@ -693,7 +693,8 @@ namespace EvlaRex.Components.ViewModels
                                     );
                                 // The sends and the deselection run only after the wait above, and
                                 // only when the user accepted the cancel; on cancel nothing is
-                                // sent.
+                                // sent. They run on the thread that ran the command, as the
+                                // other path does.
                                 tarea.ContinueWith(
 
                                     t =>
@@ -703,7 +704,8 @@ namespace EvlaRex.Components.ViewModels
                                             EnviarArchivos(pathArchivos, destino);
                                         }
                                         this.DeseleccionarTodos();
-                                    }
+                                    },
+                                    TaskScheduler.FromCurrentSynchronizationContext()
 
                                     );
                             }
