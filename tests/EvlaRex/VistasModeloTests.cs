@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -393,8 +394,15 @@ namespace SYVITO.Tests.EvlaRex
                 var audioImportado = cargar.ResumenViewModel.Secciones.OfType<SeleccionArchivosViewModel>().Single(s => s.Items.Any(a => a.Nombre == "sirena.mp3")).Items.Single();
                 Assert.True(audioImportado.Seleccionado && audioImportado.SoloLectura);
                 Assert.True(cargar.AceptarCommand.CanExecute(null));
+                // La subida entra en la cola de transferencias en el hilo de la interfaz, que la muestra.
+                var hilos = new List<Thread>();
+                NotifyCollectionChangedEventHandler alCambiarCola = (s, e) => { lock (hilos) hilos.Add(Thread.CurrentThread); };
+                var cola = ServiceLocator.Resolve<IGestorTransferencias>().Transferencias;
+                cola.CollectionChanged += alCambiarCola;
                 cargar.AceptarCommand.Execute(null);
                 Esperar(() => destino.Alarmas[2].HayAlarma && destino.LectorArchivos.ArchivosAlarma.Any(a => a.Nombre == "sirena.mp3"));
+                cola.CollectionChanged -= alCambiarCola;
+                Assert.Equal(new[] { Thread.CurrentThread }, hilos.Distinct());
                 cargar.TryClose();
             });
         }

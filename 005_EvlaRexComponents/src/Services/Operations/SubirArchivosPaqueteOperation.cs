@@ -50,23 +50,27 @@ namespace EvlaRex.Components.Services.Operations
             notificacion.Text = StringManager.GetString("unpackingservice_notificacion_subiendoarchivos");
             ActualizarNotificacionActual(notificacion);
 
+            // Las subidas se ponen en cola en el hilo que empezó el paso (el de la interfaz), como
+            // las demás colas de envíos.
             Task.Factory.StartNew(() => SubirArchivos(lector, audiosAlarmas, audiosMensajes, carpetas))
                 .ContinueWith(t =>
                 {
-                    if (t.IsFaulted || !t.Result)
+                    if (t.IsFaulted || t.Result == null)
                         Fallar();
-                }, TaskScheduler.Default);
+                    else
+                        ServiceLocator.Resolve<IGestorTransferencias>().InsertarTransferencias(t.Result);
+                }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         /// <summary>
-        /// Extrae y pone en cola las subidas; devuelve false si no se pudo preparar alguna.
+        /// Extrae y prepara las subidas; devuelve null si no se pudo preparar alguna.
         /// </summary>
-        private bool SubirArchivos(PackageFileReader lector, string[] audiosAlarmas, string[] audiosMensajes, string[] carpetas)
+        private List<ITransferencia> SubirArchivos(PackageFileReader lector, string[] audiosAlarmas, string[] audiosMensajes, string[] carpetas)
         {
             LimpiarDirectorioTemporal();
             var sistema = Repository.SistemaPorID(IdSistema);
             if (sistema == null)
-                return false;
+                return null;
 
             var transferencias = new List<ITransferencia>();
 
@@ -98,7 +102,7 @@ namespace EvlaRex.Components.Services.Operations
                 lector.ExtraerCarpetaMusicaFondo(carpeta, Path.Combine(TempPath, "bgm"));
                 var carpetaRemota = AsegurarCarpetaRemota(sistema.EscritorArchivos, carpeta);
                 if (carpetaRemota == null)
-                    return false;
+                    return null;
                 foreach (var archivo in Directory.GetFiles(carpetaLocal))
                     transferencias.Add(envioMusica.Crear(archivo, carpetaRemota));
             }
@@ -108,8 +112,7 @@ namespace EvlaRex.Components.Services.Operations
             foreach (var transferencia in transferencias)
                 transferencia.EstadoChanged += Transferencia_EstadoChanged;
 
-            ServiceLocator.Resolve<IGestorTransferencias>().InsertarTransferencias(transferencias);
-            return true;
+            return transferencias;
         }
 
         /// <summary>
