@@ -379,6 +379,7 @@ namespace MireTro
                 if (!lectorEscritor.CrearDirectorioMusicaFondo(directorioRemotoOrigen))
                 {
                     DesengancharEventosLectorArchivos(lectorEscritor);
+                    this.Estado = EstadoTransferencia.Error;
                 }
             }
             else
