@@ -63,6 +63,11 @@ namespace MireTro
                 return true;
             }
 
+            if (HayAlarma != otra.HayAlarma)
+            {
+                return false;
+            }
+
             if (Activada != otra.Activada)
             {
                 return false;

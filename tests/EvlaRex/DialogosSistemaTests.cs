@@ -176,6 +176,8 @@ namespace SYVITO.Tests.EvlaRex
                 Assert.Equal(ModoAlarma.Nivel, alarma.Modo);
                 Assert.Equal(new[] { false, true, false, false }, alarma.RelesActivados);
                 Assert.Equal(2, alarma.Prioridad);
+                // La misma alarma apagada no es igual: aceptar la ventana sobre una entrada apagada la enciende.
+                Assert.False(new Alarma { Sensor = 1, Prioridad = 2, Modo = ModoAlarma.Nivel, RelesActivados = new[] { false, true, false, false } }.Comparar(nueva, false));
             });
         }
 
