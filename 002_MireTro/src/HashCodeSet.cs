@@ -21,13 +21,9 @@ namespace MireTro
             return _set.GetEnumerator();
         }
 
-        /// <summary>
-        /// Compares the XOR of all values. Different sets can give the same result, and so can
-        /// duplicates in other, since pairs cancel each other out.
-        /// </summary>
         public bool SetEquals(IEnumerable<int> other)
         {
-            return CalcularHash(_set) == CalcularHash(other);
+            return new HashSet<int>(other).SetEquals(_set);
         }
 
         public bool Add(int hashCode)
@@ -46,21 +42,6 @@ namespace MireTro
 	    {
             return _set.Contains(hashCode);
 	    }
-
-        /// <summary>
-        /// XOR ignores order; an empty set gives 0.
-        /// </summary>
-        private static int CalcularHash(IEnumerable<int> set)
-        {
-            int hash = 0;
-
-            foreach (var item in set)
-            {
-                hash ^= item;
-            }
-
-            return hash;
-        }
     }
 
     /// <summary>
@@ -95,22 +76,7 @@ namespace MireTro
 
         public bool SetEquals(IEnumerable<System.Uri> other)
         {
-            return CalcularHash(_set) == CalcularHash(other);
-        }
-
-        /// <summary>
-        /// Same XOR scheme as HashCodeSet, so the same collisions apply.
-        /// </summary>
-        private static int CalcularHash(IEnumerable<System.Uri> set)
-        {
-            int hash = 0;
-
-            foreach (var item in set)
-            {
-                hash ^= item.GetHashCode();
-            }
-
-            return hash;
+            return new HashSet<int>(other.Select(u => u.GetHashCode())).SetEquals(_set.Select(u => u.GetHashCode()));
         }
 
         private bool Contains(System.Uri uri)
