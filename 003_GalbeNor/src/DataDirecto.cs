@@ -80,6 +80,8 @@ namespace GalbeNor {
 			CamposIniciales.IDArchivo = Campos.IDArchivo;
 			CamposIniciales.MemoriaInterna = Campos.MemoriaInterna;
 			CamposIniciales.Nombre = Campos.Nombre;
+			CamposIniciales.HayLimiteAudio = Campos.HayLimiteAudio;
+			CamposIniciales.SegundosLimiteAudio = Campos.SegundosLimiteAudio;
 			CamposIniciales.Zonas = new bool[16];
 			Campos.Zonas.CopyTo(CamposIniciales.Zonas, 0);
 			CamposIniciales.Reles = new bool[4];
@@ -138,6 +140,8 @@ namespace GalbeNor {
 			CamposIniciales.Zonas.CopyTo(Campos.Zonas, 0);
 			CamposIniciales.Reles.CopyTo(Campos.Reles, 0);
 			Campos.Nombre = CamposIniciales.Nombre;
+			Campos.HayLimiteAudio = CamposIniciales.HayLimiteAudio;
+			Campos.SegundosLimiteAudio = CamposIniciales.SegundosLimiteAudio;
 		}
 
 		/// <summary>
