@@ -128,6 +128,7 @@ namespace GalbeNor {
 			Campos.TiempoRespuesta = CamposIniciales.TiempoRespuesta;
 			Campos.AutoInicio = CamposIniciales.AutoInicio;
 			Campos.Sincroniza = CamposIniciales.Sincroniza;
+			Campos.Autodetectado = CamposIniciales.Autodetectado;
 		}
 
 		public override bool Borrar() {
