@@ -89,6 +89,8 @@ namespace IxneVia.Behaviors
          if (Convert.ToBoolean(e.NewValue) == true)
          {
             descriptor.AddValueChanged(d, TextBlock_TextChanged);
+            control.Loaded += TextBlock_Loaded;
+            control.Unloaded += TextBlock_Unloaded;
             // This applies the current text right away, since the descriptor only reports later
             // changes. Both null and "" count as empty.
             SetVisibilityByText(control, Visibility.Collapsed);
@@ -98,12 +100,28 @@ namespace IxneVia.Behaviors
             // RemoveValueChanged must get the same handler that was added, or the subscription
             // stays in place.
             descriptor.RemoveValueChanged(d, TextBlock_TextChanged);
+            control.Loaded -= TextBlock_Loaded;
+            control.Unloaded -= TextBlock_Unloaded;
          }
       }
 
       private static void TextBlock_TextChanged(object sender, EventArgs e)
       {
          SetVisibilityByText((TextBlock)sender, Visibility.Collapsed);
+      }
+
+      private static void TextBlock_Loaded(object sender, RoutedEventArgs e)
+      {
+         var descriptor = DependencyPropertyDescriptor.FromProperty(TextBlock.TextProperty, typeof(TextBlock));
+         descriptor.RemoveValueChanged(sender, TextBlock_TextChanged);
+         descriptor.AddValueChanged(sender, TextBlock_TextChanged);
+         SetVisibilityByText((TextBlock)sender, Visibility.Collapsed);
+      }
+
+      private static void TextBlock_Unloaded(object sender, RoutedEventArgs e)
+      {
+         var descriptor = DependencyPropertyDescriptor.FromProperty(TextBlock.TextProperty, typeof(TextBlock));
+         descriptor.RemoveValueChanged(sender, TextBlock_TextChanged);
       }
 
       private static void SetVisibilityByText(TextBlock control, Visibility nullEmptyVisibility)
@@ -129,17 +147,35 @@ namespace IxneVia.Behaviors
          if (Convert.ToBoolean(e.NewValue) == true)
          {
             descriptor.AddValueChanged(d, ContentControl_ContentChanged);
+            control.Loaded += ContentControl_Loaded;
+            control.Unloaded += ContentControl_Unloaded;
             SetVisibilityByContent(control);
          }
          else
          {
             descriptor.RemoveValueChanged(d, ContentControl_ContentChanged);
+            control.Loaded -= ContentControl_Loaded;
+            control.Unloaded -= ContentControl_Unloaded;
          }
       }
 
       private static void ContentControl_ContentChanged(object sender, EventArgs e)
       {
          SetVisibilityByContent((ContentControl)sender);
+      }
+
+      private static void ContentControl_Loaded(object sender, RoutedEventArgs e)
+      {
+         var descriptor = DependencyPropertyDescriptor.FromProperty(ContentControl.ContentProperty, typeof(ContentControl));
+         descriptor.RemoveValueChanged(sender, ContentControl_ContentChanged);
+         descriptor.AddValueChanged(sender, ContentControl_ContentChanged);
+         SetVisibilityByContent((ContentControl)sender);
+      }
+
+      private static void ContentControl_Unloaded(object sender, RoutedEventArgs e)
+      {
+         var descriptor = DependencyPropertyDescriptor.FromProperty(ContentControl.ContentProperty, typeof(ContentControl));
+         descriptor.RemoveValueChanged(sender, ContentControl_ContentChanged);
       }
 
       private static void SetVisibilityByContent(ContentControl control)
