@@ -207,6 +207,8 @@ namespace EvlaRex.Components.Compactacion
                 // Entries under the subfolder can hold further path parts, so every target is
                 // checked against the subfolder.
                 var archivoDestino = VerificarDentroDe(carpetaDestino, System.IO.Path.Combine(carpetaDestino, archivo));
+                AsegurarDirectorio(System.IO.Path.GetDirectoryName(archivoDestino));
+                if (archivo.EndsWith("/", StringComparison.Ordinal)) continue;
                 ExtraerArchivo("bgm/" + nombre, archivo, archivoDestino);
             }
         }
@@ -356,7 +358,7 @@ namespace EvlaRex.Components.Compactacion
         private FileStream GetSourceStream()
         {
             // FileMode.Open fails if the package does not exist.
-            var retorno = new FileStream(Path, FileMode.Open);
+            var retorno = new FileStream(Path, FileMode.Open, FileAccess.Read, FileShare.Read);
             return retorno;
         }
 
