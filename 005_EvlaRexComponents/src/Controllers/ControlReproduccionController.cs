@@ -106,6 +106,7 @@ namespace EvlaRex.Components.Controllers
             {
                 if (_view == value) { return; }
 
+                if (_view != null) { _view.Closed -= View_Closed; }
                 _view = value;
                 OnViewChanged();
             }
