@@ -72,9 +72,9 @@ namespace EvlaRex.Components.Helpers
                 return !((IEnumerable) value).GetEnumerator().MoveNext();
             }
 
-            // null and values that are neither strings nor collections count as not empty, so
-            // FormatAsNotEmpty shows true for null.
-            return false;
+            // null counts as empty; values that are neither strings nor collections count as
+            // not empty.
+            return value == null;
         }
 
         private static bool IsFalseConverter(bool value)
