@@ -54,7 +54,7 @@ namespace EvlaRex.Components.Helpers {
 		}
 
 		[DllImport("user32.dll")]
-		public static extern IntPtr CreateIconIndirect(out IconInfo icon);
+		public static extern IntPtr CreateIconIndirect(ref IconInfo icon);
 
 		[DllImport("user32.dll")]
 		public static extern bool GetIconInfo(IntPtr hIcon, out IconInfo pIconInfo);
@@ -72,7 +72,7 @@ namespace EvlaRex.Components.Helpers {
 			tmp.yHotspot = yHotSpot;
 			tmp.fIcon = false;
 
-			return new System.Windows.Forms.Cursor(CreateIconIndirect(out tmp));
+			return new System.Windows.Forms.Cursor(CreateIconIndirect(ref tmp));
 		}
 	}
 }
