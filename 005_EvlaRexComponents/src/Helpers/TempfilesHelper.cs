@@ -31,7 +31,15 @@ namespace EvlaRex.Components.Helpers {
 						return;
 					}
 
-					Directory.Delete(path, true);
+					try {
+						Directory.Delete(path, true);
+					}
+					catch(IOException) {
+						return;
+					}
+					catch(UnauthorizedAccessException) {
+						return;
+					}
 				}
 				timer.Dispose();
 			});
