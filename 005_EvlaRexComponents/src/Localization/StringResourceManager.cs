@@ -117,6 +117,8 @@ namespace EvlaRex.Components.Localization
             {
                 // Enum.GetName devuelve null si el valor no está definido en la enumeración
                 string v = Enum.GetName(sourceName.GetType(), sourceName);
+                if (v == null)
+                    return GetString(sourceName.ToString());
 
                 string key = GetEnumStringNormalized(sourceName.GetType(), sourceName);
                 return GetString(key);
@@ -176,7 +178,7 @@ namespace EvlaRex.Components.Localization
             // formatted into {0}.
             if(args.Length == 1 && args[0] is int value)
             {
-                return GetStringForQuantity(name, value, value);
+                return GetStringForQuantity(name, value, Math.Abs(Math.Max(value, -int.MaxValue)));
             }
 
             try
@@ -301,6 +303,8 @@ namespace EvlaRex.Components.Localization
         /// <param name="value">Valor de la enumeración.</param>
         public string GetStringEnum<T>(T value) where T : struct, IConvertible
         {
+            if (Enum.GetName(typeof(T), value) == null)
+                return GetString(value.ToString());
             return GetString(GetEnumStringNormalized(value));
         }
 
@@ -317,8 +321,7 @@ namespace EvlaRex.Components.Localization
         private static string GetEnumStringNormalized(Type enumType, object enumValue)
         {
             string typeName = enumType.FullName.Replace(".", "_").ToLowerInvariant();
-            // A value not defined in the enum makes GetName return null, and this line then throws
-            // NullReferenceException.
+            // Callers pass only values defined in the enum, so GetName does not return null.
             string valueName = Enum.GetName(enumType, enumValue).ToLowerInvariant();
 
             return $"{typeName}_{valueName}";
