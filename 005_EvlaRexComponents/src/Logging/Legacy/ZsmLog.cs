@@ -80,8 +80,7 @@ namespace EvlaRex.Components.Logging.Legacy
                 }
             }
 
-            // EsLoggerGlobal is read only after the per-device writers are built; while it is
-            // still false, IndiceLoggerPorID searches the list, so duplicates are skipped.
+            // EsLoggerGlobal is read only after the per-device writers are built.
             this.EsLoggerGlobal = this.m_datos.GetFlag(GalbeNor.ZsmDataFlags.LogUnico);
             // Assigning through the property pushes the frequency into the per-device writers
             // already created above.
@@ -401,7 +400,7 @@ namespace EvlaRex.Components.Logging.Legacy
         private void InitializarLoggerParaSistema(MireTro.Wzsm1040 sistema)
         {
             //Si ya fue inicializado, retornar
-            if (this.IndiceLoggerPorID(sistema.ID) >= 0)
+            if (this.m_listaLoggers.Exists(l => l.ID == sistema.ID))
                 return;
 
             //Obtener los datos del sistema del dataset
@@ -438,6 +437,7 @@ namespace EvlaRex.Components.Logging.Legacy
             this.m_listaLoggers.Add(indexed);
 
             //Enganchar eventos para el sistema solo si está habilitado el registro
+            this.DesengancharEventosSistema(sistema);
             this.EngancharEventosSistema(sistema);
         }
 
