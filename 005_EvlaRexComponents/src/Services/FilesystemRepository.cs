@@ -283,7 +283,7 @@ namespace EvlaRex.Components.Services
 
         /// <summary>
         /// Reconciles one tree with a fresh listing by hash code: entries tracked but no longer
-        /// listed are removed, listed ones are created or have their transfer cleared, and the
+        /// listed are removed, listed ones are created or have an inactive transfer cleared, and the
         /// table is pruned last.
         /// </summary>
         private void LimpiarAnadirSegunCambios(IEnumerable<IArchivoRemoto> listaNueva, RemoteEntriesCollection coleccion, HashcodeTable<RemoteEntry> hashtable)
@@ -306,16 +306,19 @@ namespace EvlaRex.Components.Services
                 // Single throws if the listing is empty of this hash or holds two files with the
                 // same hash code.
                 var remoto = listaNueva.Single(a => a.GetHashCode() == hash);
-                if (!string.IsNullOrEmpty(remoto.Directorio))
+                // A file whose folder is not in the tree is placed at the root, as at initialization.
+                var folder = string.IsNullOrEmpty(remoto.Directorio) ? null : RemoteEntryPorCondicion(coleccion, entry => ((entry as RemoteFolder) != null && (entry as RemoteFolder).Name == remoto.Directorio)) as RemoteFolder;
+                if (folder != null)
                 {
-                    // Assumes the file's folder already exists in the tree; if it does not, folder
-                    // is null and the next line throws.
-                    var folder = RemoteEntryPorCondicion(coleccion, entry => ((entry as RemoteFolder) != null && (entry as RemoteFolder).Name == remoto.Directorio)) as RemoteFolder;
                     var file = folder.Files.SingleOrDefault(f => f.Name == remoto.Nombre) as RemoteFile;
-                    // An existing entry found by name means the file now exists remotely, so any
-                    // transfer shown on it is dropped.
+                    // An existing entry found by name means the file now exists remotely, so a
+                    // transfer shown on it that is no longer active is dropped, and the entry is tracked.
                     if (file != null)
-                        file.TransferenciaActual = null;
+                    {
+                        if (file.TransferenciaActual != null && !GestorTransferencias.Transferencias.Any(t => t.Id == file.TransferenciaActual.IDTransferencia && EsTransferenciaEnCursoOPendiente(t)))
+                            file.TransferenciaActual = null;
+                        hashtable.Add(remoto.GetHashCode(), file);
+                    }
                     else
                     {
                         var newFile = folder.NewChildFile(remoto.Nombre);
@@ -328,7 +331,11 @@ namespace EvlaRex.Components.Services
                     //Root file
                     var rootFile = RemoteEntryPorCondicion(coleccion, entry => ((entry as RemoteFile) != null && (entry as RemoteFile).Name == remoto.Nombre)) as RemoteFile;
                     if (rootFile != null)
-                        rootFile.TransferenciaActual = null;
+                    {
+                        if (rootFile.TransferenciaActual != null && !GestorTransferencias.Transferencias.Any(t => t.Id == rootFile.TransferenciaActual.IDTransferencia && EsTransferenciaEnCursoOPendiente(t)))
+                            rootFile.TransferenciaActual = null;
+                        hashtable.Add(remoto.GetHashCode(), rootFile);
+                    }
                     else
                     {
                         var newRemote = new RemoteFile(remoto.Nombre);
@@ -393,6 +400,8 @@ namespace EvlaRex.Components.Services
                 return;
             foreach (var t in e.NewItems.Cast<ITransferencia>())
             {
+                if (t.IdSistema != LectorArchivos.IdSistema)
+                    continue;
                 var tipoArch = MapToTipoArchivoRemoto(t.TipoArchivo);
                 var currentColeccion = ArchivosPorTipo(tipoArch);
                 if (t is IEnvioArchivo)
