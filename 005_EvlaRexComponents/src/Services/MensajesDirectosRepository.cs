@@ -93,6 +93,11 @@ namespace EvlaRex.Components.Services
             {
                 throw new ArgumentException("No existe directo con el nombre " + nombre + " para actualizar", "nombre");
             }
+            var otra = GetMensajeDirectoRow(idSistema, dataActualizada.Nombre);
+            if (null != otra && otra != row)
+            {
+                throw new ArgumentException("Ya existe un mensaje directo con el nombre " + dataActualizada.Nombre, "dataActualizada");
+            }
             FillRowWith(row, idSistema, dataActualizada);
             AplicarCambiosYNotificar();
         }
