@@ -137,6 +137,13 @@ namespace EvlaRex.Components.Services.Operations
             // are made off the UI thread.
             CargarAlarmasMensajesAsync().ContinueWith(t =>
             {
+                if (t.IsFaulted)
+                {
+                    _logger.Debug("Error configurando alarmas y mensajes: {0}", t.Exception);
+                    NotificarPreguntaRepetirProceso();
+                    RaiseFailed();
+                    return;
+                }
                 int numeroGuardadasLocal = t.Result.NumeroAlarmasConfiguradas;
                 int numeroMensajesGuardadas = t.Result.NumeroMensajesConfigurados;
                 // Only a total failure (zero alarms and zero messages) fails the step and offers a
