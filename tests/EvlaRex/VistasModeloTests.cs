@@ -378,6 +378,15 @@ namespace SYVITO.Tests.EvlaRex
                 lector.Inicializar();
                 Assert.Equal(new[] { "sirena.mp3" }, lector.ArchivosAlarmas);
 
+                // Sólo un mensaje con su propio audio (no aleatorio): el audio también se descarga al paquete.
+                avisos.CommitCurrent(NotificationButton.Ignore);
+                var conMensaje = Path.Combine(Carpeta(), "mensaje.zsx");
+                ServiceLocator.Resolve<IPackingService>().Empaquetar(new PackingData { IdSistema = origen.ID, Mensajes = new IMensajeProgramado[] { new MensajeCompactable { Nombre = "Aviso", Audio = "aviso.mp3", Zonas = new bool[16], Reles = new bool[4] } }, PathDestino = conMensaje });
+                Esperar(() => Aviso(avisos, "packingservice_notificacion_completado"), "paquete del mensaje");
+                var lectorMensaje = new PackageFileReader(conMensaje);
+                lectorMensaje.Inicializar();
+                Assert.Equal(new[] { "aviso.mp3" }, lectorMensaje.ArchivosMensajes);
+
                 // Importar en otro sistema: el paquete se elige, la alarma se asigna al sensor 3 y arrastra su audio.
                 var acceso = new AccesoInfo { Nombre = "Destino", IP = "127.0.0.1", PuertoControl = 1, Usuario = "ZSM1", Password = Password, TiempoEspera = 50, Tipo = TipoDispositivo.Zsm1050 };
                 ServiceLocator.Resolve<IAccesosRepository>().Crear(acceso);

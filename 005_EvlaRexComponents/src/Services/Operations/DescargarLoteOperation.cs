@@ -26,7 +26,7 @@ namespace EvlaRex.Components.Services.Operations
         {
             get
             {
-                return Arguments.Data.Mensajes.Any(m => m.EsAudioAleatorio)
+                return Arguments.Data.Mensajes.Any()
                     || Arguments.Data.Alarmas.Any(a => a.UsaAudio)
                     || Arguments.Data.ArchivosAlarmasExtras.Any()
                     || Arguments.Data.ArchivosMensajesExtras.Any()
@@ -52,6 +52,7 @@ namespace EvlaRex.Components.Services.Operations
 
         protected override void OnCanceled()
         {
+            if (_descarga != null) _descarga.EstadoChanged -= DescargaLote_EstadoChanged;
             _descarga?.Cancelar();
             RaiseFailed();
         }
