@@ -23,15 +23,17 @@ namespace EvlaRex.Components.Services.Operations
             bool llamadaCorrecta = Arguments.GuardarAlarma(_alarma);
             if(!llamadaCorrecta)
             {
+                Arguments.AlarmaGuardada -= _sistema_AlarmaGuardada;
                 RaiseFailed();
             }
         }
 
         private void _sistema_AlarmaGuardada(object sender, AlarmaEventArgs e)
         {
-            // A negative sensor means a failed save; the handler stays subscribed in that case.
+            // A negative sensor means a failed save; the handler is removed in that case.
             if (e.Sensor < 0)
             {
+                Arguments.AlarmaGuardada -= _sistema_AlarmaGuardada;
                 RaiseFailed();
             }
             else if (e.Sensor == _alarma.Sensor)
