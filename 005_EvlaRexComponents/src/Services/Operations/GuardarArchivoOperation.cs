@@ -17,6 +17,7 @@ namespace EvlaRex.Components.Services.Operations
 
         protected override void OnCanceled()
         {
+            this.NotificationService.Triggered -= Notification_Triggered;
             RaiseFailed();
         }
 
@@ -78,7 +79,7 @@ namespace EvlaRex.Components.Services.Operations
                 // Downloaded files are deleted whether or not the package was written, so a failed
                 // save cannot be retried without downloading again.
                 LimpiarArchivosDescargados();
-                if (!t.Result)
+                if (t.IsFaulted || !t.Result)
                 {
                     RaiseFailed();
                     return;
