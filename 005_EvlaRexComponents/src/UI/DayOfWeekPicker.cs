@@ -181,6 +181,7 @@ namespace EvlaRex.Components.UI
 				chk.Checked = false;
 			}
 			_invalidarEventos = false;
+			this.RefrescarBackendDias();
 		}
 		
 		public void Todos()
@@ -190,6 +191,7 @@ namespace EvlaRex.Components.UI
 				chk.Checked = true;
 			}
 			_invalidarEventos = false;
+			this.RefrescarBackendDias();
 		}
 		
 		public void Laborables()
@@ -204,6 +206,7 @@ namespace EvlaRex.Components.UI
 				}
 			}
 			_invalidarEventos = false;
+			this.RefrescarBackendDias();
 		}
 		
 		public void SetDia(DayOfWeek dia, bool valor)
@@ -211,6 +214,7 @@ namespace EvlaRex.Components.UI
 			_invalidarEventos = true;
 			this.CheckBoxFromDia(dia).Checked = valor;
 			_invalidarEventos = false;
+			this.RefrescarBackendDias();
 		}
 		
 		/// <summary>
