@@ -210,13 +210,13 @@ namespace EvlaRex.Components.UI.Designers
         }
 
         /// <summary>
-        /// Chooses the page to show after DesignedPage is removed: the next page, or the previous
+        /// Chooses the page to show after the page passed in param is removed: the next page, or the previous
         /// one when it was last. With one page left, the selection becomes null. For pages 0..2
         /// removing index 2 selects index 1, removing index 1 selects index 2.
         /// </summary>
         private object Transaction_UpdateSelectedPage(IDesignerHost host, object param)
         {
-            Page page = DesignedPage;
+            Page page = (Page)param;
             int index = DesignedControl.Controls.IndexOf(page);
             // Only the runtime SelectedPage is a serialized property, so only that branch raises
             // change notifications; the other branch just moves the designer view.
@@ -334,12 +334,12 @@ namespace EvlaRex.Components.UI.Designers
             {
                 _inTransaction = true;
                 DesignerTransactionUtility.DoInTransaction(host, "PageContainerRemoveComponent",
-                    new TransactionAwareParammedMethod(Transaction_UpdateSelectedPage), null);
+                    new TransactionAwareParammedMethod(Transaction_UpdateSelectedPage), page);
                 _inTransaction = false;
             }
             else
             {
-                Transaction_UpdateSelectedPage(host, null);
+                Transaction_UpdateSelectedPage(host, page);
             }
             // Runs during ComponentRemoving, so the count still includes the page being removed.
             UpdateVerbsStatus();
