@@ -209,6 +209,10 @@ namespace EvlaRex.Components.UI.Menus
             if (_invalidado)
                 return;
 
+            // Sin ventana todavía no se puede encolar; el evento Opened hará la actualización
+            if (!this.IsHandleCreated)
+                return;
+
             // Indicar que el menú se debe actualizar
             _invalidado = true;
 
