@@ -62,8 +62,11 @@ namespace EvlaRex.Components.UI {
                 if (_selectMember == value) {
                     return;
                 }
+                OnCurrencyManagerChanging();
                 _selectMember = value;
+                OnCurrencyManagerChanged();
                 TryBinding();
+                InvalidateCounters();
             }
         }
 
@@ -119,6 +122,12 @@ namespace EvlaRex.Components.UI {
                 case ListChangedType.ItemAdded:
                     // New items are wired so that later selection changes update the counts.
                     WireItem(_currencyManager.List[e.NewIndex]);
+                    break;
+                case ListChangedType.Reset:
+                    foreach (var item in _currencyManager.List) {
+                        UnwireItem(item);
+                        WireItem(item);
+                    }
                     break;
             }
 
