@@ -128,6 +128,11 @@ namespace EvlaRex.Components.ViewModels
             {
                 _sistema.EscritorArchivos.FalloBorradoDirectorio += EscritorArchivos_FalloBorradoDirectorio;
             }
+            Archivos.CollectionChanged -= this.Folder_Files_CollectionChanged;
+            UnwirePropertyChangedEvent(Archivos);
+            WirePropertyChangedEvent(Archivos);
+            Archivos.CollectionChanged += this.Folder_Files_CollectionChanged;
+            this.HayArchivosSeleccionados = Archivos.SelectedFiles.Count() > 0;
         }
 
         private void EscritorArchivos_FalloBorradoDirectorio(object sender, DirectorioRemotoBorradoEventArgs e)
