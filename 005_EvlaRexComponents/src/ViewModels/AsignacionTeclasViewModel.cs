@@ -32,6 +32,7 @@ namespace EvlaRex.Components.ViewModels
             public ICommand Action { get; set; }
         }
         private IControlBotones _controlBotones;
+        private Dispatcher _dispatcher;
 
         public ObservableCollection<TeclaAction> Items { get; private set; }
         public ObservableCollection<TeclaAction> AvailableItems { get; private set; }
@@ -68,6 +69,7 @@ namespace EvlaRex.Components.ViewModels
         {
             base.ViewIsAppearing();
 
+            _dispatcher = Dispatcher.CurrentDispatcher;
             _controlBotones.AsignacionesChanged += ControlBotones_AsignacionesChanged;
         }
 
@@ -101,9 +103,9 @@ namespace EvlaRex.Components.ViewModels
 
         void ControlBotones_AsignacionesChanged(object sender, EventArgs e)
         {
-            // CurrentDispatcher is that of the thread raising the event, so the refresh runs on
-            // that thread.
-            System.Windows.Threading.Dispatcher.CurrentDispatcher.Invoke((Action)(() => RefrescarTeclasAsignadas()));
+            // The dispatcher captured when the view appeared is the UI thread's, so the refresh
+            // runs on that thread.
+            _dispatcher.Invoke((Action)(() => RefrescarTeclasAsignadas()));
         }
     }
 
