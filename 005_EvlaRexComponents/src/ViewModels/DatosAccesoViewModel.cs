@@ -457,11 +457,10 @@ namespace EvlaRex.Components.ViewModels
                             select g.Nombre into g
                             orderby g
                             select g;
-            var ordenados2 = from g in ServiceLocator.Resolve<IGruposRepository>().Grupos
+            var ordenados2 = from g in ServiceLocator.Resolve<IGruposRepository>().GruposDeSistema(_acceso.ID)
                              orderby g
                              select g;
-            // The selected groups are compared against every group in the repository, not against
-            // this system's groups. The result is true unless all groups are selected.
+            // The selected groups are compared against this system's stored groups.
             modificado |= !ordenados2.SequenceEqual(ordenados);
 
             return modificado;
