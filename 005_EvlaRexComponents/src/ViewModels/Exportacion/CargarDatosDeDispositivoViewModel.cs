@@ -162,7 +162,7 @@ namespace EvlaRex.Components.ViewModels.Exportacion
             List<IAlarma> configuracionesAlarma = new List<IAlarma>();
             // Each assigned alarm setting is cloned for its sensor index, keeping the user's
             // Activada choice.
-            foreach (var config in _alarmasViewModel.Asignaciones.Where(a => a.EstaAsignado))
+            foreach (var config in _alarmasViewModel.Asignaciones.Where(a => SoportaAlarmas && a.EstaAsignado))
             {
                 var alarma = AlarmaBuilder.ClonarParaSensor(config.IndiceSensor, config.ConfiguracionSeleccionada.Item, config.Activada);
                 configuracionesAlarma.Add(alarma);
@@ -175,7 +175,7 @@ namespace EvlaRex.Components.ViewModels.Exportacion
                 Formatear = _principalViewModel.DebeFormatear,
                 CarpetasMusicaFondo = _carpetasBgmViewModel.Items.Seleccionados().Select(c => c.Nombre).ToArray(),
                 ArchivosMensajesExtras = _archivosMensajesViewModel.Items.Seleccionados().Select(a => a.Nombre).ToArray(),
-                ArchivosAlarmasExtras = _archivosAlarmasViewModel.Items.Seleccionados().Select(a => a.Nombre).ToArray()
+                ArchivosAlarmasExtras = _archivosAlarmasViewModel.Items.Seleccionados().Where(a => SoportaAlarmas).Select(a => a.Nombre).ToArray()
             };
         }
 
@@ -191,6 +191,15 @@ namespace EvlaRex.Components.ViewModels.Exportacion
         private void _principalViewModel_ZsmChanged(object sender, EventArgs e)
         {
             OnZsmChanged();
+            // Reloading a page clears its choices, so a page is reloaded only when the devices'
+            // alarm support no longer matches whether it is shown.
+            if (_packageReader != null && !Cargando)
+            {
+                if (SoportaAlarmas != ResumenViewModel.Secciones.Contains(_alarmasViewModel))
+                    CargarAlarmasEnViewModel();
+                if (SoportaAlarmas != ResumenViewModel.Secciones.Contains(_archivosAlarmasViewModel))
+                    CargarArchivosAlarmasEnViewModel();
+            }
             AceptarCommand.RaiseCanExecuteChanged();
         }
 
@@ -237,6 +246,13 @@ namespace EvlaRex.Components.ViewModels.Exportacion
                 if (t.IsFaulted)
                 {
                     _principalViewModel.ResetPath();
+                    _packageReader = null;
+                    ResumenViewModel?.Secciones.Remove(_mensajesViewModel);
+                    ResumenViewModel?.Secciones.Remove(_alarmasViewModel);
+                    ResumenViewModel?.Secciones.Remove(_archivosMensajesViewModel);
+                    ResumenViewModel?.Secciones.Remove(_archivosAlarmasViewModel);
+                    ResumenViewModel?.Secciones.Remove(_carpetasBgmViewModel);
+                    AceptarCommand.RaiseCanExecuteChanged();
                     RemovePage(_mensajesViewModel);
                     RemovePage(_alarmasViewModel);
                     RemovePage(_archivosMensajesViewModel);
@@ -379,7 +395,7 @@ namespace EvlaRex.Components.ViewModels.Exportacion
         private void ConfigurarCommands()
         {
             // Accept needs at least one device and at least one selection.
-            AceptarCommand = new RelayCommand(Enviar, () => _principalViewModel.DispositivosSeleccionados.Any() && HayAlgoSeleccionado);
+            AceptarCommand = new RelayCommand(Enviar, () => _packageReader != null && _principalViewModel.DispositivosSeleccionados.Any() && HayAlgoSeleccionado);
             CancelarCommand = new RelayCommand(() => Close(CloseRequest.Cancel));
         }
 
