@@ -66,6 +66,8 @@ namespace EvlaRex.Components.ViewModels
                 if (_items != null)
                     WireSelectionEvents(_items.OfType<IModeloSeleccionable>());
                 OnItemsChanged();
+                SelectAllCommand.RaiseCanExecuteChanged();
+                SelectNoneCommand.RaiseCanExecuteChanged();
                 RaisePropertyChanged("Items");
             }
         }
