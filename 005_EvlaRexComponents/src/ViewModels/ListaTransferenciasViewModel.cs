@@ -132,6 +132,12 @@ namespace EvlaRex.Components.ViewModels
         public override void ViewIsAppearing()
         {
             base.ViewIsAppearing();
+            foreach (var item in Transferencias)
+            {
+                item.ViewIsDisappearing();
+                item.EstadoChanged -= Transferencia_EstadoChanged;
+            }
+            Transferencias.Clear();
             InsertarTransferencias(_gestorTransferencias.Transferencias);
             _gestorTransferencias.Transferencias.CollectionChanged += Transferencias_CollectionChanged;
         }
