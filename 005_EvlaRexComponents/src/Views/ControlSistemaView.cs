@@ -303,6 +303,7 @@ namespace EvlaRex.Components.Views
             {
                 m_medioSegundero.Enabled = false;
                 m_medioSegundero.Tick -= m_medioSegundero_Tick;
+                SistemaZsm.EstadoChanged -= SistemaZsm_CloseWhenDisconnected;
             };
         }
 
@@ -1249,7 +1250,7 @@ namespace EvlaRex.Components.Views
         {
             //si estamos sonando en instantáneo priorizamos la alarma sobre el instantáneo
             //y no reseteamos el texto de marquesina
-            if (!m_bSonandoAlarma)
+            if (m_controlPintadoBorde != EstadoBorde.Alarma)
             {
                 SetBorde(EstadoBorde.Normal);
                 switch (m_estadoConexion)
@@ -1573,7 +1574,7 @@ namespace EvlaRex.Components.Views
                 info.Append(GetString("CONTROL_TIP_INFO_MSJ_SIG") + " ");
                 var iteraciones = SistemaZsm.ProximosMensajes(1);
                 // With no upcoming message, the "none" text is shown.
-                if (iteraciones.Length > 0)
+                if (iteraciones != null && iteraciones.Length > 0)
                 {
                     info.AppendLine(iteraciones[0].Nombre);
                 }
