@@ -189,8 +189,8 @@ namespace EvlaRex.Components.Views
 
 		public void NuevoPaso(string titulo, string texto, Control cntl)
 		{
-			// Bounds is relative to the control's parent. Its top-right corner is used as-is for
-			// the dialog's Location.
+			// Bounds is relative to the control's parent, the MDI client that also holds this
+			// dialog, so its top-right corner is used as-is for the dialog's Location.
 			AddStep(new TutorialStep { Title = titulo, Text = texto, Location = new Point(cntl.Bounds.Right, cntl.Bounds.Top) });
 		}
 
@@ -212,7 +212,7 @@ namespace EvlaRex.Components.Views
 			else
 			{
 				PointF mid = new PointF() { X = (MdiParent.Width - this.Width) / 2.0F, Y = (MdiParent.Height - this.Height) / 2.0F };
-				p = MdiParent.PointToClient(Point.Round(mid));
+				p = Point.Round(mid);
 			}
 
 			AddStep(new TutorialStep()
