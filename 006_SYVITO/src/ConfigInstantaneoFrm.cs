@@ -201,7 +201,7 @@ namespace SYVITO
             // The combo holds free IDs as integers, and this lookup decides whether the current
             // choice survives the reload. When it does not, the first free ID is taken and the
             // user is told, or warned that none are left.
-            Int16 idx = Convert.ToInt16(m_comboDisponibles.Items.IndexOf(Convert.ToString(m_idArchivo)));
+            Int16 idx = Convert.ToInt16(m_comboDisponibles.Items.IndexOf(Convert.ToInt32(m_idConfigurado)));
             if (idx < 0 || idx >= m_comboDisponibles.Items.Count)
             {
                 if (m_comboDisponibles.Items.Count > 0)
@@ -214,6 +214,10 @@ namespace SYVITO
                 {
                     MessageBox.Show(GetString("CFGINSTAN_WARN_SIN_IDS"), "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
+            }
+            else
+            {
+                m_comboDisponibles.SelectedIndex = idx;
             }
         }
 
@@ -328,7 +332,7 @@ namespace SYVITO
                 i = new ListViewItem();
                 i.Text = l[idx].Nombre;
                 i.Tag = (Int16)l[idx].IdArchivo;
-                i.Group = m_listaArchivos.Groups[0];
+                i.Group = l[idx].MemoriaInterna == true ? m_listaArchivos.Groups[0] : m_listaArchivos.Groups[1];
                 m_listaArchivos.Items.Add(i);
             }
             m_listaArchivos.ResumeLayout();
