@@ -742,12 +742,12 @@ namespace SYVITO
             TreeNode resultado = null;
             foreach (TreeNode nodo in m_tvSistema.Nodes)
             {
-                // A root with no children is treated as a file node, and its Tag is read as the
-                // remote file.
+                // A root with no children is treated as a file node when its Tag holds a remote
+                // file. An empty memory group has no Tag and is skipped.
                 if (nodo.Nodes.Count == 0)
                 {
-                    MireTro.IArchivoRemoto archivoRemoto = (MireTro.IArchivoRemoto)nodo.Tag;
-                    if (archivoRemoto.Nombre == nombre && archivoRemoto.MemoriaInterna == memoriaInterna)
+                    MireTro.IArchivoRemoto archivoRemoto = nodo.Tag as MireTro.IArchivoRemoto;
+                    if (archivoRemoto != null && archivoRemoto.Nombre == nombre && archivoRemoto.MemoriaInterna == memoriaInterna)
                     {
                         resultado = nodo;
                         break;
