@@ -365,9 +365,9 @@ namespace SYVITO {
       // paths to image keys used on expansion.
       if (ExplorerTreeView._tablaClavesImagen == null) {
         ExplorerTreeView._tablaClavesImagen = new Dictionary<string, string>();
-        ExplorerTreeView._tablaClavesImagen.Add(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "_mydocuments_");
-        ExplorerTreeView._tablaClavesImagen.Add(Environment.GetFolderPath(Environment.SpecialFolder.MyPictures), "_misimagenes_");
-        ExplorerTreeView._tablaClavesImagen.Add(Environment.GetFolderPath(Environment.SpecialFolder.MyMusic), "_mymusic_");
+        ExplorerTreeView._tablaClavesImagen[Environment.GetFolderPath(Environment.SpecialFolder.Personal)] = "_mydocuments_";
+        ExplorerTreeView._tablaClavesImagen[Environment.GetFolderPath(Environment.SpecialFolder.MyPictures)] = "_misimagenes_";
+        ExplorerTreeView._tablaClavesImagen[Environment.GetFolderPath(Environment.SpecialFolder.MyMusic)] = "_mymusic_";
       }
 
       // All root nodes are added between SuspendLayout and ResumeLayout so the layout is computed
@@ -582,9 +582,10 @@ namespace SYVITO {
         ioex = ioex;//evita mensajes engañosos
       } catch (UnauthorizedAccessException notauthex) {
         notauthex = notauthex;//evita mensajes engañosos
+      } finally {
+        //volvemos a activar el form
+        this.EndUpdate();
       }
-      //volvemos a activar el form
-      this.EndUpdate();
     }
 
 
