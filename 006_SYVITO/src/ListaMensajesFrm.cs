@@ -747,10 +747,9 @@ namespace SYVITO
 		{
             string nombre_provisional = nombre;
 
-            // The number of tries is bounded by the free slots on the device: with a limit of 50
-            // and 48 messages, contador is 2 and the loop never runs. If the count ever exceeds
-            // the limit, the uint cast wraps to a huge value.
-            uint contador = (uint)(Constants.LimiteMensajes - mensajes.Length);
+            // The number of tries is one more than the existing messages, so at least one
+            // candidate cannot match any of their names.
+            uint contador = (uint)(mensajes.Length + 3);
             bool nombreValido;
 
 			for( uint i=2; i< contador; i++)
