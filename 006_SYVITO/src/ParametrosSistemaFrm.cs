@@ -1614,6 +1614,17 @@ namespace SYVITO
                 m_errores.SetError(m_txNombreEquipo, GetString("PARAMSIS_ERROR_NONOMBRE"));
                 b = false;
             }
+            int puerto;
+            if (int.TryParse(m_txPuertoCom.Text, out puerto) == false)
+            {
+                m_errores.SetError(m_txPuertoCom, GetString("PARAMSIS_INFO_ERRORES"));
+                b = false;
+            }
+            if (int.TryParse(m_txPuertoTFTP.Text, out puerto) == false)
+            {
+                m_errores.SetError(m_txPuertoTFTP, GetString("PARAMSIS_INFO_ERRORES"));
+                b = false;
+            }
             if (m_chkActivarAmpli.Checked == true)
             {
                 {
