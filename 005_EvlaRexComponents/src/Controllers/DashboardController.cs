@@ -639,7 +639,8 @@ namespace EvlaRex.Components.Controllers
 
             // Shows at most the next ten messages. HoraReproduccion is read as hours, minutes and
             // seconds. Example: a message named Aviso at 9, 5, 0 shows as "Aviso [09:05:00]".
-            foreach (var proximo in _sistema.ProximosMensajes(10))
+            // A failed read gives null, and the list then stays empty.
+            foreach (var proximo in _sistema.ProximosMensajes(10) ?? new MireTro.IteracionMensajeProgramado[0])
             {
                 var fecha = String.Format("{0} [{1:00}:{2:00}:{3:00}]", proximo.Nombre, proximo.HoraReproduccion[0], proximo.HoraReproduccion[1], proximo.HoraReproduccion[2]);
                 _proximosMensajes.Add(fecha);
