@@ -5,7 +5,7 @@
  * answers them in their place. EvlaRex.Components.dll.config (next to it) maps "shell32" and
  * "shell32.dll" to it with <dllmap>; being named libshell32.so, Mono also finds it by name in
  * the folder of the assemblies.
- * Built by 006_SYVITO/SYVITO.csproj (target BuildShell32Stub) with gcc.
+ * Built by SYVITO/SYVITO.csproj (target BuildShell32Stub) with gcc.
  *
  * Entry points the tree P/Invokes from shell32:
  *   ExtractIcon   - returns a blank (transparent) 16x16 bitmap made by libgdiplus, the handle

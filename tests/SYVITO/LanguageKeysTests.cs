@@ -11,7 +11,7 @@ using Xunit;
 namespace SYVITO.Tests
 {
     /// <summary>
-    /// Every text key that the code of 005 and 006 asks for is in the resources embedded in SYVITO.
+    /// Every text key that the code of EvlaRex.Components and SYVITO asks for is in the resources embedded in SYVITO.
     /// Keys are read from the sources: literal keys of GetString/GetStringForQuantity/GetStringEnum
     /// (through a "SYVITO.Tutorial" manager they are tutorial keys; designer managers are skipped),
     /// one key per member of the enums given to GetBindableFromEnum/GetStringEnum/GetString, and the
@@ -43,7 +43,7 @@ namespace SYVITO.Tests
 
             var idioma = new HashSet<string>();
             var tutorial = new HashSet<string>();
-            foreach (var f in todos.Where(f => Regex.IsMatch(f, @"[\\/]00[56]_")))
+            foreach (var f in todos.Where(f => Regex.IsMatch(f.Substring(raiz.Length), @"^[\\/](EvlaRex\.Components|SYVITO)[\\/]")))
             {
                 string s = Regex.Replace(File.ReadAllText(f), @"//[^\n]*", "");
                 foreach (Match m in Regex.Matches(s, @"(?:(\w+)\s*\.\s*)?\b(GetString|GetStringForQuantity|GetStringEnum|GetBindableFromEnum)\s*(?:<\s*(?:\w+\.)*(\w+)\s*>)?\s*\(\s*(?:""([^""]*)""|\(\s*(?:\w+\.)*(\w+)\s*\)|(\w+)\s*[,)]|(?=\)))"))
