@@ -10,7 +10,7 @@ using static SYVITO.Tests.ProgramaFixture;
 namespace SYVITO.Tests.EvlaRex
 {
     /// <summary>
-    /// Job 21: a device that finishes synchronising with a firmware older than the newest .upd of
+    /// A device that finishes synchronising with a firmware older than the newest .upd of
     /// its type in the firmware folder gets an update notice carrying that file.
     /// </summary>
     [Collection("WinForms")]

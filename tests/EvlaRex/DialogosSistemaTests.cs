@@ -92,7 +92,7 @@ namespace SYVITO.Tests.EvlaRex
         }
 
         /// <summary>
-        /// Job 10: la vista general se abre otra vez después de cerrarla; el navegador le vuelve a
+        /// La vista general se abre otra vez después de cerrarla; el navegador le vuelve a
         /// dar su único controlador.
         /// </summary>
         [Fact]
@@ -182,7 +182,7 @@ namespace SYVITO.Tests.EvlaRex
         }
 
         /// <summary>
-        /// Job 15: una alarma por pulso con audio y tiempo programado vuelve a abrirse con su tiempo.
+        /// Una alarma por pulso con audio y tiempo programado vuelve a abrirse con su tiempo.
         /// </summary>
         [Fact]
         public void AlarmaConAudioSeAbreConSuTiempoProgramado()

@@ -14,7 +14,7 @@ using Xunit;
 namespace SYVITO.Tests.EvlaRex
 {
     /// <summary>
-    /// Job 13: a direct message stored in the data set is launched on its device.
+    /// A direct message stored in the data set is launched on its device.
     /// </summary>
     public class DirectosGuardadosTests : PruebaZsm
     {
@@ -54,7 +54,7 @@ namespace SYVITO.Tests.EvlaRex
     }
 
     /// <summary>
-    /// Job 13: "Nuevo" en la lista de directos abre el editor con su nombre y Aceptar, y guarda el directo.
+    /// "Nuevo" en la lista de directos abre el editor con su nombre y Aceptar, y guarda el directo.
     /// </summary>
     [Collection("WinForms")]
     public class ListaDirectosTests : PruebaDialogosZsm

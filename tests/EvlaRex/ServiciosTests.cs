@@ -116,7 +116,7 @@ namespace SYVITO.Tests.EvlaRex
         }
 
         /// <summary>
-        /// Job 6: un sistema de la red local que no está en los datos da el aviso de sistema nuevo, y
+        /// Un sistema de la red local que no está en los datos da el aviso de sistema nuevo, y
         /// "crear conexión" en el aviso pide guardarlo (la ventana principal abre CrearAccesoDesdeLan).
         /// </summary>
         [Fact]
@@ -168,7 +168,7 @@ namespace SYVITO.Tests.EvlaRex
         }
 
         /// <summary>
-        /// Job 25: el registro de actividad, creado como en Program.Main y activo por sistema con
+        /// El registro de actividad, creado como en Program.Main y activo por sistema con
         /// rotación diaria, escribe la conexión de un sistema en su archivo de Logs.
         /// </summary>
         [Fact]
@@ -210,7 +210,7 @@ namespace SYVITO.Tests.EvlaRex
         }
 
         /// <summary>
-        /// Job 24: con el manejo de errores que registra Program.Main, una excepción no controlada
+        /// Con el manejo de errores que registra Program.Main, una excepción no controlada
         /// en una ventana muestra el informe; guardarlo escribe el .err e "intentar continuar" deja
         /// seguir al programa.
         /// </summary>

@@ -107,7 +107,7 @@ namespace SYVITO.Tests.EvlaRex
             return sistema;
         }
 
-        /// <summary>Job 4: la lista de un grupo muestra sus accesos y conecta el elegido desde su menú.</summary>
+        /// <summary>La lista de un grupo muestra sus accesos y conecta el elegido desde su menú.</summary>
         [Fact]
         public void ListaDeGrupoMuestraSusAccesosYConectaUnoDesdeElMenu()
         {
@@ -146,7 +146,7 @@ namespace SYVITO.Tests.EvlaRex
         }
 
         /// <summary>
-        /// Job 4: al conectar otra vez, la lista pide resaltar la ventana del dispositivo; la ventana
+        /// Al conectar otra vez, la lista pide resaltar la ventana del dispositivo; la ventana
         /// que se cerró al desconectarse no se vuelve a mostrar.
         /// </summary>
         [Fact]
@@ -164,7 +164,7 @@ namespace SYVITO.Tests.EvlaRex
             });
         }
 
-        /// <summary>Job 7: la ventana del dispositivo refleja su estado y el mensaje que suena.</summary>
+        /// <summary>La ventana del dispositivo refleja su estado y el mensaje que suena.</summary>
         [Fact]
         public void VentanaDelDispositivoMuestraSuEstadoYElMensajeQueSuena()
         {

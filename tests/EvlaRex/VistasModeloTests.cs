@@ -216,7 +216,7 @@ namespace SYVITO.Tests.EvlaRex
         }
 
         /// <summary>
-        /// Job 5: un acceso ZSM1040, el tipo que ya tiene una vista modelo nueva, se edita y acepta
+        /// Un acceso ZSM1040, el tipo que ya tiene una vista modelo nueva, se edita y acepta
         /// sin perder sus nombres de zona.
         /// </summary>
         [Fact]
@@ -278,7 +278,7 @@ namespace SYVITO.Tests.EvlaRex
         }
 
         /// <summary>
-        /// Job 16: copiar archivos a otro sistema ofrece los otros 1050 conectados, no el de origen,
+        /// Copiar archivos a otro sistema ofrece los otros 1050 conectados, no el de origen,
         /// y la copia llega al elegido.
         /// </summary>
         [Fact]

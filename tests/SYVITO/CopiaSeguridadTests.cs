@@ -109,7 +109,7 @@ namespace SYVITO.Tests
     }
 
     /// <summary>
-    /// Jobs 2 y 26: con el bloqueo ya puesto, la contraseña nueva elegida en las opciones se guarda
+    /// Con el bloqueo ya puesto, la contraseña nueva elegida en las opciones se guarda
     /// en los datos, donde el arranque la lee para las ventanas protegidas.
     /// </summary>
     [Collection("WinForms")]

@@ -73,7 +73,7 @@ namespace SYVITO.Tests
         }
 
         /// <summary>
-        /// Job 27: la ayuda de la lista de grupos abre el tutorial con su paso de SYVITO.Tutorial, y
+        /// La ayuda de la lista de grupos abre el tutorial con su paso de SYVITO.Tutorial, y
         /// cerrar la lista lo cierra.
         /// </summary>
         [Fact]

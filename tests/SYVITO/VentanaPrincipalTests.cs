@@ -18,7 +18,7 @@ using static SYVITO.Tests.ProgramaFixture;
 namespace SYVITO.Tests
 {
     /// <summary>
-    /// Job 1: the main window opens a device window for each device that starts to connect, and with
+    /// The main window opens a device window for each device that starts to connect, and with
     /// "hide instead of close" set, closing only hides it.
     /// </summary>
     [Collection("WinForms")]
@@ -75,7 +75,7 @@ namespace SYVITO.Tests
         }
 
         /// <summary>
-        /// Job 28: el panel de avisos de la ventana principal muestra el aviso de la fuente de avisos
+        /// El panel de avisos de la ventana principal muestra el aviso de la fuente de avisos
         /// con sus botones, y el botón pulsado responde al aviso.
         /// </summary>
         [Fact]

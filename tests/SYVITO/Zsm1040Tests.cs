@@ -115,7 +115,7 @@ namespace SYVITO.Tests
         }
 
         /// <summary>
-        /// Jobs 19/20 con un 1040: exportar e importar abren ExpImpFrm por el navegador, como el menú
+        /// Con un 1040, exportar e importar abren ExpImpFrm por el navegador, como el menú
         /// de la lista, sin pasar por las vistas WPF del 1050.
         /// </summary>
         [Fact]
@@ -190,7 +190,7 @@ namespace SYVITO.Tests
         }
 
         /// <summary>
-        /// Job 14: un instantáneo nuevo desde la lista de instantáneos llega al sistema y la lista lo muestra.
+        /// Un instantáneo nuevo desde la lista de instantáneos llega al sistema y la lista lo muestra.
         /// </summary>
         [Fact]
         public void InstantaneoNuevoDesdeLaListaDeInstantaneos()
