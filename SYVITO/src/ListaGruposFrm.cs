@@ -72,7 +72,7 @@ namespace SYVITO
 				this.m_datos = dsGrupos;
 				this.m_frmAyuda = null;
 				this.CargarIdioma();
-				this.m_picAyuda.Image = Interop.GetShell32Icon(23).ToBitmap();
+				this.m_picAyuda.Image = Interop.GetShell32Icon(Interop.SHELL32_ICO_AYUDA).ToBitmap();
 				this.m_picAyuda.Click += new EventHandler(this.m_picAyuda_Click);
 				// OwnerDraw must be on, or the list never raises DrawSubItem and DrawColumnHeader
 				// and the colour gradients are never painted.

@@ -83,7 +83,7 @@ namespace SYVITO
 
             CargarIdioma();
 
-            m_picAyuda.Image = Interop.GetShell32Icon(23).ToBitmap();
+            m_picAyuda.Image = Interop.GetShell32Icon(Interop.SHELL32_ICO_AYUDA).ToBitmap();
             m_picAyuda.Click += m_picAyuda_Click;
             m_listaMensajes.SelectedIndexChanged += m_listaMensajes_SelectedIndexChanged;
             m_btDuplicar.Click += m_btDuplicar_Click;

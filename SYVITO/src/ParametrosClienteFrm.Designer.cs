@@ -131,7 +131,7 @@ namespace SYVITO
             //Preparación para comparar cuando se pulse 'aceptar'
             parametrosCandidatos = parametrosActuales;
 
-            m_picAyuda.Image = Interop.GetShell32Icon(23).ToBitmap();
+            m_picAyuda.Image = Interop.GetShell32Icon(Interop.SHELL32_ICO_AYUDA).ToBitmap();
             m_picAyuda.Click += new EventHandler(m_picAyuda_Click);
         }
         private void LiberarComponentes()

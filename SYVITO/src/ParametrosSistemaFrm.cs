@@ -77,7 +77,7 @@ namespace SYVITO
             InicializarHoraFecha();
 
             // Icono de ayuda
-            m_picAyuda.Image = EvlaRex.Components.Helpers.Interop.GetShell32Icon(23).ToBitmap();
+            m_picAyuda.Image = EvlaRex.Components.Helpers.Interop.GetShell32Icon(EvlaRex.Components.Helpers.Interop.SHELL32_ICO_AYUDA).ToBitmap();
             m_picAyuda.Click += new EventHandler(m_picAyuda_Click);
 
             // Handlers
