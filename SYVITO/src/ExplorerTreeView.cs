@@ -567,10 +567,10 @@ namespace SYVITO {
         j = _tablaVirtual.Length - 1;
         if (j >= 0) {
           do {
-            string paretPath = this._tablaVirtual[j].GetPathCompleto();
-            paretPath = Directory.GetParent(paretPath).FullName;
+            string parentPath = this._tablaVirtual[j].GetPathCompleto();
+            parentPath = Directory.GetParent(parentPath).FullName;
 
-            if (path.CompareTo(paretPath) == 0) {
+            if (path.CompareTo(parentPath) == 0) {
               nodo.Nodes.Add(this._tablaVirtual[j].Clone() as VirtualFileTreeNode);
             }
 

@@ -779,7 +779,7 @@ namespace EvlaRex.Components.Views
         private bool ValidarFormulario()
         {
             bool valido = true;
-            bool querematchear = false;
+            bool releMarcado = false;
             bool zonasSeteadas = false;
 
             // Only the visible zone boxes count toward the zone check.
@@ -787,7 +787,7 @@ namespace EvlaRex.Components.Views
 
             for (int i = 1; i <= NUMERO_RELES; i++)
             {
-                querematchear |= CheckBoxPorNombre("m_chkRele" + i).Checked;
+                releMarcado |= CheckBoxPorNombre("m_chkRele" + i).Checked;
             }
 
             for (int i = 0; i < cantidadZonas; i++)
@@ -817,7 +817,7 @@ namespace EvlaRex.Components.Views
                     valido = false;
                 }
             }
-            else if (!querematchear)
+            else if (!releMarcado)
             {
                 m_errores.SetError(m_lbDummyErrorReles, GetString("CFGALARMA_ERROR_ZONARELE"));
                 valido = false;

@@ -179,9 +179,9 @@ namespace EvlaRex.Components.Services.Operations
 
         private void NotificarPreguntaRepetirProceso()
         {
-            Notification notificacionComleta = CrearNotificacionIgnorable();
-            notificacionComleta.Text = StringManager.GetString("unpackingservice_notificacion_error_todo");
-            notificacionComleta.Buttons = NotificationButton.Yes | NotificationButton.No;
+            Notification notificacionReintentar = CrearNotificacionIgnorable();
+            notificacionReintentar.Text = StringManager.GetString("unpackingservice_notificacion_error_todo");
+            notificacionReintentar.Buttons = NotificationButton.Yes | NotificationButton.No;
 
             EventHandler<NotificationResultEventArgs> onResult = null;
             // The handler removes itself once the notification owned by this chain answers, so a
@@ -202,7 +202,7 @@ namespace EvlaRex.Components.Services.Operations
             };
 
             _notificationService.Triggered += onResult;
-            ActualizarNotificacionActual(notificacionComleta);
+            ActualizarNotificacionActual(notificacionReintentar);
         }
 
         private Task<AlarmasMensajesResult> CargarAlarmasMensajesAsync()
