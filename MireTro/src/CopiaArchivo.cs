@@ -272,7 +272,7 @@ namespace MireTro
                     {
                         var directorioOrigen = Path.GetDirectoryName(this.PathRemoto);
 
-                        // Iniciado is set before the request so that Cancelar can route to the
+                        // Iniciada is set before the request so that Cancelar can route to the
                         // origin during it.
                         Estado = EstadoTransferencia.Iniciada;
                         EngancharEventosSistema(sistema);
@@ -311,7 +311,7 @@ namespace MireTro
 
                     if (sistema.Estado == EstadoConexion.Conectado && sistema.Sincronizado)
                     {
-                        // Iniciado is set before the request so that Cancelar can route to the
+                        // Iniciada is set before the request so that Cancelar can route to the
                         // destination during it.
                         Estado = EstadoTransferencia.Iniciada;
                         EngancharEventosSistema(sistema);
