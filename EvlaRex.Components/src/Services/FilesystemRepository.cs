@@ -311,14 +311,8 @@ namespace EvlaRex.Components.Services
                 if (folder != null)
                 {
                     var file = folder.Files.SingleOrDefault(f => f.Name == remoto.Nombre) as RemoteFile;
-                    // An existing entry found by name means the file now exists remotely, so a
-                    // transfer shown on it that is no longer active is dropped, and the entry is tracked.
                     if (file != null)
-                    {
-                        if (file.TransferenciaActual != null && !GestorTransferencias.Transferencias.Any(t => t.Id == file.TransferenciaActual.IDTransferencia && EsTransferenciaEnCursoOPendiente(t)))
-                            file.TransferenciaActual = null;
-                        hashtable.Add(remoto.GetHashCode(), file);
-                    }
+                        SeguirArchivoExistente(file, remoto.GetHashCode(), hashtable);
                     else
                     {
                         var newFile = folder.NewChildFile(remoto.Nombre);
@@ -331,11 +325,7 @@ namespace EvlaRex.Components.Services
                     //Root file
                     var rootFile = RemoteEntryPorCondicion(coleccion, entry => ((entry as RemoteFile) != null && (entry as RemoteFile).Name == remoto.Nombre)) as RemoteFile;
                     if (rootFile != null)
-                    {
-                        if (rootFile.TransferenciaActual != null && !GestorTransferencias.Transferencias.Any(t => t.Id == rootFile.TransferenciaActual.IDTransferencia && EsTransferenciaEnCursoOPendiente(t)))
-                            rootFile.TransferenciaActual = null;
-                        hashtable.Add(remoto.GetHashCode(), rootFile);
-                    }
+                        SeguirArchivoExistente(rootFile, remoto.GetHashCode(), hashtable);
                     else
                     {
                         var newRemote = new RemoteFile(remoto.Nombre);
@@ -349,6 +339,21 @@ namespace EvlaRex.Components.Services
             // Pruned only after the removal loop, because GetValues above needs these hash codes
             // still mapped to their entries.
             hashtable.RemoveHashCodes(hashcodesNoCambiados.ToList());
+        }
+
+        /// <summary>
+        /// An existing entry found by name means the file now exists remotely, so a transfer shown
+        /// on it that is no longer active is dropped, and the entry is tracked.
+        /// </summary>
+        private void SeguirArchivoExistente(RemoteFile file, int hash, HashcodeTable<RemoteEntry> hashtable)
+        {
+            if (file.TransferenciaActual != null)
+            {
+                var transferencia = GestorTransferencias.TransferenciaPorId(file.TransferenciaActual.IDTransferencia);
+                if (transferencia == null || !EsTransferenciaEnCursoOPendiente(transferencia))
+                    file.TransferenciaActual = null;
+            }
+            hashtable.Add(hash, file);
         }
 
         /// <summary>
