@@ -11,6 +11,7 @@ namespace MireTro
         RestaurableReference _sistemaReference;
         EstadoTransferencia _estado;
         int _progreso;
+        bool _descargando;
 
         #region IDescargaArchivo Members
 
@@ -99,6 +100,7 @@ namespace MireTro
                 return;
             }
 
+            _descargando = false;
             // Iniciado is set before the delay, so a second Iniciar during the wait does nothing.
             this.Estado = EstadoTransferencia.Iniciada;
 
@@ -106,6 +108,8 @@ namespace MireTro
             //de forma que si estamos creando ahora mismo la instancia del WeakReference deberia estar recreado
             EsperarYEjecutar(500, () =>
                 {
+                    // Cancelled during the wait: the download is not started.
+                    if (this.Estado != EstadoTransferencia.Iniciada) return;
                     var sistemaAux = _sistemaReference.Sistema;
 
                     // If the system is not connected and synchronized after the delay, the
@@ -113,6 +117,7 @@ namespace MireTro
                     if (sistemaAux.Estado == EstadoConexion.Conectado && sistemaAux.Sincronizado)
                     {
                         EngancharEventosSistema(sistemaAux);
+                        _descargando = true;
                         if (!sistemaAux.DescargarArchivoAudio(PathDestino, this.NombreArchivo, DirectorioRemoto, this.TipoArchivo))
                         {
                             DesengancharEventosSistema(sistemaAux);
@@ -131,9 +136,9 @@ namespace MireTro
         /// </summary>
         public void Cancelar()
         {
-            // A running download is only asked to stop. Its final state comes from the system's
-            // failure or completion event.
-            if (this.Estado == EstadoTransferencia.Iniciada && _sistemaReference.IsAlive)
+            // A download already sent to the system is only asked to stop. Its final state comes
+            // from the system's failure or completion event.
+            if (this.Estado == EstadoTransferencia.Iniciada && _descargando && _sistemaReference.IsAlive)
             {
                 _sistemaReference.Sistema.CancelarTransferenciaActual();
                 return;

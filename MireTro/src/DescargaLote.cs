@@ -239,6 +239,8 @@ namespace MireTro
 			// flagged and the search moves on, so one bad file never stops the batch.
 			EsperarYEjecutar(500, () =>
 			{
+				// A batch cancelled or failed during the wait starts nothing more and keeps its state.
+				if (Estado != EstadoTransferencia.Iniciada) return;
 				var sistema = _referenciaSistema.Sistema;
 				DescargaPlanificada planificada = BuscarArchivoNoDescargado();
 				if (planificada != null)

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using MireTro;
 using Xunit;
 
@@ -92,6 +93,21 @@ namespace SYVITO.Tests.MireTro
             var descarga = DescargaBuilder.Descarga(a, TipoArchivo.MusicaFondo);
             descarga.RepositorioSistemas = Comunicaciones;
             var descargaArchivo = descarga.Crear("/rock/pista.mp3", local);
+            // Cancelada en la espera antes de empezar, una descarga (o un lote) no se hace y sigue cancelada.
+            var lote = new DescargaLoteBuilder { RepositorioSistemas = Comunicaciones };
+            lote.AddCarpetaMusica("rock");
+            var destinoLote = CarpetaNueva();
+            var descargaLote = lote.Crear(1, destinoLote);
+            descargaArchivo.Iniciar();
+            descargaLote.Iniciar();
+            descargaArchivo.Cancelar();
+            descargaLote.Cancelar();
+            Thread.Sleep(1500);
+            Assert.Equal(EstadoTransferencia.Cancelada, descargaArchivo.Estado);
+            Assert.Equal(EstadoTransferencia.Cancelada, descargaLote.Estado);
+            Assert.False(File.Exists(Path.Combine(local, "pista.mp3")));
+            Assert.False(File.Exists(Path.Combine(destinoLote, "bgm", "rock", "pista.mp3")));
+            descargaArchivo.Reanudar();
             descargaArchivo.Iniciar();
             Esperar(() => descargaArchivo.Estado == EstadoTransferencia.Terminada);
             Assert.Equal(datos, File.ReadAllBytes(Path.Combine(local, "pista.mp3")));
