@@ -268,7 +268,8 @@ namespace EvlaRex.Components.Controllers
 
             View.Ocupado = true;
             // The continuation always runs. Even after a failed save it writes SIP and transfer
-            // mode and resets the baselines; only the restart is skipped.
+            // mode; the baselines, the success notice and the restart wait for a saved
+            // configuration.
             GuardarConfiguracionAsync().ContinueWith(
                 t =>
                 {
@@ -301,9 +302,12 @@ namespace EvlaRex.Components.Controllers
                         }
         
                         // Notificar el cambio.
-                        ConfiguracionOriginal = Configuracion.Clonar();
-                        SipOriginal = Sip.Clonar();
-                        OnCambioConfiguracionAceptado();
+                        if (t.Result)
+                        {
+                            ConfiguracionOriginal = Configuracion.Clonar();
+                            SipOriginal = Sip.Clonar();
+                            OnCambioConfiguracionAceptado();
+                        }
 
                         // Si hay que reiniciar el zsm...
                         if (t.Result)
