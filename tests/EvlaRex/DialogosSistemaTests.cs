@@ -209,6 +209,32 @@ namespace SYVITO.Tests.EvlaRex
             });
         }
 
+        /// <summary>
+        /// En un 1040 2.0 la alarma que otra entrada desactiva se abre con esa entrada elegida.
+        /// </summary>
+        [Fact]
+        public void AlarmaDesactivadaPorOtraEntradaSeAbreConEsaEntrada()
+        {
+            Programa.EnUI(() =>
+            {
+                var estado = global::ZsmDevice.EstadoZsm.Nuevo(Usuario, Password, TipoDispositivo.Zsm1040, 0);
+                estado.Version = new Version(2, 0);
+                estado.Alarmas[0] = new Alarma { Sensor = 0, HayAlarma = true, Modo = ModoAlarma.Desactivador };
+                estado.Alarmas[2] = new Alarma { Sensor = 2, HayAlarma = true, Modo = ModoAlarma.Desactivable, SensorDesactivable = 0 };
+                System.IO.Directory.CreateDirectory(CarpetaSistema("Almacen"));
+                estado.Guardar(System.IO.Path.Combine(CarpetaSistema("Almacen"), "estado.bin"));
+                var sistema = Conectar("Almacen");
+
+                using (var vista = new ConfigAlarmaView(Datos, sistema, 0))
+                {
+                    vista.Show();
+                    // Se ofrecen la entrada 2, libre, y la 3, que la desactiva: la elegida es la 3.
+                    Assert.Equal(2, vista.IndiceDesactivadorSeleccionado);
+                    vista.Close();
+                }
+            });
+        }
+
         [Fact]
         public void EnvioMultipleLlegaALosDosSistemasMarcados()
         {

@@ -164,9 +164,10 @@ namespace EvlaRex.Components.Views
                     .Where(a => a.HayAlarma == false || (a.Modo == ModoAlarma.Desactivable && a.SensorDesactivable == m_idxAlarma))
                     .Select(a => new SensorDesactivador {Indice = a.Sensor, 
                                 Configurado = a.HayAlarma,
-                                Nombre = GetString("LISTAALARMAS_GRP_ALARMA", a.Sensor + 1) });
+                                Nombre = GetString("LISTAALARMAS_GRP_ALARMA", a.Sensor + 1) })
+                    .ToArray();
 
-            m_cboxSensorDesactivador.DataSource = sensores.ToArray();
+            m_cboxSensorDesactivador.DataSource = sensores;
             m_cboxSensorDesactivador.DisplayMember = "Nombre";
 
             // Outside Desactivador mode there is no saved sensor to restore, so the first one
