@@ -1615,7 +1615,10 @@ namespace SYVITO
                 b = false;
             }
             int puerto;
-            if (int.TryParse(m_txPuertoCom.Text, out puerto) == false)
+            // A system that was not autodetected is reached through the stored port, which the
+            // data set keeps as an Int16.
+            if (int.TryParse(m_txPuertoCom.Text, out puerto) == false ||
+                (puerto > Int16.MaxValue && (bool)m_datos.SistemaPorId(m_idSistema)["autodetectado"] == false))
             {
                 m_errores.SetError(m_txPuertoCom, GetString("PARAMSIS_INFO_ERRORES"));
                 b = false;
@@ -1874,8 +1877,8 @@ namespace SYVITO
                     //"¿Quiere modificar los datos de configuración?"
                     if (MessageBox.Show(GetString("PARAMSIS_QUEST_CAMBIO_DATOS"), string.Empty, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
-                        // Convert.ToInt16 throws OverflowException for a port above 32767,
-                        // although the mask accepts up to 99999.
+                        // Validation keeps the port of a system that was not autodetected within
+                        // Int16, although the mask accepts up to 99999.
                         registroSistema["puerto_control"] = Convert.ToInt16(m_txPuertoCom.Text);
                         registroSistema["usuario"] = m_txNombreEquipo.Text;
                         if (m_cambioPasswRed == true)

@@ -184,6 +184,14 @@ namespace SYVITO.Tests
                     int nuevo = 10 - (int)control.Value;
                     Control<Button>(ajustes, "m_btAplicar").PerformClick();
                     Esperar(() => sistema.LeerConfiguracion().Agudos == nuevo);
+
+                    // Un puerto por encima de 32767, que los datos del acceso no guardan, no se acepta.
+                    var puerto = Control<MaskedTextBox>(ajustes, "m_txPuertoCom");
+                    puerto.Text = "40000";
+                    ConVentana<Form>(() => Control<Button>(ajustes, "m_btAplicar").PerformClick(), aviso => aviso.Close(), v => v.Modal);
+                    var errores = (ErrorProvider)ajustes.GetType().GetField("m_errores", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ajustes);
+                    Assert.NotEmpty(errores.GetError(puerto));
+                    Assert.NotEqual(40000, sistema.LeerConfiguracion().PuertoComunicaciones);
                     ajustes.Close();
                 }
             });
