@@ -261,6 +261,12 @@ namespace SYVITO.Tests.EvlaRex
                     controlador.EnviarArchivosMensajes(new[] { aviso });
                     Esperar(() => recepcion.LectorArchivos.ArchivosMensaje.Any(a => a.Nombre == "aviso.mp3")
                                && almacen.LectorArchivos.ArchivosMensaje.Any(a => a.Nombre == "aviso.mp3"));
+
+                    // Un sistema de la lista que se desconecta y vuelve a conectar sigue en ella una vez.
+                    almacen.DesconectaCliente();
+                    Esperar(() => almacen.Reconectar());
+                    Esperar(() => almacen.Sincronizado);
+                    Assert.Equal(new[] { "Recepcion", "Almacen" }, controlador.Equipos.Select(e => e.Nombre));
                 }
                 Assert.True(System.IO.File.Exists(System.IO.Path.Combine(CarpetaSistema("Almacen"), "mensajes", "aviso.mp3")));
             });

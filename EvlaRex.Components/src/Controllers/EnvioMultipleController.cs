@@ -71,6 +71,7 @@ namespace EvlaRex.Components.Controllers
         {
             _repositorioSistemas.SistemaEnganchado -= Repositorio_SistemaEnganchado;
             foreach (Wzsm1040 sistema in _repositorioSistemas) sistema.CambioEstado -= Sistema_CambioEstado;
+            foreach (var equipo in _listaEquipos) equipo.LectorEscritor.DirectorioCreado -= LectorEscritor_DirectorioCreado;
             View.DisposeControlador();
             View.Closed -= View_Closed;
         }
@@ -96,8 +97,9 @@ namespace EvlaRex.Components.Controllers
                 var equipoScoped = elem;
                 var transCreatorTask = Task<ITransferencia[]>.Factory.StartNew(() =>
                     {
-                        // A handler is attached each time a send starts and is never removed here,
-                        // so repeated sends add more handlers to the same reader-writer.
+                        // Removed first, so repeated sends keep one handler on the reader-writer;
+                        // View_Closed removes it.
+                        equipoScoped.LectorEscritor.DirectorioCreado -= LectorEscritor_DirectorioCreado;
                         equipoScoped.LectorEscritor.DirectorioCreado += LectorEscritor_DirectorioCreado;
                         // Created once per unit and kept for later sends; DirectorioCreado sets it
                         // so the worker below can wait for the remote folder.
@@ -252,13 +254,13 @@ namespace EvlaRex.Components.Controllers
         }
 
         /// <summary>
-        /// Each CONECTADO report adds a new entry, and nothing stops a unit from being added twice.
-        /// ERROR and ERROR_PERMANENTE remove it by Id, and other states leave the list unchanged.
+        /// A CONECTADO report adds an entry for a unit not listed yet. ERROR and ERROR_PERMANENTE
+        /// remove it by Id, and other states leave the list unchanged.
         /// </summary>
         private void Sistema_CambioEstado(object sender, EventArgs e)
         {
             var sistema = sender as Wzsm1040;
-            if (sistema.Estado == EstadoConexion.Conectado) InsertarEquipo(sistema);
+            if (sistema.Estado == EstadoConexion.Conectado && !_listaEquipos.Any(equipo => equipo.Id == sistema.ID)) InsertarEquipo(sistema);
             else if (sistema.Estado == EstadoConexion.Error || sistema.Estado == EstadoConexion.Error)
             {
                 var e1 = _listaEquipos.SingleOrDefault(equipo => equipo.Id == sistema.ID);
