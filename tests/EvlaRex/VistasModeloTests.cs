@@ -402,6 +402,12 @@ namespace SYVITO.Tests.EvlaRex
                 sensor3.ConfiguracionSeleccionada = sensor3.Configuraciones[1];
                 var audioImportado = cargar.ResumenViewModel.Secciones.OfType<SeleccionArchivosViewModel>().Single(s => s.Items.Any(a => a.Nombre == "sirena.mp3")).Items.Single();
                 Assert.True(audioImportado.Seleccionado && audioImportado.SoloLectura);
+                // Otra lista de alarmas deja el sensor sin asignar y suelta el audio que arrastraba.
+                var configuraciones = sensores.Configuraciones;
+                sensores.Configuraciones = new IAlarma[0];
+                Assert.False(audioImportado.SoloLectura);
+                sensores.Configuraciones = configuraciones;
+                sensor3.ConfiguracionSeleccionada = sensor3.Configuraciones[1];
                 Assert.True(cargar.AceptarCommand.CanExecute(null));
                 // La subida entra en la cola de transferencias en el hilo de la interfaz, que la muestra.
                 var hilos = new List<Thread>();

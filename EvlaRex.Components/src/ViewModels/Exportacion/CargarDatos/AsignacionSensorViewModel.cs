@@ -55,6 +55,11 @@ namespace EvlaRex.Components.ViewModels.Exportacion.CargarDatos
             }
             set
             {
+                // Resets every sensor to "not assigned" whenever the list is replaced, which also
+                // removes the previous summary line through the changed events. It runs while the
+                // old list is still in place, where the outgoing choice and its name are found.
+                ConfiguracionSeleccionada = ConfiguracionNula;
+
                 // Resizing in place keeps the same array instance and makes room for the null
                 // entry ahead of the given items; for 3 configurations the array ends with 4
                 // slots.
@@ -63,9 +68,6 @@ namespace EvlaRex.Components.ViewModels.Exportacion.CargarDatos
                 _configuraciones[0] = ConfiguracionNula;
                 Array.Copy(value, 0, _configuraciones, 1, value.Length);
                 RaisePropertyChanged("Configuraciones");
-                // Resets every sensor to "not assigned" whenever the list is replaced, which also
-                // removes the previous summary line through the changed events.
-                ConfiguracionSeleccionada = ConfiguracionNula;
             }
         }
 
