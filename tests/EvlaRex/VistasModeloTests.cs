@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using EvlaRex.Components;
 using EvlaRex.Components.Compactacion;
+using EvlaRex.Components.Extensions;
 using EvlaRex.Components.Models;
 using EvlaRex.Components.Notifications;
 using EvlaRex.Components.Services;
@@ -439,6 +440,18 @@ namespace SYVITO.Tests.EvlaRex
                 jazz.Items.Single().Action.Execute(null);
                 Esperar(() => sistema.ControlBotones.Asignaciones.Single(b => b.Numero == 2).Medio == MedioAsignado.NoAsignado);
             });
+        }
+
+        /// <summary>
+        /// Una enumeración en un idioma sin conjunción propia (alemán) usa la de los recursos neutros.
+        /// </summary>
+        [Fact]
+        public void EnumeracionEnOtroIdiomaUsaLaConjuncionDeLosRecursos()
+        {
+            var cultura = Thread.CurrentThread.CurrentUICulture;
+            Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("de-DE");
+            try { Assert.Equal("A, B y C", new[] { "A", "B", "C" }.EnumeracionHumana()); }
+            finally { Thread.CurrentThread.CurrentUICulture = cultura; }
         }
 
         [Fact]

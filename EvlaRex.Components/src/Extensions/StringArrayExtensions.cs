@@ -39,13 +39,15 @@ namespace EvlaRex.Components.Extensions
         }
 
         /// <summary>
-        /// Joins items as "a, b y c" in the UI language. A language missing from the table throws
-        /// KeyNotFoundException; with one item or none no conjunction is added.
+        /// Joins items as "a, b y c" in the UI language. A language missing from the table takes
+        /// the Spanish conjunction of the neutral resources; with one item or none no conjunction
+        /// is added.
         /// </summary>
         public static string EnumeracionHumana<T>(this IEnumerable<T> items)
         {
             var culture = System.Threading.Thread.CurrentThread.CurrentUICulture;
-            var And = _andTranslate[culture.TwoLetterISOLanguageName];
+            string And;
+            if (!_andTranslate.TryGetValue(culture.TwoLetterISOLanguageName, out And)) And = _andTranslate["es"];
             var enumValues = string.Join(", ", items);
             // Searching for the last separator breaks if an item's own text contains ", ", because
             // the conjunction would replace that instead.
