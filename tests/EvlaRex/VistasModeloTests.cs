@@ -324,6 +324,8 @@ namespace SYVITO.Tests.EvlaRex
                 var uno = envio.Crear(Path.Combine(local, "uno.mp3"));
                 var dos = envio.Crear(Path.Combine(local, "dos.mp3"));
                 dos.Pausar();
+                // Un elemento del panel de transferencias que deja de mostrar la suya se queda vacío.
+                using (var panelItem = new global::EvlaRex.Components.UI.TransferenciasPanelItem { Transferencia = dos }) panelItem.Transferencia = null;
                 ServiceLocator.Resolve<IGestorTransferencias>().InsertarTransferencias(new ITransferencia[] { uno, dos });
 
                 Assert.True(lista.HayTransferencias);

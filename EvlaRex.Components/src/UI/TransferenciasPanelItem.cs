@@ -202,7 +202,8 @@ namespace EvlaRex.Components.UI
 
         private void OnTransferenciaCambio()
         {
-            Refrescar();
+            // Without a transfer there is nothing to show.
+            if (Transferencia != null) Refrescar();
         }
 
         private void DesconectarEventos(ITransferencia transferencia)
