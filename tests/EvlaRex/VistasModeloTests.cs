@@ -466,8 +466,12 @@ namespace SYVITO.Tests.EvlaRex
                 lista.ViewIsAppearing();
                 Assert.True(lista.HayDispositivos);
                 var formateador = lista.Items.Single();
+                // El botón del formateo de usuario se entera, como el de fábrica, de que ya no puede usarse.
+                var avisosUsuario = 0;
+                formateador.FormatearModoUsuarioCommand.CanExecuteChanged += (s, e) => avisosUsuario++;
                 formateador.FormatearModoFabricaCommand.Execute(null);
                 Assert.False(formateador.FormatearModoUsuarioCommand.CanExecute(null));
+                Assert.NotEqual(0, avisosUsuario);
                 Assert.True(formateador.FormateandoAhora || formateador.Reiniciando);
                 Esperar(() => formateador.Reiniciando);
                 Assert.False(formateador.FormatearModoFabricaCommand.CanExecute(null));

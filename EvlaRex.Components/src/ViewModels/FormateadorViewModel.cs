@@ -34,9 +34,9 @@ namespace EvlaRex.Components.ViewModels
                     return;
 
                 RaisePropertyChanged("NoFormateandoAhora");
-                // Both commands share the same CanExecute, but only the factory command is told to
-                // re-query here.
+                // Both commands share the same CanExecute, so both are told to re-query.
                 FormatearModoFabricaCommand.RaiseCanExecuteChanged();
+                FormatearModoUsuarioCommand.RaiseCanExecuteChanged();
             }
         }
 
@@ -51,6 +51,7 @@ namespace EvlaRex.Components.ViewModels
                     return;
 
                 FormatearModoFabricaCommand.RaiseCanExecuteChanged();
+                FormatearModoUsuarioCommand.RaiseCanExecuteChanged();
             }
         }
 
