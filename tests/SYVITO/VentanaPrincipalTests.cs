@@ -96,11 +96,12 @@ namespace SYVITO.Tests
                         // que el proceso de pruebas no tiene.
                         _f.Datos.SetTutorial(ZsmDataTutoriales.Principal, false);
                         ventana.Iniciar();
-                        ventana.Show();
                         var aviso = new Notification { Title = "Aviso de prueba", Text = "Texto del aviso", Buttons = NotificationButton.Yes | NotificationButton.No, RemoveOnTriggered = true };
                         int id = servicio.Add(aviso);
                         // Si quedan otros avisos, se pasa al nuevo como con la flecha del panel.
                         while (fuente.Current != aviso) fuente.Next();
+                        // El aviso llega antes de que se muestre la ventana, que crea entonces los botones.
+                        ventana.Show();
 
                         var panel = ventana.Controls.OfType<NotificationsPanel>().Single();
                         var titulo = (Label)panel.Controls.Find("_lbTitulo", true).Single();

@@ -181,6 +181,8 @@ namespace EvlaRex.Components.UI {
 	                                AutoSize = true
 	                            };
 	            button.Click += ButtonFlag_Clicked;
+	            // A source assigned before Load already has its current notification.
+	            SetVisibilityByFlag(button, NotificationSource?.Current);
 	            _flowpanelBotones.Controls.Add(button);
 	        }
 	    }
