@@ -1026,8 +1026,10 @@ namespace SYVITO {
             this._directorioSeleccionado = (DirTreeNode)e.Node.Parent;
           } else if (e.Node.GetType() == typeof(DirTreeNode)) {
             this._directorioSeleccionado = (DirTreeNode)e.Node;
+            this._archivoSeleccionado = null;
           } else if (e.Node.GetType() == typeof(SpecialDirTreeNode)) {
             this._directorioSeleccionado = (DirTreeNode)e.Node;
+            this._archivoSeleccionado = null;
           } else {
             // Any other node, such as the user node, clears the selected directory but keeps the
             // last selected file.
