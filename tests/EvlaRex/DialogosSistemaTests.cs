@@ -25,6 +25,11 @@ namespace SYVITO.Tests.EvlaRex
         {
             Programa.EnUI(() =>
             {
+                // Un 1050 2.0, que tiene la pestaña SIP.
+                var estado = global::ZsmDevice.EstadoZsm.Nuevo(Usuario, Password, TipoDispositivo.Zsm1050, 0);
+                estado.Version = new Version(2, 0);
+                System.IO.Directory.CreateDirectory(CarpetaSistema("Recepcion"));
+                estado.Guardar(System.IO.Path.Combine(CarpetaSistema("Recepcion"), "estado.bin"));
                 var sistema = Conectar("Recepcion");
                 var fila = Datos.SistemaPorId((short)sistema.ID);
                 using (var vista = new ParametrosSistema1050View())
@@ -45,6 +50,15 @@ namespace SYVITO.Tests.EvlaRex
                     Control<NumericUpDown>(vista, "m_udVolumenMusica").Value = 7;
                     Control<ComboBox>(vista, "m_comboZona2").SelectedValue = SalidaZona.EntradaAuxiliar;
                     Control<ComboBox>(vista, "m_comboTiempoPantalla").SelectedValue = TiempoApagadoPantalla.DiezMinutos;
+                    // Un puerto SIP vacío no se acepta: se marca y la ventana sigue abierta.
+                    var puertoSip = Control<MaskedTextBox>(vista, "_txSipServerPort");
+                    var puertoAnterior = puertoSip.Text;
+                    puertoSip.Text = "";
+                    Control<Button>(vista, "m_btAceptar").PerformClick();
+                    var errores = (ErrorProvider)vista.GetType().GetField("m_errorProvider", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(vista);
+                    Assert.NotEmpty(errores.GetError(puertoSip));
+                    Assert.True(vista.Visible);
+                    puertoSip.Text = puertoAnterior;
                     Control<Button>(vista, "m_btAceptar").PerformClick();
                     Esperar(() => vista.DialogResult == DialogResult.OK);
                 }

@@ -524,6 +524,14 @@ namespace EvlaRex.Components.Views {
 				}
 			}
 
+			// The SIP ports are converted when the SIP values are copied, so none may be empty.
+			foreach (var puertoSip in new[] { _txSipServerPort, _txPuertoAudioInicio, _txPuertoAudioFin }) {
+				if (SoportaSip && string.IsNullOrEmpty(puertoSip.Text)) {
+					m_errorProvider.SetError(puertoSip, GetString("param1050_error_puerto_vacio"));
+					ret = false;
+				}
+			}
+
 			return ret;
 		}
 		bool ValidarIpControl(UI.IPAddressControl control) {
