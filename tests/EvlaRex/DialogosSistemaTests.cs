@@ -39,6 +39,11 @@ namespace SYVITO.Tests.EvlaRex
                     vista.SetControlador(controlador);
                     vista.Show();
 
+                    // Sin bloqueo en el equipo, marcar el bloqueo pide la contraseña; cancelarla lo desmarca.
+                    var bloqueo = Control<CheckBox>(vista, "m_chkPasswordFisico");
+                    Zsm1040Tests.ConVentana<CambioPasswordDialog>(() => bloqueo.Checked = true, v => v.Close());
+                    Assert.False(bloqueo.Checked);
+
                     // Aplicar con solo el modo de envío cambiado (en su pestaña) lo guarda.
                     var modo = sistema.ModoTransferencia == ModoTransferencia.Bloque ? ModoTransferencia.Serie : ModoTransferencia.Bloque;
                     Control<TabControl>(vista, "m_tabControl").SelectedTab = Control<TabPage>(vista, "m_tabComunicaciones");

@@ -750,12 +750,13 @@ namespace EvlaRex.Components.Views {
 			CargarValoresComboBoxes();
 		}
 		/// <summary>
-		/// This runs on both ticking and unticking. The dialog opens only if the device has no lock
-		/// and no new lock password has been entered yet.
+		/// This runs on both ticking and unticking. The dialog opens only on ticking, if the device
+		/// has no lock and no new lock password has been entered yet; cancelling it unticks the box.
 		/// </summary>
 		void m_chkPasswordFisico_CheckedChanged(object sender, EventArgs e) {
-			if (!Controlador.Configuracion.BloqueoActivado && string.IsNullOrEmpty(PasswordBloqueoEditable)) {
+			if (m_chkPasswordFisico.Checked && !Controlador.Configuracion.BloqueoActivado && string.IsNullOrEmpty(PasswordBloqueoEditable)) {
 				AbrirDialogoCambioPasswordBloqueo();
+				m_chkPasswordFisico.Checked = !string.IsNullOrEmpty(PasswordBloqueoEditable);
 			}
 		}
 
