@@ -192,8 +192,8 @@ namespace EvlaRex.Components.Views {
 		}
 
 		/// <summary>
-		/// Each handler added here is removed again in DisposeControlador. Both lists must stay in
-		/// step.
+		/// Each handler and binding added here is removed again in DisposeControlador. Both lists
+		/// must stay in step.
 		/// </summary>
 		public void SetControlador(ParametrosSistema1050Controller controller) {
 			Controlador = controller;
@@ -228,6 +228,7 @@ namespace EvlaRex.Components.Views {
 			Controlador.ParametrosRedCambio -= Controlador_ParametrosRedCambio;
 			Controlador.PreguntarCambioMonoEstereoReiniciar -= Controlador_PreguntarCambioMonoEstereoReiniciar;
 			Controlador.MonoEstereoCambio -= Controlador_MonoEstereoCambio;
+			_comboModoTransferencia.DataBindings.Clear();
 
 			// After this call Controlador is null. Any handler or button that reaches Controlador
 			// will throw until SetControlador is called again.
