@@ -44,6 +44,18 @@ namespace SYVITO.Tests.EvlaRex
                     Zsm1040Tests.ConVentana<CambioPasswordDialog>(() => bloqueo.Checked = true, v => v.Close());
                     Assert.False(bloqueo.Checked);
 
+                    // Un ajuste SIP que el equipo no puede guardar: el aviso del fallo llega con la ventana ya libre.
+                    var pathEstado = System.IO.Path.Combine(CarpetaSistema("Recepcion"), "estado.bin");
+                    System.IO.File.Move(pathEstado, pathEstado + ".bak");
+                    System.IO.Directory.CreateDirectory(pathEstado);
+                    Control<CheckBox>(vista, "_chkSipActivado").Checked = true;
+                    Control<CheckBox>(vista, "_chkZonaSip1").Checked = true;
+                    var avisado = false;
+                    Zsm1040Tests.ConVentana<Form>(() => { Control<Button>(vista, "m_btAplicar").PerformClick(); Esperar(() => avisado); },
+                        v => { avisado = true; Assert.True(Control<Button>(vista, "m_btAplicar").Visible); v.Close(); }, v => v.Modal);
+                    System.IO.Directory.Delete(pathEstado);
+                    System.IO.File.Move(pathEstado + ".bak", pathEstado);
+
                     // Aplicar con solo el modo de envío cambiado (en su pestaña) lo guarda.
                     var modo = sistema.ModoTransferencia == ModoTransferencia.Bloque ? ModoTransferencia.Serie : ModoTransferencia.Bloque;
                     Control<TabControl>(vista, "m_tabControl").SelectedTab = Control<TabPage>(vista, "m_tabComunicaciones");

@@ -322,6 +322,7 @@ namespace EvlaRex.Components.Controllers
                     }
                     catch (ArgumentException)
                     {
+                        View.Ocupado = false;
                         OnCambioConfiguracionFallado(); 
                     }
 
