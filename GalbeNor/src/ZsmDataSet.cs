@@ -978,7 +978,7 @@ namespace GalbeNor
             catch (Exception exc)
             {     
                 Console.Write(exc.Message);
-
+                throw;
             }
         }
         

@@ -72,6 +72,11 @@ namespace SYVITO.Tests.GalbeNor
             Assert.Equal((short)ZsmDataFlags.Password, general[0].flags);
             Assert.False(leido.GetTutorial(ZsmDataTutoriales.Alarma));
             Assert.True(leido.GetTutorial(ZsmDataTutoriales.Principal));
+
+            // Un archivo que no se puede escribir no se da por guardado.
+            Directory.Delete(_dir, true);
+            Assert.ThrowsAny<IOException>(() => ds.GuardaXml());
+            Directory.CreateDirectory(_dir);
         }
 
         [Fact]
