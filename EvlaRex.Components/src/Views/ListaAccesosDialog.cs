@@ -448,8 +448,10 @@ namespace EvlaRex.Components.Views
 		
         private void RefrescarListaAccesos()
         {
-            // Rebuilds every item from scratch, so each unit's image and tooltip are regenerated.
+            // Rebuilds every item from scratch, so each unit's image and tooltip are regenerated,
+            // and the items in alarm are looked up again among the new ones.
             m_lstSistemas.Items.Clear();
+            m_itemsEnAlarma.Clear();
 
             // Recorremos la lista segun tengamos lista por grupo o todos los sistemas
             var accesos = GetAccesos();
@@ -458,7 +460,10 @@ namespace EvlaRex.Components.Views
             {
                 var item = CrearListItemParaSistema(acceso);
                 m_lstSistemas.Items.Add(item);
+                var sistema = m_conexiones.SistemaPorID(acceso.Id);
+                if (sistema != null && sistema.AlarmaActiva) m_itemsEnAlarma.Add(item);
             }
+            this.m_medioSegundero.Enabled = m_itemsEnAlarma.Count > 0 && this.Visible;
         }
 
         private ListViewItem CrearListItemParaSistema(IZsm acceso)
