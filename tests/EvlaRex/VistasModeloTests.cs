@@ -397,6 +397,10 @@ namespace SYVITO.Tests.EvlaRex
                 var cargar = new CargarDatosDeDispositivoViewModel();
                 cargar.SelectDevice(destino);
                 Assert.NotEqual("_NO_DEVICES_", cargar.Title);
+                // Elegido otra vez, ya elegido: sus entradas no se repiten.
+                var elegidas = cargar.DispositivosSeleccionados.Count();
+                cargar.SelectDevice(destino);
+                Assert.Equal(elegidas, cargar.DispositivosSeleccionados.Count());
                 _f.Dialogos.Archivos = new[] { paquete };
                 ((global::EvlaRex.Components.ViewModels.Exportacion.CargarDatos.PrincipalViewModel)cargar.CurrentPage).SeleccionarArchivoCommand.Execute(null);
                 Esperar(() => cargar.ResumenViewModel != null && !cargar.Cargando, "lectura");
@@ -422,6 +426,12 @@ namespace SYVITO.Tests.EvlaRex
                 cola.CollectionChanged -= alCambiarCola;
                 Assert.Equal(new[] { Thread.CurrentThread }, hilos.Distinct());
                 cargar.TryClose();
+                // Cerrado el asistente, la desconexión del sistema ya no le llega.
+                var desconectado = false;
+                destino.SincronizadoChanged += (s, e) => desconectado = true;
+                destino.DesconectaCliente();
+                Esperar(() => desconectado);
+                Assert.Equal(elegidas, cargar.DispositivosSeleccionados.Count());
             });
         }
 

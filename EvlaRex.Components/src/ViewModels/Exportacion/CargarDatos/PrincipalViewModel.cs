@@ -198,9 +198,9 @@ namespace EvlaRex.Components.ViewModels.Exportacion.CargarDatos
 
         private void EnsureDeviceIsAvaible(Wzsm1040 zsm)
         {
-            // A unit already listed is left alone, so its events are not hooked twice through this
-            // path.
-            if (DispositivosDisponibles.Any(d => d.Id == zsm.ID))
+            // A unit already listed, available or selected, is left alone, so its events are not
+            // hooked twice through this path.
+            if (DispositivosDisponibles.Concat(DispositivosSeleccionados).Any(d => d.Id == zsm.ID))
             {
                 return;
             }
@@ -235,6 +235,8 @@ namespace EvlaRex.Components.ViewModels.Exportacion.CargarDatos
 
         private void EngancharEventosZsm(Wzsm1040 zsm)
         {
+            // Removed first, so a unit not yet synchronised that is hooked again keeps one handler.
+            DesengancharEventosZsm(zsm);
             zsm.SincronizadoChanged += Zsm_SincronizadoChanged;
             // Three different events share one handler, so any state change re-checks the
             // Sincronizado state.
@@ -298,8 +300,9 @@ namespace EvlaRex.Components.ViewModels.Exportacion.CargarDatos
 
         public void TryClose()
         {
-            // Only the repository events are unhooked; the handlers on each unit stay attached.
+            // The repository events and the handlers on each unit are unhooked.
             DesengancharEventosRepositorioDispositivos(_zsmRepository);
+            foreach (Wzsm1040 zsm in _zsmRepository) DesengancharEventosZsm(zsm);
         }
 
         #endregion
